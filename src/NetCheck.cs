@@ -1,0 +1,9 @@
+using UnityEngine;
+ 
+class NetCheck
+{
+    public static bool CheckNet()
+    {
+        return Application.internetReachability != NetworkReachability.NotReachable;
+    }
+}
