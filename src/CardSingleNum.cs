@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Debugger;
 
 /// <summary>
 /// One number drawn at one of the four NumOffsets positions, either a plain value or a fraction

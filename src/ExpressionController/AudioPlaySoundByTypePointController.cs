@@ -1,6 +1,5 @@
 using System;
 using Helper;
-using Protocol;
 using ResData;
 using DG.Tweening;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Helper;
-using Protocol;
 using ResData;
 using DG.Tweening;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Helper;
-using Protocol;
 using ResData;
 using DG.Tweening;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Debugger;
 using DG.Tweening;
 using System;
 

@@ -12,153 +12,153 @@ namespace Game
         /// <summary>
         /// Index marker below the first real command, which is 2.
         /// </summary>
-        [global::ProtoBuf.ProtoEnum(Name = @"CMD_GAME_INDEX", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"CMD_GAME_INDEX")]
         CMD_GAME_INDEX = 1,
         /// <summary>
         /// Member names mirror the schema names exactly, lowercase included.
         /// </summary>
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_userinfo", Value = 2)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_userinfo")]
         cmd_game_userinfo = 2,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_create_role", Value = 3)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_create_role")]
         cmd_game_create_role = 3,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_match", Value = 4)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_match")]
         cmd_game_match = 4,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_match_cancel", Value = 5)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_match_cancel")]
         cmd_game_match_cancel = 5,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_enter_battle", Value = 6)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_enter_battle")]
         cmd_game_enter_battle = 6,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_set_card_group", Value = 7)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_set_card_group")]
         cmd_game_set_card_group = 7,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_card_group_info", Value = 8)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_card_group_info")]
         cmd_game_card_group_info = 8,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_card_info", Value = 9)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_card_info")]
         cmd_game_card_info = 9,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_card_pack_info", Value = 10)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_card_pack_info")]
         cmd_game_card_pack_info = 10,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_open_pack", Value = 11)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_open_pack")]
         cmd_game_open_pack = 11,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_del_card_group", Value = 12)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_del_card_group")]
         cmd_game_del_card_group = 12,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_make_card", Value = 13)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_make_card")]
         cmd_game_make_card = 13,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_remove_card", Value = 14)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_remove_card")]
         cmd_game_remove_card = 14,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_set_tutorial_state", Value = 15)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_set_tutorial_state")]
         cmd_game_set_tutorial_state = 15,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_set_tutorial_detail", Value = 16)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_set_tutorial_detail")]
         cmd_game_set_tutorial_detail = 16,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_sign", Value = 17)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_sign")]
         cmd_game_sign = 17,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_hero_info", Value = 18)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_hero_info")]
         cmd_game_hero_info = 18,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_sign_info", Value = 19)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_sign_info")]
         cmd_game_sign_info = 19,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_quest_info", Value = 20)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_quest_info")]
         cmd_game_quest_info = 20,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_quest_get_reward", Value = 21)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_quest_get_reward")]
         cmd_game_quest_get_reward = 21,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_quest_change", Value = 22)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_quest_change")]
         cmd_game_quest_change = 22,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_quest_state_change", Value = 23)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_quest_state_change")]
         cmd_game_quest_state_change = 23,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_item_info", Value = 24)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_item_info")]
         cmd_game_item_info = 24,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_campaign_info", Value = 25)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_campaign_info")]
         cmd_game_campaign_info = 25,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_campaign_reward", Value = 26)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_campaign_reward")]
         cmd_game_campaign_reward = 26,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_sync_watch", Value = 27)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_sync_watch")]
         cmd_game_sync_watch = 27,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_train_info", Value = 28)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_train_info")]
         cmd_game_train_info = 28,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_new_card_info", Value = 29)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_new_card_info")]
         cmd_game_new_card_info = 29,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_new_card_del", Value = 30)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_new_card_del")]
         cmd_game_new_card_del = 30,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_remove_all_card", Value = 31)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_remove_all_card")]
         cmd_game_remove_all_card = 31,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_info", Value = 32)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_info")]
         cmd_game_arena_info = 32,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_enter", Value = 33)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_enter")]
         cmd_game_arena_enter = 33,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_select_hero", Value = 34)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_select_hero")]
         cmd_game_arena_select_hero = 34,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_reward", Value = 35)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_reward")]
         cmd_game_arena_reward = 35,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_giveup", Value = 36)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_arena_giveup")]
         cmd_game_arena_giveup = 36,
         /// <summary>
         /// Mail codes sit at 37 to 42; the later new-mail notice got 65 instead, since numbers are
         /// appended and existing ones never shift.
         /// </summary>
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_info", Value = 37)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_info")]
         cmd_game_mail_info = 37,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_read", Value = 38)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_read")]
         cmd_game_mail_read = 38,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_take", Value = 39)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_take")]
         cmd_game_mail_take = 39,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_take_all", Value = 40)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_take_all")]
         cmd_game_mail_take_all = 40,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_delete", Value = 41)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_delete")]
         cmd_game_mail_delete = 41,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_delete_all", Value = 42)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_mail_delete_all")]
         cmd_game_mail_delete_all = 42,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_get_item", Value = 43)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_get_item")]
         cmd_game_get_item = 43,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_active_notice", Value = 44)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_active_notice")]
         cmd_game_active_notice = 44,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dynamic_notice", Value = 45)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dynamic_notice")]
         cmd_game_dynamic_notice = 45,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_shopping", Value = 46)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_shopping")]
         cmd_game_shopping = 46,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_rename", Value = 47)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_rename")]
         cmd_game_rename = 47,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_chat", Value = 48)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_chat")]
         cmd_game_chat = 48,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_add_friend", Value = 49)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_add_friend")]
         cmd_game_add_friend = 49,
         /// <summary>
         /// Dungeon codes 50 to 58 form one block; their event kinds are listed in E_DG_EVENT_TYPE.
         /// </summary>
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_info", Value = 50)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_info")]
         cmd_game_dungeon_info = 50,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_enter", Value = 51)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_enter")]
         cmd_game_dungeon_enter = 51,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_event", Value = 52)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_event")]
         cmd_game_dungeon_event = 52,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_select_card", Value = 53)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_select_card")]
         cmd_game_dungeon_select_card = 53,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_select_buff", Value = 54)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_select_buff")]
         cmd_game_dungeon_select_buff = 54,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_select_skill", Value = 55)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_select_skill")]
         cmd_game_dungeon_select_skill = 55,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_remove_card", Value = 56)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_remove_card")]
         cmd_game_dungeon_remove_card = 56,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_select_reward", Value = 57)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_select_reward")]
         cmd_game_dungeon_select_reward = 57,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_quit", Value = 58)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_dungeon_quit")]
         cmd_game_dungeon_quit = 58,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_set_icon", Value = 59)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_set_icon")]
         cmd_game_set_icon = 59,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_main_quest_info", Value = 60)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_main_quest_info")]
         cmd_game_main_quest_info = 60,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_daily_quest_info", Value = 61)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_daily_quest_info")]
         cmd_game_daily_quest_info = 61,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_cdkey_exchange", Value = 62)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_cdkey_exchange")]
         cmd_game_cdkey_exchange = 62,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_activity_info", Value = 63)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_activity_info")]
         cmd_game_activity_info = 63,
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_activity_reward", Value = 64)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_activity_reward")]
         cmd_game_activity_reward = 64,
         /// <summary>
         /// Last assigned code. New commands take 66 upward and must stay below CMD_GAME_MAX.
         /// </summary>
-        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_new_mail_notice", Value = 65)]
+        [global::ProtoBuf.ProtoEnum(Name = @"cmd_game_new_mail_notice")]
         cmd_game_new_mail_notice = 65,
         /// <summary>
         /// Upper bound rather than a command, so every code fits in 1..255 and one byte.
         /// </summary>
-        [global::ProtoBuf.ProtoEnum(Name = @"CMD_GAME_MAX", Value = 255)]
+        [global::ProtoBuf.ProtoEnum(Name = @"CMD_GAME_MAX")]
         CMD_GAME_MAX = 255
     }
 
@@ -169,15 +169,15 @@ namespace Game
     [global::ProtoBuf.ProtoContract(Name = @"E_CARD_QUALITY")]
     public enum E_CARD_QUALITY
     {
-        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_WHITE", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_WHITE")]
         E_QUALITY_WHITE = 1,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_GREEN", Value = 2)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_GREEN")]
         E_QUALITY_GREEN = 2,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_BLUE", Value = 3)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_BLUE")]
         E_QUALITY_BLUE = 3,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_RED", Value = 4)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_RED")]
         E_QUALITY_RED = 4,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_DIAMOND", Value = 5)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_QUALITY_DIAMOND")]
         E_QUALITY_DIAMOND = 5
     }
 
@@ -187,11 +187,11 @@ namespace Game
     [global::ProtoBuf.ProtoContract(Name = @"E_CHAT_TYPE")]
     public enum E_CHAT_TYPE
     {
-        [global::ProtoBuf.ProtoEnum(Name = @"E_CHAT_SINGLE", Value = 0)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_CHAT_SINGLE")]
         E_CHAT_SINGLE = 0,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_CHAT_GLOBAL", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_CHAT_GLOBAL")]
         E_CHAT_GLOBAL = 1,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_CHAT_GROUP", Value = 2)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_CHAT_GROUP")]
         E_CHAT_GROUP = 2
     }
 
@@ -201,19 +201,19 @@ namespace Game
     [global::ProtoBuf.ProtoContract(Name = @"E_DG_EVENT_TYPE")]
     public enum E_DG_EVENT_TYPE
     {
-        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_ADD_CARDS", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_ADD_CARDS")]
         E_DG_ADD_CARDS = 1,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_ADD_BUFF", Value = 2)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_ADD_BUFF")]
         E_DG_ADD_BUFF = 2,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_REMOVE_CARDS", Value = 3)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_REMOVE_CARDS")]
         E_DG_REMOVE_CARDS = 3,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_HERO_SKILL", Value = 4)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_HERO_SKILL")]
         E_DG_HERO_SKILL = 4,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_GAME_OVER", Value = 5)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_GAME_OVER")]
         E_DG_GAME_OVER = 5,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_REWARD", Value = 6)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_REWARD")]
         E_DG_REWARD = 6,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_BOSS", Value = 7)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_DG_BOSS")]
         E_DG_BOSS = 7
     }
 
@@ -223,7 +223,7 @@ namespace Game
     [global::ProtoBuf.ProtoContract(Name = @"E_DUNGEON_TYPE")]
     public enum E_DUNGEON_TYPE
     {
-        [global::ProtoBuf.ProtoEnum(Name = @"E_DUNGEON_NORMAL", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_DUNGEON_NORMAL")]
         E_DUNGEON_NORMAL = 1
     }
 
@@ -234,11 +234,11 @@ namespace Game
     [global::ProtoBuf.ProtoContract(Name = @"E_MAIL_STATE")]
     public enum E_MAIL_STATE
     {
-        [global::ProtoBuf.ProtoEnum(Name = @"E_MAIL_NEW", Value = 0)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_MAIL_NEW")]
         E_MAIL_NEW = 0,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_MAIL_READED", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_MAIL_READED")]
         E_MAIL_READED = 1,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_MAIL_TAKED", Value = 2)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_MAIL_TAKED")]
         E_MAIL_TAKED = 2
     }
 
@@ -249,25 +249,25 @@ namespace Game
     [global::ProtoBuf.ProtoContract(Name = @"E_PROP_TYPE")]
     public enum E_PROP_TYPE
     {
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_HP", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_HP")]
         E_PROP_HP = 1,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_ATTACK", Value = 2)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_ATTACK")]
         E_PROP_ATTACK = 2,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_TEMP_ATTACK", Value = 3)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_TEMP_ATTACK")]
         E_PROP_TEMP_ATTACK = 3,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_TOTAL_ATTACK", Value = 4)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_TOTAL_ATTACK")]
         E_PROP_TOTAL_ATTACK = 4,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_WEAPONATTACK", Value = 5)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_WEAPONATTACK")]
         E_PROP_WEAPONATTACK = 5,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_WEAPONDUR", Value = 6)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_WEAPONDUR")]
         E_PROP_WEAPONDUR = 6,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_ARMOR", Value = 7)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_ARMOR")]
         E_PROP_ARMOR = 7,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_COIN", Value = 8)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_COIN")]
         E_PROP_COIN = 8,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_CARD_NUM", Value = 9)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_CARD_NUM")]
         E_PROP_CARD_NUM = 9,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_MAX_HP", Value = 10)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_PROP_MAX_HP")]
         E_PROP_MAX_HP = 10
     }
 
@@ -277,33 +277,33 @@ namespace Game
     [global::ProtoBuf.ProtoContract(Name = @"E_REWARD_TYPE")]
     public enum E_REWARD_TYPE
     {
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_GLOBAL", Value = 0)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_GLOBAL")]
         E_REWARD_GLOBAL = 0,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_QUEST", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_QUEST")]
         E_REWARD_QUEST = 1,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_ACHIEVEMENT", Value = 2)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_ACHIEVEMENT")]
         E_REWARD_ACHIEVEMENT = 2,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_SHOP", Value = 3)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_SHOP")]
         E_REWARD_SHOP = 3,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_SIGN", Value = 4)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_SIGN")]
         E_REWARD_SIGN = 4,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_MAIL", Value = 5)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_MAIL")]
         E_REWARD_MAIL = 5,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_LEVELUP", Value = 6)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_LEVELUP")]
         E_REWARD_LEVELUP = 6,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_CAMPAIGN", Value = 7)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_CAMPAIGN")]
         E_REWARD_CAMPAIGN = 7,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_ARENA", Value = 8)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_ARENA")]
         E_REWARD_ARENA = 8,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_LADDER", Value = 9)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_LADDER")]
         E_REWARD_LADDER = 9,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_TITLE", Value = 10)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_TITLE")]
         E_REWARD_TITLE = 10,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_DUNGEON", Value = 11)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_DUNGEON")]
         E_REWARD_DUNGEON = 11,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_TRAIN", Value = 12)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_TRAIN")]
         E_REWARD_TRAIN = 12,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_ACTIVITY", Value = 13)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_REWARD_ACTIVITY")]
         E_REWARD_ACTIVITY = 13
     }
 }

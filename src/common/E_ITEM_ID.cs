@@ -8,11 +8,11 @@ namespace common
     [global::ProtoBuf.ProtoContract(Name = @"E_ITEM_ID")]
     public enum E_ITEM_ID
     {
-        [global::ProtoBuf.ProtoEnum(Name = @"E_ITEM_COIN", Value = 1)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_ITEM_COIN")]
         E_ITEM_COIN = 1,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_ITEM_DIAMOND", Value = 2)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_ITEM_DIAMOND")]
         E_ITEM_DIAMOND = 2,
-        [global::ProtoBuf.ProtoEnum(Name = @"E_ITEM_POWDER", Value = 3)]
+        [global::ProtoBuf.ProtoEnum(Name = @"E_ITEM_POWDER")]
         E_ITEM_POWDER = 3
     }
 }

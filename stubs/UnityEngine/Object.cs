@@ -1,16 +1,29 @@
-// Stand-in for the Unity engine's UnityEngine.Object (no engine runs here): names, instance ids, destruction
-// and the "== null" of a destroyed object.
+// Stand-in for the Unity engine's UnityEngine.Object (no engine runs here): names, instance ids, destruction,
+// Instantiate (copies a GameObject tree with its components) and the "== null" of a destroyed object.
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
     public class Object
     {
         private static int s_nextId = 1;
-        private readonly int m_id = s_nextId++;
+        private int m_id = s_nextId++;
+        internal string m_name = "";
         internal bool m_destroyed;
 
-        public string name { get; set; } = "";
+        public string name
+        {
+            get { return this is Component c && (object)c.gameObject != null ? c.gameObject.m_name : m_name; }
+            set
+            {
+                if (this is Component c && (object)c.gameObject != null) c.gameObject.m_name = value;
+                else m_name = value;
+            }
+        }
         public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() { return m_id; }
@@ -27,7 +40,125 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Object o ? this == o : (other == null && this == null); }
         public override int GetHashCode() { return m_id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+        // Destroy happens at the end of the current frame (or once t seconds of game time have passed).
+        public static void Destroy(Object obj, float t = 0f)
+        {
+            if ((object)obj != null && !obj.m_destroyed) PlayerLoop.s_destroys.Add(new KeyValuePair<Object, double>(obj, Time.s_time + t));
+        }
+        public static void DestroyObject(Object obj, float t = 0f) { Destroy(obj, t); }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) { DestroyNow(obj); }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if ((object)obj == null || obj.m_destroyed) return;
+            if (obj is GameObject go) go.DestroyTree();
+            else if (obj is Transform) Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
+            else if (obj is Component c && (object)c.gameObject != null) c.gameObject.RemoveComponent(c);
+            else obj.m_destroyed = true;
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if ((object)go == null) return;
+            if ((object)go.transform.m_parent != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+            else go.m_scene = SceneManager.s_ddol;
+        }
+
+        public static Object Instantiate(Object original) { return Clone(original, null, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, false, position, rotation); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, false, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, null, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, null, null); }
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, false, position, rotation); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, false, position, rotation); }
+
+        // Like Unity, a copied component gets a fresh instance (its constructor runs) and then the fields Unity
+        // would serialize: public or [SerializeField] ones of game types, all fields of engine (stand-in) types.
+        // References to objects inside the copied tree are rebound to their copies; arrays and lists are copied.
+        private static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        {
+            if ((object)original == null || original.m_destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
+            var map = new Dictionary<Object, Object>();
+            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
+            if ((object)src == null)
+            {
+                Object o = (Object)original.MemberwiseClone();
+                o.m_id = s_nextId++;
+                o.m_name = original.m_name + "(Clone)";
+                CopyFields(original, o, map);
+                return o;
+            }
+            var pairs = new List<KeyValuePair<Component, Component>>();
+            GameObject root = GameObject.CloneTree(src, null, map, pairs);
+            root.m_name = src.m_name + "(Clone)";
+            foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
+            Transform rt = root.transform;
+            bool active = root.m_activeSelf;
+            root.m_activeSelf = false;
+            if (pos.HasValue)
+            {
+                if ((object)parent != null) rt.SetParent(parent, false);
+                rt.position = pos.Value;
+                rt.rotation = rot.Value;
+            }
+            else if ((object)parent == null || worldStays)
+            {
+                rt.m_pos = src.transform.position;
+                rt.m_rot = src.transform.rotation;
+                if ((object)parent != null) rt.SetParent(parent, true);
+            }
+            else rt.SetParent(parent, false);
+            root.m_activeSelf = active;
+            root.RefreshActive();
+            return map[original];
+        }
+
+        private static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
+        {
+            for (Type t = src.GetType(); t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+            {
+                bool engine = t.Assembly == typeof(Object).Assembly;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || !Copyable(f.FieldType)) continue;
+                    if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))) continue;
+                    f.SetValue(dst, CopyValue(f.GetValue(src), map));
+                }
+            }
+        }
+
+        private static bool Copyable(Type t)
+        {
+            return t.IsValueType || t == typeof(string) || t.IsArray || typeof(Object).IsAssignableFrom(t)
+                || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                || (t.IsClass && !typeof(Delegate).IsAssignableFrom(t) && t.Namespace != "UnityEngine.Events"
+                    && (t.Assembly == typeof(Object).Assembly || (t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly)));
+        }
+
+        private static object CopyValue(object v, Dictionary<Object, Object> map)
+        {
+            if (v is Object o) return map.TryGetValue(o, out Object copy) ? copy : o;
+            if (v is Array a)
+            {
+                Array b = (Array)a.Clone();
+                if (!a.GetType().GetElementType().IsValueType && a.Rank == 1)
+                    for (int i = 0; i < b.Length; i++) b.SetValue(CopyValue(b.GetValue(i), map), i);
+                return b;
+            }
+            if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var n = (IList)Activator.CreateInstance(v.GetType());
+                foreach (object x in l) n.Add(CopyValue(x, map));
+                return n;
+            }
+            return v;
+        }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 }
