@@ -1,0 +1,56 @@
+// Stand-in for Unity UI's controls: Selectable, Button, Slider, InputField and ScrollRect (no input runs here).
+using System;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour
+    {
+        public enum Transition
+        {
+            None,
+            ColorTint,
+            SpriteSwap,
+            Animation
+        }
+
+        public Transition transition { get; set; } = Transition.ColorTint;
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+    }
+
+    public class Slider : Selectable
+    {
+        private float m_value;
+
+        public virtual float value
+        {
+            get { return m_value; }
+            set { m_value = Math.Clamp(value, 0f, 1f); }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        private string m_text = "";
+
+        public string text
+        {
+            get { return m_text; }
+            set { m_text = value ?? ""; }
+        }
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class ScrollRect : UIBehaviour
+    {
+    }
+}
