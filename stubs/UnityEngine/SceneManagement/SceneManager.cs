@@ -72,6 +72,12 @@ namespace UnityEngine.SceneManagement
         public static int sceneCount { get { return s_loaded.Count; } }
         public static Scene GetActiveScene() { return new Scene(s_active); }
         public static Scene GetSceneAt(int index) { return new Scene(s_loaded[index]); }
+        public static bool SetActiveScene(Scene scene)
+        {
+            if (!scene.isLoaded) return false;
+            s_active = scene.m_data;
+            return true;
+        }
         public static Scene GetSceneByName(string name)
         {
             foreach (SceneData d in s_loaded) if (d.name == name) return new Scene(d);

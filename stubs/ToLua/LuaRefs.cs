@@ -1,0 +1,282 @@
+// Stand-in for ToLua's references to Lua values (tables, functions), byte buffers and LuaException.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using KType = KeraLua.LuaType;
+using KReg = KeraLua.LuaRegistry;
+
+namespace LuaInterface
+{
+    public class LuaException : Exception
+    {
+        public LuaException(string msg, Exception inner = null) : base(msg, inner)
+        {
+        }
+    }
+
+    public class LuaByteBuffer
+    {
+        public byte[] buffer;
+
+        public LuaByteBuffer(byte[] buf)
+        {
+            buffer = buf;
+        }
+    }
+
+    public class LuaBaseRef : IDisposable
+    {
+        internal int reference;
+        protected LuaState luaState;
+
+        internal LuaBaseRef(int r, LuaState state)
+        {
+            reference = r;
+            luaState = state;
+        }
+
+        ~LuaBaseRef()
+        {
+            if (reference > 0)
+            {
+                luaState.deadRefs.Enqueue(reference);
+            }
+        }
+
+        public LuaState GetLuaState()
+        {
+            return luaState;
+        }
+
+        internal bool Alive
+        {
+            get { return reference > 0 && luaState.L != IntPtr.Zero; }
+        }
+
+        public virtual void Dispose()
+        {
+            if (Alive)
+            {
+                luaState.lua.Unref(KReg.Index, reference);
+            }
+            reference = 0;
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    public class LuaTable : LuaBaseRef
+    {
+        internal LuaTable(int r, LuaState state) : base(r, state)
+        {
+        }
+
+        public object this[string key]
+        {
+            get { return luaState.TableGet(this, key); }
+            set { luaState.TableSet(this, key, value); }
+        }
+
+        public object this[int key]
+        {
+            get { return luaState.TableGet(this, key); }
+            set { luaState.TableSet(this, key, value); }
+        }
+
+        public int Length
+        {
+            get
+            {
+                if (!Alive)
+                {
+                    return 0;
+                }
+                luaState.lua.RawGetInteger(KReg.Index, reference);
+                int n = (int)luaState.lua.RawLen(-1);
+                luaState.lua.Pop(1);
+                return n;
+            }
+        }
+
+        public LuaFunction GetLuaFunction(string name)
+        {
+            return this[name] as LuaFunction;
+        }
+
+        public LuaDictTable ToDictTable()
+        {
+            List<DictionaryEntry> list = new List<DictionaryEntry>();
+            if (Alive)
+            {
+                KeraLua.Lua l = luaState.lua;
+                l.RawGetInteger(KReg.Index, reference);
+                l.PushNil();
+                while (l.Next(-2))
+                {
+                    list.Add(new DictionaryEntry(luaState.ToAny(l, -2), luaState.ToAny(l, -1)));
+                    l.Pop(1);
+                }
+                l.Pop(1);
+            }
+            return new LuaDictTable(list);
+        }
+
+        public LuaArrayTable ToArrayTable()
+        {
+            List<object> list = new List<object>();
+            if (Alive)
+            {
+                KeraLua.Lua l = luaState.lua;
+                l.RawGetInteger(KReg.Index, reference);
+                long n = l.RawLen(-1);
+                for (long i = 1; i <= n; i++)
+                {
+                    l.RawGetInteger(-1, i);
+                    list.Add(luaState.ToAny(l, -1));
+                    l.Pop(1);
+                }
+                l.Pop(1);
+            }
+            return new LuaArrayTable(list);
+        }
+    }
+
+    public class LuaDictTable : IEnumerable<DictionaryEntry>, IDisposable
+    {
+        readonly List<DictionaryEntry> m_list;
+
+        internal LuaDictTable(List<DictionaryEntry> list)
+        {
+            m_list = list;
+        }
+
+        public int Count
+        {
+            get { return m_list.Count; }
+        }
+
+        public IEnumerator<DictionaryEntry> GetEnumerator()
+        {
+            return m_list.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return m_list.GetEnumerator();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class LuaArrayTable : IEnumerable<object>, IDisposable
+    {
+        readonly List<object> m_list;
+
+        internal LuaArrayTable(List<object> list)
+        {
+            m_list = list;
+        }
+
+        public int Length
+        {
+            get { return m_list.Count; }
+        }
+
+        public object this[int i]
+        {
+            get { return m_list[i]; }
+        }
+
+        public IEnumerator<object> GetEnumerator()
+        {
+            return m_list.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return m_list.GetEnumerator();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class LuaFunction : LuaBaseRef
+    {
+        readonly List<object> m_args = new List<object>();
+        object[] m_rets;
+        int m_retPos;
+
+        internal LuaFunction(int r, LuaState state) : base(r, state)
+        {
+        }
+
+        public void BeginPCall()
+        {
+            m_args.Clear();
+            m_rets = null;
+        }
+
+        public void Push(object o)
+        {
+            m_args.Add(o);
+        }
+
+        public void PushObject(object o)
+        {
+            m_args.Add(o);
+        }
+
+        public void PushArgs(object[] args)
+        {
+            if (args != null)
+            {
+                m_args.AddRange(args);
+            }
+        }
+
+        public void PCall()
+        {
+            object[] args = m_args.ToArray();
+            m_args.Clear();
+            if (!Alive)
+            {
+                throw new LuaException("the Lua function has been disposed");
+            }
+            m_rets = luaState.CallRef(reference, args);
+            m_retPos = 0;
+        }
+
+        public void EndPCall()
+        {
+            m_rets = null;
+        }
+
+        public object CheckObject(Type t)
+        {
+            object v = null;
+            if (m_rets != null)
+            {
+                v = m_retPos < m_rets.Length ? m_rets[m_retPos++] : null;
+            }
+            else if (m_args.Count > 0)
+            {
+                v = m_args[m_args.Count - 1];
+                m_args.RemoveAt(m_args.Count - 1);
+            }
+            return ToLua.ChangeType(v, t);
+        }
+
+        public object[] Call(params object[] args)
+        {
+            BeginPCall();
+            PushArgs(args);
+            PCall();
+            object[] r = m_rets;
+            EndPCall();
+            return r;
+        }
+    }
+}

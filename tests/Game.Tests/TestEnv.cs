@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts each test on a fresh engine world and fresh game singletons, on the shipped data.
+/// </summary>
+public static class TestEnv
+{
+    public static string Root
+    {
+        get
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "src")) || !Directory.Exists(Path.Combine(dir, "stubs")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return dir;
+        }
+    }
+
+    public static void Start()
+    {
+        PlayerLoop.Reset();
+        Application.dataPath = Path.Combine(Root, "Assets");
+        string persistent = Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = persistent;
+        foreach (Type t in typeof(Singleton<>).Assembly.GetTypes())
+        {
+            for (Type b = t.BaseType; b != null; b = b.BaseType)
+            {
+                if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>))
+                {
+                    b.GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                }
+            }
+        }
+    }
+
+    public static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            PlayerLoop.RunFrame();
+        }
+    }
+}
