@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -14,15 +15,12 @@ public static class TestEnv
 {
     public static string Root
     {
-        get
-        {
-            string dir = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "src")) || !Directory.Exists(Path.Combine(dir, "stubs")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            return dir;
-        }
+        get { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SourcePath()), "..", "..")); }
+    }
+
+    private static string SourcePath([CallerFilePath] string path = "")
+    {
+        return path;
     }
 
     public static void Start()

@@ -1,0 +1,216 @@
+// Stand-in for the Unity engine's AssetBundle and AssetBundleManifest (no engine runs here): a bundle is a
+// folder, and each asset is the file at its path inside that folder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class AssetBundle : Object
+    {
+        private readonly string m_root;
+        private Dictionary<string, string> m_files;
+        private readonly Dictionary<string, Object> m_loaded = new Dictionary<string, Object>();
+
+        private AssetBundle(string root)
+        {
+            m_root = root;
+            name = Path.GetFileName(root);
+        }
+
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !Directory.Exists(path))
+            {
+                Debug.LogError("Unable to open archive file: " + path);
+                return null;
+            }
+            return new AssetBundle(Path.GetFullPath(path));
+        }
+
+        // Lower-case paths relative to the bundle folder ("assets/res/a.prefab") mapped to the files.
+        private Dictionary<string, string> Files
+        {
+            get
+            {
+                if (m_files == null)
+                {
+                    m_files = new Dictionary<string, string>();
+                    foreach (string f in Directory.GetFiles(m_root, "*", SearchOption.AllDirectories))
+                    {
+                        m_files[Path.GetRelativePath(m_root, f).Replace('\\', '/').ToLowerInvariant()] = f;
+                    }
+                }
+                return m_files;
+            }
+        }
+
+        public bool isStreamedSceneAssetBundle
+        {
+            get
+            {
+                foreach (string key in Files.Keys)
+                {
+                    if (key.EndsWith(".unity")) return true;
+                }
+                return false;
+            }
+        }
+
+        public string[] GetAllAssetNames()
+        {
+            List<string> names = new List<string>();
+            foreach (string key in Files.Keys)
+            {
+                if (!key.EndsWith(".unity")) names.Add(key);
+            }
+            names.Sort(StringComparer.Ordinal);
+            return names.ToArray();
+        }
+
+        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
+        public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
+
+        // The same asset asked for twice gives the same object until the bundle is unloaded.
+        public Object LoadAsset(string name, Type type)
+        {
+            if (this == null || string.IsNullOrEmpty(name)) return null;
+            string file = Find(name);
+            Type t = file == null ? null : AssetType(file, type);
+            if (t == null) return null;
+            string key = file + "|" + t.FullName;
+            Object obj;
+            if (m_loaded.TryGetValue(key, out obj) && obj != null) return obj;
+            obj = CreateAsset(file, t);
+            m_loaded[key] = obj;
+            return obj;
+        }
+
+        // A full path inside the bundle, or a file name with or without its extension.
+        private string Find(string name)
+        {
+            string key = name.Replace('\\', '/').ToLowerInvariant();
+            string full;
+            if (Files.TryGetValue(key, out full)) return full;
+            foreach (KeyValuePair<string, string> kv in Files)
+            {
+                string file = kv.Key.Substring(kv.Key.LastIndexOf('/') + 1);
+                if (file == key || Path.GetFileNameWithoutExtension(file) == key) return kv.Value;
+            }
+            return null;
+        }
+
+        // The type a file has when no type is asked: images under an "atlas" folder are sprites.
+        private static Type NaturalType(string file)
+        {
+            string ext = Path.GetExtension(file).ToLowerInvariant();
+            if (Path.GetFileNameWithoutExtension(file).ToLowerInvariant() == "assetbundlemanifest") return typeof(AssetBundleManifest);
+            switch (ext)
+            {
+                case ".prefab": case ".fbx": return typeof(GameObject);
+                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".bmp": case ".gif": case ".exr":
+                    return file.Replace('\\', '/').ToLowerInvariant().Contains("/atlas/") ? typeof(Sprite) : typeof(Texture2D);
+                case ".mat": return typeof(Material);
+                case ".shader": return typeof(Shader);
+                case ".wav": case ".mp3": case ".ogg": case ".aif": case ".aiff": return typeof(AudioClip);
+                case ".controller": case ".overridecontroller": return typeof(RuntimeAnimatorController);
+                case ".cubemap": return typeof(Cubemap);
+                case ".rendertexture": return typeof(RenderTexture);
+                case ".mesh": return typeof(Mesh);
+                case ".unity": return null;
+                default: return typeof(TextAsset);
+            }
+        }
+
+        // A prefab: a blank object outside the scene roots, inactive until Instantiate copies it.
+        private static GameObject Template(string name)
+        {
+            GameObject go = new GameObject(name);
+            go.m_activeH = false;
+            Transform.s_roots.Remove(go.transform);
+            return go;
+        }
+
+        // The file's own type when it fits the asked one, else the asked type; null when nothing can be made.
+        private static Type AssetType(string file, Type type)
+        {
+            Type natural = NaturalType(file);
+            if (natural == null) return null;
+            if (type.IsAssignableFrom(natural)) return natural;
+            bool blank = typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Component).IsAssignableFrom(type)
+                && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+            return blank ? type : null;
+        }
+
+        private static Object CreateAsset(string file, Type t)
+        {
+            Object obj;
+            if (t == typeof(GameObject)) obj = Template(Path.GetFileNameWithoutExtension(file));
+            else if (t == typeof(TextAsset)) obj = new TextAsset(File.ReadAllBytes(file));
+            else if (t == typeof(AssetBundleManifest)) obj = new AssetBundleManifest(File.ReadAllLines(file));
+            else if (t == typeof(Texture2D)) obj = Texture2D.FromImage(File.ReadAllBytes(file));
+            else if (t == typeof(Sprite))
+            {
+                Texture2D tex = Texture2D.FromImage(File.ReadAllBytes(file));
+                tex.name = Path.GetFileNameWithoutExtension(file);
+                obj = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+            }
+            else obj = (Object)Activator.CreateInstance(t, true);
+            obj.name = Path.GetFileNameWithoutExtension(file);
+            return obj;
+        }
+
+        // true also destroys every asset loaded from the bundle; either way the bundle itself is closed.
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects)
+            {
+                foreach (Object obj in m_loaded.Values)
+                {
+                    if (obj != null) DestroyImmediate(obj);
+                }
+            }
+            m_loaded.Clear();
+            DestroyImmediate(this);
+        }
+    }
+
+    // Read from a text file with one line per bundle: "name: dep1 dep2".
+    public class AssetBundleManifest : Object
+    {
+        private readonly Dictionary<string, string[]> m_deps = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+
+        internal AssetBundleManifest(string[] lines)
+        {
+            foreach (string line in lines)
+            {
+                int colon = line.IndexOf(':');
+                string bundle = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                if (bundle.Length == 0 || bundle.StartsWith("#")) continue;
+                m_deps[bundle] = colon < 0 ? new string[0] : line.Substring(colon + 1).Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            }
+        }
+
+        // Direct and indirect dependencies, each once.
+        public string[] GetAllDependencies(string assetBundleName)
+        {
+            List<string> all = new List<string>();
+            Collect(assetBundleName, all);
+            all.RemoveAll(d => string.Equals(d, assetBundleName, StringComparison.OrdinalIgnoreCase));
+            return all.ToArray();
+        }
+
+        private void Collect(string bundle, List<string> all)
+        {
+            string[] deps;
+            if (!m_deps.TryGetValue(bundle, out deps)) return;
+            foreach (string d in deps)
+            {
+                if (all.Exists(x => string.Equals(x, d, StringComparison.OrdinalIgnoreCase))) continue;
+                all.Add(d);
+                Collect(d, all);
+            }
+        }
+    }
+}

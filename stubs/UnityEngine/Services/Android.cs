@@ -1,0 +1,32 @@
+// Stand-in for the Unity engine's AndroidJavaObject and AndroidJavaClass (no engine runs here, and no Java):
+// each call logs what it was asked and does nothing.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        private readonly string m_name;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_name = className;
+        }
+
+        public void Call(string methodName, params object[] args) { Debug.Log("AndroidJava " + m_name + "." + methodName + " (ignored)"); }
+
+        // An object field gives a stand-in object, so calls on it are logged too.
+        public T GetStatic<T>(string fieldName)
+        {
+            Debug.Log("AndroidJava " + m_name + "." + fieldName + " (ignored)");
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(m_name + "." + fieldName) : default(T);
+        }
+
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}
