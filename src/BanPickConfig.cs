@@ -29,7 +29,7 @@ public class BanPickConfig : MonoBehaviour
 
     public static BanPickConfig GetInstance()
     {
-        CardPos_PPT cp = UIRoot.GetBanPickCardRoot();
+        Transform cp = UIRoot.GetBanPickCardRoot();
 
         return cp.GetComponent<BanPickConfig>();
     }

@@ -490,7 +490,7 @@ public class BaseMesh : Character
                 m_CardMat.SetInt("_SrcBlend", 5);
                 m_CardMat.SetInt("_DstBlend", 10);
 
-                Shader numShaderBgB = m_DicCardShaders[m_BlendType][1];
+                numShaderBgB = m_DicCardShaders[m_BlendType][1];
                 m_CardNums.NumMaterial.shader = numShaderBgB;
                 m_CardNums.NumMaterial.SetColor("_Color", colorBg);
                 m_CardNums.NumMaterial.SetFloat("_Grey", 1);

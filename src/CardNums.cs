@@ -8,6 +8,21 @@ public enum ECardValueType
     ECVT_Hp,
     ECVT_Quality,
     ECVT_Cost,
+    EAttack,
+    EHp,
+    EArmor,
+    ECoin,
+    ENeedCoin,
+    EMaxHp,
+    ETempAttack,
+    EWeaponAttack,
+    EWeaponDur,
+    ERCoin,
+    ERCurHP,
+    ERWAttack,
+    ERWWear,
+    ERArmor,
+    ERAttack,
 }
 
 

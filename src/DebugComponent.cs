@@ -4,6 +4,8 @@ using UnityEngine;
 
 public class DebugComponent : MonoBehaviour {
     public static string a = "Log:";
+    public static string s_sLog = "";
+    public static string s_text = "";
 
 	protected void Start () {
 

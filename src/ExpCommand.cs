@@ -68,7 +68,7 @@ public class ExpCommand : SingletonComponent<ExpCommand>
     Action m_FinishedCallback;
 
     //有一个表达累，有一个表达列队，累里面存储了表达所需要的命令数据，每次将blockid，传入，可以有多个命令
-    public void AddCommand(uint _atID, uint[] _apID, string _ExpName, LuaInterface.LuaTable _ltExtra)
+    public void AddCommand(uint _atID, uint[] _apID, string _ExpName, LuaInterface.LuaTable _ltExtra = null)
     {
         m_queExp.Enqueue(new SingleCommandStruct(_atID, _apID, _ExpName, _ltExtra));
     }
@@ -137,7 +137,7 @@ public class ExpCommand : SingletonComponent<ExpCommand>
     /// <summary>
     /// Plays one show directly, bypassing the queue and its finished callback.
     /// </summary>
-    public void PlaySingle(string _id, uint _attaker, uint[] _targets, LuaInterface.LuaTable _lt, Action _func = null)
+    public void PlaySingle(string _id, uint _attaker, uint[] _targets = null, LuaInterface.LuaTable _lt = null, Action _func = null)
     {
         Dictionary<UInt32, CommandAttribute> _dic = LuaTableToDictionary(_lt);
         ExpressionManager.GetInstance().PlaySingle(_id, _attaker, _targets, _dic, _func);

@@ -22,7 +22,7 @@ public class ProjectLobbyState : LobbyState
 
     private void CreateBookHero()
     {
-        Singleton<CharacterMgr>.GetInstance().CreateBookHero(1, null);
+        Singleton<CharacterMgr>.GetInstance().CreateBookHero(1, (LCCB)null);
     }
 
     private void RemoveBookHero()

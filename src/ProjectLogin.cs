@@ -47,7 +47,7 @@ public class ProjectLogin : BaseLogin
         SingletonComponent<BaseVersionManager>.GetInstance().m_HUStartFun = s_PL.HUStartFun;
         SingletonComponent<BaseVersionManager>.GetInstance().m_HUFinishFun = s_PL.HUFinishFun;
         SingletonComponent<BaseVersionManager>.GetInstance().m_HUFailFun = s_PL.HUFailFun;
-        SingletonComponent<BaseVersionManager>.GetInstance().StartHotUpdate("http://rs.selrovo.net/version.php");
+        SingletonComponent<BaseVersionManager>.GetInstance().StartHotUpdate(BaseVersionManager.GetVersionUrl());
         UILoadView.g_instance.onSetUpdateDesc(1);
         UILoadView.g_instance.isShowProgress(true);
     }

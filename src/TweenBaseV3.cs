@@ -7,7 +7,7 @@ public class TweenBaseV3 : TweenBase
     protected Vector3 m_from;
     protected Vector3 m_to;
     protected Vector3 m_unitDis;
-    public virtual void InterV3(Vector3 from, Vector3 to, float speed, Action act, List<float> curve = null)
+    public virtual void InterV3(Vector3 from, Vector3 to, float speed, Action act = null, List<float> curve = null)
     {
         m_from = from;
         m_to = to;

@@ -17,6 +17,6 @@ public class UIPlaySound : MonoBehaviour
 	/// </summary>
 	public void OnPlay()
 	{
-		SingletonComponent<AudioManager>.GetInstance().PlaySound(IsNormal == true ? m_normalSoundId : m_disableSoundId,m_isRandom);
+		SingletonComponent<AudioManager>.GetInstance().PlaySound(IsNormal == true ? m_normalSoundId : m_disableSoundId,m_isRandom, true);
 	}
 }

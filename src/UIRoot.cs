@@ -264,7 +264,7 @@ public class UIRoot : MonoBehaviour {
     }
 
     // 隐藏3d换到前面，uiGo未唯一一个界面，ScroolView无效 推荐：一个前台界面通一组3dgo一组
-    public static void EnterFront(GameObject _3dGo, GameObject _uiGo, bool _isBlur) {
+    public static void EnterFront(GameObject _3dGo, GameObject _uiGo = null, bool _isBlur = false) {
         if (null != _3dGo) {
             // A second entry for an object already in front returns false here and does nothing,
             // not even the blur.
@@ -399,7 +399,7 @@ public class UIRoot : MonoBehaviour {
         }
     }
 
-    public static void ExitFront(GameObject _3dGo, GameObject _uiGo) {
+    public static void ExitFront(GameObject _3dGo, GameObject _uiGo = null) {
         if (null != _3dGo) {
             RemoveDicChangeObject(_3dGo);
         }

@@ -91,9 +91,12 @@ public class UtilityFun
         return 0;
     }
 
+    /// <summary>
+    /// One line, the entries joined by '@' (the form VersionComponent reads back).
+    /// </summary>
     public static void WriteListToFile(List<string> list, string path)
     {
-        File.WriteAllLines(path, list);
+        File.WriteAllText(path, string.Join("@", list));
     }
 
     /// <summary>

@@ -195,6 +195,7 @@ public class VersionComponent : MonoBehaviour
             if (www.error == null)
             {
                 Pack.Decompress(www.bytes, m_hotUpdateResList[i]);
+                DecomporessSuccess(m_hotUpdateResList[i]);
 
                 www.Dispose();
             }

@@ -494,10 +494,10 @@ namespace Chronicle
         /// <summary>
         /// 移除卡牌
         /// </summary>
-        public void RemoveCard(UInt32 cardGid, Boolean mine, Action callback)
+        public Boolean RemoveCard(UInt32 cardGid, Boolean mine, Action callback = null)
         {
             if (!mine || !contains(cardGid, true))
-                return;
+                return false;
 
             // Removes every card with this gid. Each card must carry a CardMesh.
             m_MyHand.RemoveAll(go =>
@@ -520,6 +520,7 @@ namespace Chronicle
                 // never fires.
                 cardMove.MoveToLocalOrigin(CardHandleConfig.CardSortInHandTime / 2.4f, i == 0 ? callback : null);
             }
+            return true;
         }
 
         private Boolean contains(UInt32 cardGid, Boolean mine)

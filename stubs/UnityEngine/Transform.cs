@@ -64,6 +64,7 @@ namespace UnityEngine
         }
 
         public void LookAt(Transform target) { LookAt(target.position); }
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp); }
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;

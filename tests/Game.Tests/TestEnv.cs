@@ -31,6 +31,14 @@ public static class TestEnv
         Application.persistentDataPath = persistent;
         foreach (Type t in typeof(Singleton<>).Assembly.GetTypes())
         {
+            // The config tables are static and some Inits Add: each test loads them afresh.
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!t.ContainsGenericParameters && (f.Name == "m_table" || f.Name == "m_dic") && f.GetValue(null) is System.Collections.IDictionary d)
+                {
+                    d.Clear();
+                }
+            }
             for (Type b = t.BaseType; b != null; b = b.BaseType)
             {
                 if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>))

@@ -1,0 +1,11 @@
+/// <summary>
+/// Custom analytics events Lua reports through TalkingDataManager.CustomEvent; the number is the
+/// last part of the event id.
+/// </summary>
+public enum ETalkingDataEvent
+{
+    eNone = 0,
+    eTutorialStart = 1,
+    eTutorialStep = 2,
+    eTutorialFinish = 3,
+}

@@ -1,0 +1,385 @@
+using System;
+using System.Reflection;
+using Chronicle;
+using LuaInterface;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+
+public class CharacterTests
+{
+    static System.Collections.Generic.List<string> LOGS = new System.Collections.Generic.List<string>();
+    // The resource step of GameMain.Update, once a frame.
+    class ResourcePump : MonoBehaviour
+    {
+        void Update()
+        {
+            ResourceManager.GetInstance().Update();
+        }
+    }
+
+    // As GameMain.InitManager starts them; `mgr` is the CharacterMgr singleton, `calls` collects what
+    // the game tells Lua.
+    static LuaState Boot()
+    {
+        TestEnv.Start();
+        LOGS.Add("=== " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
+        Application.logMessageReceived += (t, st, ty) => { LOGS.Add(ty + " " + t); System.IO.File.WriteAllLines("/tmp/w7logs.txt", LOGS); };
+        Input.touches = null;
+        new GameObject("Pump").AddComponent<ResourcePump>();
+        SingletonComponent<FkPreLoadManager>.GetInstance().Init();
+        ResourceManager.GetInstance().Init();
+        LuaManager.GetInstance().Init();
+        ConfigInit.Init();
+        LuaState lua = LuaManager.GetInstance().GetLuaState();
+        lua["mgr"] = CharacterMgr.GetInstance();
+        lua.DoString(@"
+            calls = ''
+            local function log(s) calls = calls .. s .. ';' end
+            ClientBattleCard = { GetCardWeight = function(gid, tid) return gid end }
+            GameBattleMode = { GetCardInitAtk = function(gid) return 4 end }
+            GamePrecalculateMode = { GetPrecalState = function(gid) return 0 end }
+            ClientBattleCardPack = {
+                onInCheckPoint = function(gid, slot) log('in ' .. gid .. ' ' .. slot) end,
+                onOutCheckPoint = function(slot) log('out ' .. slot) end,
+                onExchangeCheckPoint = function(from, to) log('swap ' .. from .. ' ' .. to) end,
+            }
+            BanPickStage = { OnBanCard = function(gid, selected) log('ban ' .. gid .. ' ' .. tostring(selected)) end }
+            ShowCardStage = { OnPickCard = function(gid, handle) log('pick ' .. gid) end }
+            CardsCollectionData = {}
+            function CardsCollectionData.GetMainState(self) return 1 end
+            function CardsCollectionData.GetMoveCardSum(self, tid) return 1 end
+            function CardsCollectionData.GetCardCanDrag(self, tid) return true end
+            SelectState = { SelectCard = function(tid) log('select ' .. tid) end }");
+        return lua;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        Transform found = parent.transform.Find(name);
+        if (found != null)
+        {
+            return found.gameObject;
+        }
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+
+    // The stand-in's prefab is a blank object: the cached template gets the parts the real one carries.
+    static GameObject Prefab(string file)
+    {
+        new GameObject("holder").AddComponent<LoadComponent>().LoadImm(file);
+        return (GameObject)ResourceManager.GetInstance().m_dicGameObjectRef[UtilityFun.FilePathStand(file)].m_kObject;
+    }
+
+    // Card face with its "Number" mesh, card back, glow, and the collider (centred on the card).
+    static void CardPrefabs()
+    {
+        GameObject face = Prefab("Char/prefab/Ui_ShengWu_KaPai.prefab");
+        face.AddComponent<MeshRenderer>();
+        GameObject number = Child(face, "Number");
+        number.AddComponent<MeshFilter>();
+        number.AddComponent<MeshRenderer>();
+        GameObject back = Prefab("Char/prefab/Ui_TongYong_KaBei.prefab");
+        back.AddComponent<MeshRenderer>();
+        back.AddComponent<Animator>();
+        Prefab("Effect/prefab/Ui/FX_Ui_ShengWu_KaPai_GreenGlow.prefab").AddComponent<MeshRenderer>();
+        BoxCollider box = Prefab("UI/prefab/Play/Test.prefab").AddComponent<BoxCollider>();
+        box.size = new Vector3(3.4f, 4.8f, 0.1f);
+        box.center = new Vector3(0, -2.4f, 0);
+    }
+
+    // The scene camera (with its SceneMask) and the front camera, as UIRoot hands them to CameraMgr.
+    static Camera SceneCameras()
+    {
+        GameObject go = new GameObject("3dCamera");
+        Camera camera = go.AddComponent<Camera>();
+        Child(go, "SceneMask").AddComponent<Animator>();
+        Camera front = Child(go, "Front3DCamera").AddComponent<Camera>();
+        Child(front.gameObject, "Mask").AddComponent<MeshCollider>();
+        CameraMgr.Instance.OriginalSceneCamera = camera;
+        CameraMgr.Instance.FrontSceneCamera = front;
+        return camera;
+    }
+
+    static Vector3 Screen(Vector3 world)
+    {
+        return CameraMgr.Instance.SceneCamera.WorldToScreenPoint(world);
+    }
+
+    static void Touch(Vector3 screen)
+    {
+        Input.touches = new[] { new Touch { position = new Vector2(screen.x, screen.y), phase = TouchPhase.Moved } };
+    }
+
+    static void Tap(Vector3 screen)
+    {
+        Touch(screen);
+        TestEnv.Frames(1);
+        Input.touches = null;
+        TestEnv.Frames(1);
+    }
+
+    [Fact]
+    public void LuaCreatesFindsAndRemovesACardAndAHero()
+    {
+        LuaState lua = Boot();
+        CardPrefabs();
+        lua.DoString(@"
+            card = mgr:CreateNormalCard(11, 1, true, function(gid) calls = calls .. 'card ' .. gid .. ';' end)
+            hero = mgr:CreateHero(21, 1, function(gid) calls = calls .. 'hero ' .. gid .. ';' end)");
+        TestEnv.Frames(60);
+
+        Assert.Contains("card 11;", (string)lua["calls"]);
+        Assert.Contains("hero 21;", (string)lua["calls"]);
+        GameObject card = (GameObject)lua.DoString("return mgr:GetCharacterGameObject(11)")[0];
+        Assert.Same(lua["card"], card);
+        CardMesh mesh = card.GetComponent<CardMesh>();
+        Assert.Equal(11, mesh.Gid);
+        Assert.Equal(1u, mesh.Tid);
+        Assert.Same(mesh.CardObj.transform.parent, card.transform);
+        Assert.Equal("CBMesh", mesh.CardObj.name);
+        Assert.Equal(4, mesh.GetCardValue(ECardValueType.EAttack));
+        Assert.Equal(2, mesh.GetCardValue(ECardValueType.EHp));
+        mesh.SetCardValue(ECardValueType.EHp, 1);
+        Assert.Equal(1, mesh.GetCardValue(ECardValueType.EHp));
+        Assert.Equal(Color.green, mesh.CardNums.NumMaterial.GetColor("_Color2"));
+
+        GameObject hero = (GameObject)lua.DoString("return mgr:GetCharacterGameObject(21)")[0];
+        Assert.Equal(1u, hero.GetComponent<Hero>().Tid);
+        Assert.Equal("Char/prefab/Hero_Warrior", hero.transform.GetChild(0).name);
+
+        lua.DoString("mgr:RemoveCharacter(11) mgr:RemoveCharacter(21)");
+        TestEnv.Frames(1);
+        Assert.True(card == null);
+        Assert.True(hero == null);
+        Assert.Null(lua.DoString("return mgr:GetCharacterGameObject(11)")[0]);
+    }
+
+    // Point_1 and Point_2 with their slots "1".."4" (anchor, slot effects, a collider on layer 12),
+    // the idle place and the hand slots.
+    static void Board()
+    {
+        GameObject mine = new GameObject("Point_1");
+        mine.transform.position = new Vector3(0, -4, 20);
+        GameObject enemy = new GameObject("Point_2");
+        for (int i = 1; i <= 4; i++)
+        {
+            GameObject slot = Child(mine, i.ToString());
+            slot.transform.localPosition = new Vector3(i * 4 - 10, 0, 0);
+            Child(slot, "_Anchor");
+            GameObject box = Child(slot, "Box");
+            box.layer = 12;
+            box.AddComponent<BoxCollider>().size = new Vector3(3, 3, 0.1f);
+            foreach (string fx in new[] { "Blur", "TuoDong", "XuanTin", "Green", "TouXiang" })
+            {
+                Child(Child(slot, "_SlotEffect"), "FX_ChangJing_JieDian" + fx).AddComponent<Animator>();
+            }
+            GameObject other = Child(enemy, i.ToString());
+            Child(other, "_Anchor");
+            Child(Child(other, "_SlotEffect"), "FX_ChangJing_EnemyJieDian").AddComponent<Animator>();
+        }
+        Child(mine, "CardIdlePosition");
+        Child(Child(Child(new GameObject("PlayerCardRoot"), "PlayerCard"), "CardSet1"), "Card1");
+        CardBrowseMgr browse = new GameObject("CardBrowse").AddComponent<CardBrowseMgr>();
+        browse.NormalBrowseCard = browse.SupportBrowseCard = browse.SkillBrowseCard = new GameObject[0];
+        new GameObject("SceneInput").AddComponent<SceneInputMgr>();
+    }
+
+    // Lua hands a card to the drag; the finger moves onto the slot and lets go.
+    static void DragOnto(GameObject card, Vector3 slot)
+    {
+        Touch(new Vector3(10, 10, 0));
+        ((SceneInputShowCardImpl)SceneInputMgr.Instance.CurrentInputImpl).SetDragPointerHandler(card);
+        TestEnv.Frames(2);
+        Touch(Screen(slot));
+        TestEnv.Frames(3);
+        Input.touches = null;
+        TestEnv.Frames(1);
+    }
+
+    [Fact]
+    public void AHandCardDraggedOntoAFreeSlotAndAnotherOntoThatTakenSlotTellLua()
+    {
+        LuaState lua = Boot();
+        CardPrefabs();
+        SceneCameras();
+        Board();
+        TcgMapManager.GetInstance().m_player1Tid = 1;
+        lua.DoString("a = mgr:CreateNormalCard(11, 1, true, nil) b = mgr:CreateNormalCard(12, 1, true, nil)");
+        TestEnv.Frames(60);
+        HandMgr.Instance.Destroy();
+        CheckPoint.Instance.Initialize();
+        SceneInputMgr.Instance.SwitchInputMode(ESceneInputMode.EShowCard);
+        GameObject a = (GameObject)lua["a"];
+        GameObject b = (GameObject)lua["b"];
+        a.transform.position = b.transform.position = new Vector3(0, 100, 100);
+        Vector3 slot1 = GameObject.Find("Point_1/1/Box").transform.position;
+
+        DragOnto(a, slot1);
+        Assert.Equal("in 11 1;", lua["calls"]);
+        Assert.Equal(1, a.GetComponent<CardMesh>().CheckPointIndex);
+
+        DragOnto(b, slot1);
+        Assert.Equal("in 11 1;out 1;in 12 1;", lua["calls"]);
+        Assert.Same(GameObject.Find("Point_1/1/_Anchor").transform, b.transform.parent);
+        Assert.Equal(-1, a.GetComponent<CardMesh>().CheckPointIndex);
+        Assert.Equal("Card1", a.transform.parent.name);
+    }
+
+    [Fact]
+    public void TappingBanPickCardsBansOneAndPicksTheOther()
+    {
+        LuaState lua = Boot();
+        CardPrefabs();
+        SceneCameras();
+        Board();
+        Prefab("Char/prefab/Ui_ZhiYuan_KaPai_Ban_Mask.prefab").AddComponent<MeshRenderer>();
+        // Lua passes the state as an EBanPickState object, which the ToLua stand-in cannot make.
+        GameObject ban = CharacterMgr.GetInstance().CreateBanPickCard(31, 1, EBanPickState.Ban, (LCCB)null);
+        GameObject pick = CharacterMgr.GetInstance().CreateBanPickCard(32, 1, EBanPickState.EPickState, (LCCB)null);
+        TestEnv.Frames(60);
+        SceneInputMgr.Instance.SwitchInputMode(ESceneInputMode.EBanPick);
+        ban.transform.position = new Vector3(-3, 0, 20);
+        pick.transform.position = new Vector3(3, 0, 20);
+        // On the ban/pick stage the cards stand in front, on Front3dLayer.
+        ban.layer = pick.layer = LayerMask.NameToLayer("Front3dLayer");
+
+        Tap(Screen(ban.transform.position));
+        Tap(Screen(pick.transform.position));
+
+        Assert.Equal("ban 31 true;pick 32;", lua["calls"]);
+        Assert.True(ban.GetComponent<CardBpHandle>().Selected);
+        Assert.True(ban.transform.Find("CBMesh/CardBanPickFlag").gameObject.activeSelf);
+        Assert.False(pick.GetComponent<CardBpHandle>().Selected);
+    }
+
+    // The scene's UIRoot: cameras, the three canvases and the EventSystem.
+    static void MakeUIRoot()
+    {
+        GameObject root = new GameObject("UIRoot");
+        root.SetActive(false);
+        GameObject cams = Child(root, "Cameras");
+        GameObject ui = Child(cams, "UICamera");
+        ui.AddComponent<Camera>();
+        ui.AddComponent<BlurOptimized>().enabled = false;
+        GameObject c3d = Child(cams, "3dCamera");
+        c3d.AddComponent<Camera>();
+        Child(c3d, "SceneMask");
+        GameObject front = Child(c3d, "Front3DCamera");
+        front.AddComponent<Camera>();
+        Child(front, "Mask").AddComponent<MeshCollider>();
+        Child(cams, "FrontUICamera").AddComponent<Camera>();
+        Child(root, "Canvas").AddComponent<Canvas>();
+        Child(root, "FrontCanvas").AddComponent<Canvas>();
+        Child(root, "WorldCanvas").AddComponent<Canvas>();
+        Child(root, "EventSystem").AddComponent<EventSystem>();
+        UIRoot uiRoot = root.AddComponent<UIRoot>();
+        typeof(UIRoot).GetField("m_tsCamera", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(uiRoot, cams.transform);
+        root.SetActive(true);
+    }
+
+    [Fact]
+    public void ACollectionCardDraggedOntoTheDeckPageIsSelectedInLua()
+    {
+        LuaState lua = Boot();
+        CardPrefabs();
+        MakeUIRoot();
+        new GameObject("Stage_Book").transform.position = new Vector3(0, 0, 20);
+        new GameObject("SceneInput").AddComponent<SceneInputMgr>();
+        GameObject card = (GameObject)lua.DoString("return mgr:CreateCollectCard(1, nil, nil, false)")[0];
+        // The collection screen puts the card on the page and makes it draggable.
+        card.transform.position = new Vector3(-3, 0, 20);
+        card.AddComponent<CardCollectHandle>().BaseMesh = card.GetComponent<CardCollectMesh>();
+        card.GetComponent<CardCollectMesh>().AddCollider();
+        TestEnv.Frames(60);
+        SceneInputMgr.Instance.SwitchInputMode(ESceneInputMode.ECollection);
+
+        Vector3 from = Screen(card.transform.position);
+        Touch(from);
+        TestEnv.Frames(1);
+        Touch(new Vector3(1100, from.y, 0));
+        TestEnv.Frames(5);
+        GameObject copy = CardCollectHandle.s_copyCard;
+        Assert.Equal(LayerMask.NameToLayer("Front3dLayer"), copy.layer);
+        Input.touches = null;
+        TestEnv.Frames(1);
+
+        Assert.Equal("select 1;", lua["calls"]);
+        Assert.Null(CardCollectHandle.s_copyCard);
+        Assert.True(copy == null);
+    }
+
+    [Fact]
+    public void TheCampaignCarouselStepsTheBoardsOneSlot()
+    {
+        Boot();
+        Camera camera = SceneCameras();
+        GameObject points = Child(camera.gameObject, "LevelSelectPoints");
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject point = Child(points, "P" + i);
+            point.transform.localPosition = new Vector3(i * 5 - 10, 0, 20);
+            point.AddComponent<CampaignGrayScale>().m_grayScale = i == 2 ? 0 : 1;
+        }
+        for (int i = 1; i <= 7; i++)
+        {
+            GameObject board = Prefab("UI/prefab/LevelSelect_LevelBoards/LevelBoard_0" + i + ".prefab");
+            Child(board, "Pic").AddComponent<MeshRenderer>();
+            CampaignComponent component = board.AddComponent<CampaignComponent>();
+            typeof(CampaignComponent).GetField("m_campaignId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, i);
+        }
+        CampaignManager campaign = CampaignManager.GetInstance();
+        campaign.Init();
+        TestEnv.Frames(60);
+        campaign.initPosition();
+        Assert.Equal(1, campaign.GetCampaignID());
+
+        campaign.onLast();
+        TestEnv.Frames(60);
+
+        Assert.Equal(2, campaign.GetCampaignID());
+        // The loaders follow the five slots, LevelBoard_01 first.
+        Transform second = points.transform.GetChild(6);
+        Assert.Equal(points.transform.GetChild(2).position, second.position);
+        Assert.Equal(0f, second.Find("default/Pic").GetComponent<MeshRenderer>().material.GetFloat("_Lerp"));
+    }
+
+    [Fact]
+    public void LuaShakesThePathCameraAndMovesTheSceneCamera()
+    {
+        LuaState lua = Boot();
+        Camera scene = SceneCameras();
+        GameObject path = new GameObject("CameraPath");
+        path.AddComponent<Animator>();
+        path.AddComponent<CameraPath>();
+        Camera pathCamera = Child(path, "Camera").AddComponent<Camera>();
+        pathCamera.transform.localPosition = new Vector3(0, 1, 0);
+        GameObject positions = new GameObject("CameraPositions");
+        foreach (string p in new[] { "MainP", "LookFoeP", "EditorP", "GuideUIP", "CampaignP" })
+        {
+            Child(positions, p);
+        }
+        Transform lookFoe = positions.transform.Find("LookFoeP");
+        lookFoe.position = new Vector3(0, 10, -5);
+        positions.AddComponent<CameraMoveComponent>();
+        TestEnv.Frames(1);
+
+        lua.DoString(@"
+            local cam = Chronicle.CameraMgr.Instance
+            cam:InitCameraPath()
+            cam:ShowShaker(1, 0.5, 10)
+            cam:MoveCamera(1, nil)
+            cam:MoveCamera(2, function() calls = calls .. 'moved;' end)");
+        TestEnv.Frames(1);
+        Assert.NotEqual(new Vector3(0, 1, 0), pathCamera.transform.localPosition);
+        TestEnv.Frames(60);
+
+        Assert.Equal(new Vector3(0, 1, 0), pathCamera.transform.localPosition);
+        Assert.Equal("moved;", lua["calls"]);
+        Assert.Equal(lookFoe.position, scene.transform.position);
+    }
+}
