@@ -10,7 +10,7 @@ public static class Launcher
     public static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
-        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_DATA_PATH")))
+        if (string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("UNITY_DATA_PATH")))
         {
             string dir = AppContext.BaseDirectory;
             while (dir != null && !(Directory.Exists(Path.Combine(dir, "Assets")) && Directory.Exists(Path.Combine(dir, "src"))))

@@ -152,7 +152,7 @@ public class Character : LoadComponent
     public GameObject GetGoByType(eCharacterAnchor type)
     {
         GameObject go;
-        return m_DicAnchors.TryGetValue(type, out go) && go != null ? go : gameObject;
+        return m_DicAnchors.TryGetValue(type, out go) ? go : gameObject;
     }
 
     /// <summary>

@@ -256,7 +256,7 @@ public class CharacterMgr : Singleton<CharacterMgr>
     public void RemoveDungeonsCard(int gid)
     {
         GameObject go;
-        if (m_DicDungeons.TryGetValue(gid, out go) && go != null)
+        if (m_DicDungeons.TryGetValue(gid, out go))
         {
             go.GetComponent<DungeonsCardHandle>().onClear();
         }

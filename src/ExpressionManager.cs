@@ -2,13 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
 using ExpressionController;
 using LuaInterface;
 using UnityEngine;
 
 /// <summary>
 /// Holds the expressions of ExpressionTable and plays them. Each play gets an id; its
-/// BaseExpressionController moves one frame a frame, and the caller's callback runs once all
+/// BaseExpressionController advances one frame per frame, and the callback runs once all
 /// its lines have ended.
 /// An expression's text (ExpressionTable.m_sItem) is JSON: {"AllLine":[line, ...]}, where each
 /// line {"type":"MoveLine","ID":1,"Relation":0,"ListPoints":[point, ...]} and each point
@@ -21,8 +22,29 @@ public class ExpressionManager : SingletonComponent<ExpressionManager>
     static readonly JsonSerializerOptions s_options = new JsonSerializerOptions
     {
         IncludeFields = true,
-        Converters = { new JsonStringEnumConverter(), new TypeNameConverter<BaseLine>(), new TypeNameConverter<BasePoint>() },
+        AllowOutOfOrderMetadataProperties = true,
+        Converters = { new JsonStringEnumConverter() },
+        TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { _byTypeName } },
     };
+
+    /// <summary>
+    /// A line or point is built as the subclass its "type" names (the base class if none matches).
+    /// </summary>
+    static void _byTypeName(JsonTypeInfo _info)
+    {
+        if (_info.Type != typeof(BaseLine) && _info.Type != typeof(BasePoint))
+        {
+            return;
+        }
+        _info.PolymorphismOptions = new JsonPolymorphismOptions { TypeDiscriminatorPropertyName = "type", IgnoreUnrecognizedTypeDiscriminators = true };
+        foreach (Type type in _info.Type.Assembly.GetTypes())
+        {
+            if (type.IsSubclassOf(_info.Type))
+            {
+                _info.PolymorphismOptions.DerivedTypes.Add(new JsonDerivedType(type, type.Name));
+            }
+        }
+    }
 
     Dictionary<string, Expression> m_dicExpression = new Dictionary<string, Expression>();
     Dictionary<int, BaseExpressionController> m_dicPlaying = new Dictionary<int, BaseExpressionController>();
@@ -175,25 +197,6 @@ public class ExpressionManager : SingletonComponent<ExpressionManager>
         if (func != null && !_isPlayNext)
         {
             func();
-        }
-    }
-
-    /// <summary>
-    /// Builds the line or point class that the object's "type" names.
-    /// </summary>
-    class TypeNameConverter<T> : JsonConverter<T>
-    {
-        public override T Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
-        {
-            JsonElement element = JsonElement.ParseValue(ref reader);
-            string name = element.GetProperty("type").GetString();
-            Type type = typeof(T).Assembly.GetType("ExpressionController." + name) ?? typeof(T).Assembly.GetType(name);
-            return (T)element.Deserialize(type, options);
-        }
-
-        public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
-        {
-            throw new NotSupportedException();
         }
     }
 }

@@ -10,7 +10,6 @@ using Xunit;
 
 public class CharacterTests
 {
-    static System.Collections.Generic.List<string> LOGS = new System.Collections.Generic.List<string>();
     // The resource step of GameMain.Update, once a frame.
     class ResourcePump : MonoBehaviour
     {
@@ -20,13 +19,11 @@ public class CharacterTests
         }
     }
 
-    // As GameMain.InitManager starts them; `mgr` is the CharacterMgr singleton, `calls` collects what
-    // the game tells Lua.
+    // As GameMain.InitManager starts them; `mgr` is Lua's CharacterMgr, `calls` collects what the game
+    // tells Lua.
     static LuaState Boot()
     {
         TestEnv.Start();
-        LOGS.Add("=== " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
-        Application.logMessageReceived += (t, st, ty) => { LOGS.Add(ty + " " + t); System.IO.File.WriteAllLines("/tmp/w7logs.txt", LOGS); };
         Input.touches = null;
         new GameObject("Pump").AddComponent<ResourcePump>();
         SingletonComponent<FkPreLoadManager>.GetInstance().Init();
@@ -34,8 +31,8 @@ public class CharacterTests
         LuaManager.GetInstance().Init();
         ConfigInit.Init();
         LuaState lua = LuaManager.GetInstance().GetLuaState();
-        lua["mgr"] = CharacterMgr.GetInstance();
         lua.DoString(@"
+            mgr = CharacterMgr.GetInstance()
             calls = ''
             local function log(s) calls = calls .. s .. ';' end
             ClientBattleCard = { GetCardWeight = function(gid, tid) return gid end }
@@ -157,6 +154,47 @@ public class CharacterTests
         Assert.True(card == null);
         Assert.True(hero == null);
         Assert.Null(lua.DoString("return mgr:GetCharacterGameObject(11)")[0]);
+    }
+
+    [Fact]
+    public void TheCreateRoleStateShowsTheBookHeroOnItsStandAndTakesItAway()
+    {
+        Boot();
+        GameObject stand = new GameObject("SelectedModelPosition");
+        ProjectCreateRoleState state = new ProjectCreateRoleState();
+
+        state.In();
+        TestEnv.Frames(30);
+        Assert.Equal("Char/prefab/Hero_Warrior_Show", stand.transform.GetChild(0).name);
+        Assert.NotNull(CharacterMgr.GetInstance().GetCharacterGameObject((uint)BookHero.s_BookHeroId));
+
+        state.Out();
+        TestEnv.Frames(1);
+        Assert.Equal(0, stand.transform.childCount);
+        Assert.Null(CharacterMgr.GetInstance().GetCharacterGameObject((uint)BookHero.s_BookHeroId));
+    }
+
+    [Fact]
+    public void TappingADungeonCardCallsItsLuaFunctionUntilItIsRemoved()
+    {
+        LuaState lua = Boot();
+        CardPrefabs();
+        Prefab("Effect/prefab/Ui/FX_Ui_ShengWu_KaPai_WhiteGlow.prefab").AddComponent<MeshRenderer>();
+        MakeUIRoot();
+        GameObject card = (GameObject)lua.DoString(@"
+            local function tap(parm, defend) calls = calls .. 'tap ' .. parm.stage .. ' ' .. defend.hp .. ';' end
+            return mgr:CreateDungeonsCard(41, 1, nil, { stage = 3 }, tap, { hp = 7 })")[0];
+        card.transform.position = new Vector3(0, 0, 20);
+        TestEnv.Frames(30);
+        Vector3 at = Screen(card.transform.position);
+
+        Tap(at);
+        lua.DoString("mgr:RemoveDungeonsCard(41)");
+        Tap(at);
+
+        Assert.Equal("tap 3 7;", lua["calls"]);
+        Assert.True(card == null);
+        Assert.Null(lua.DoString("return mgr:GetDungeonsCard(41)")[0]);
     }
 
     // Point_1 and Point_2 with their slots "1".."4" (anchor, slot effects, a collider on layer 12),

@@ -69,21 +69,17 @@ public class ResourceUiTests
         root.SetActive(true);
     }
 
-    // The stand-in's prefab is a blank object: the cached sound prefab gets the AudioSource (and, for an
-    // effect, the AudioSourceInfo) that the real one carries. The holder keeps it cached.
+    // The shipped sound prefab carries its AudioSource (and an effect its AudioSourceInfo); the test gives
+    // it a clip of 1 s, and music loops. The holder keeps it cached.
     static void SoundPrefab(string file, bool effect)
     {
         new GameObject("holder").AddComponent<LoadComponent>().LoadImm(file);
         GameObject prefab = (GameObject)ResourceManager.GetInstance().m_dicGameObjectRef[UtilityFun.FilePathStand(file)].m_kObject;
         AudioClip clip = new AudioClip();
         typeof(AudioClip).GetProperty("length").SetValue(clip, 1f);
-        AudioSource source = prefab.AddComponent<AudioSource>();
+        AudioSource source = prefab.GetComponent<AudioSource>();
         source.clip = clip;
         source.loop = !effect;
-        if (effect)
-        {
-            prefab.AddComponent<AudioSourceInfo>();
-        }
     }
 
     static List<string> Logs()

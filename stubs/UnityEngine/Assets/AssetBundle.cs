@@ -123,12 +123,22 @@ namespace UnityEngine
             }
         }
 
-        // A prefab: a blank object outside the scene roots, inactive until Instantiate copies it.
-        private static GameObject Template(string name)
+        // A prefab: a blank object outside the scene roots, inactive until Instantiate copies it. Each
+        // line of the file names a component type that the object carries ("UnityEngine.AudioSource").
+        private static GameObject Template(string file)
         {
-            GameObject go = new GameObject(name);
+            GameObject go = new GameObject(Path.GetFileNameWithoutExtension(file));
             go.m_activeH = false;
             Transform.s_roots.Remove(go.transform);
+            foreach (string line in File.ReadAllLines(file))
+            {
+                if (line.Trim().Length == 0) continue;
+                foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type t = a.GetType(line.Trim());
+                    if (t != null) { go.AddComponent(t); break; }
+                }
+            }
             return go;
         }
 
@@ -146,7 +156,7 @@ namespace UnityEngine
         private static Object CreateAsset(string file, Type t)
         {
             Object obj;
-            if (t == typeof(GameObject)) obj = Template(Path.GetFileNameWithoutExtension(file));
+            if (t == typeof(GameObject)) obj = Template(file);
             else if (t == typeof(TextAsset)) obj = new TextAsset(File.ReadAllBytes(file));
             else if (t == typeof(AssetBundleManifest)) obj = new AssetBundleManifest(File.ReadAllLines(file));
             else if (t == typeof(Texture2D)) obj = Texture2D.FromImage(File.ReadAllBytes(file));
