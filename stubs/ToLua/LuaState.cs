@@ -146,7 +146,21 @@ return H";
             AddFunc("getproperty", LuaReflection.GetProperty);
             lua.RawSet(-3);
             AddFunc("typeof", LuaReflection.TypeOf);
+            AddFunc("print", Print);
             lua.Pop(1);
+        }
+
+        // Lua's print goes to the engine's log, as ToLua routes it.
+        static int Print(IntPtr L)
+        {
+            KLua l = KLua.FromIntPtr(L);
+            string s = "";
+            for (int i = 1, n = l.GetTop(); i <= n; i++)
+            {
+                s += (i > 1 ? "\t" : "") + l.ToString(i);
+            }
+            Debugger.Log(s);
+            return 0;
         }
 
         public static LuaState Get(IntPtr L)
