@@ -10,27 +10,13 @@ using Xunit;
 
 public class CharacterTests
 {
-    // The resource step of GameMain.Update, once a frame.
-    class ResourcePump : MonoBehaviour
-    {
-        void Update()
-        {
-            ResourceManager.GetInstance().Update();
-        }
-    }
-
     // As GameMain.InitManager starts them; `mgr` is Lua's CharacterMgr, `calls` collects what the game
     // tells Lua.
     static LuaState Boot()
     {
-        TestEnv.Start();
+        LuaState lua = TestEnv.Boot();
         Input.touches = null;
-        new GameObject("Pump").AddComponent<ResourcePump>();
-        SingletonComponent<FkPreLoadManager>.GetInstance().Init();
-        ResourceManager.GetInstance().Init();
-        LuaManager.GetInstance().Init();
         ConfigInit.Init();
-        LuaState lua = LuaManager.GetInstance().GetLuaState();
         lua.DoString(@"
             mgr = CharacterMgr.GetInstance()
             calls = ''
@@ -180,7 +166,7 @@ public class CharacterTests
         LuaState lua = Boot();
         CardPrefabs();
         Prefab("Effect/prefab/Ui/FX_Ui_ShengWu_KaPai_WhiteGlow.prefab").AddComponent<MeshRenderer>();
-        MakeUIRoot();
+        TestEnv.MakeUIRoot();
         GameObject card = (GameObject)lua.DoString(@"
             local function tap(parm, defend) calls = calls .. 'tap ' .. parm.stage .. ' ' .. defend.hp .. ';' end
             return mgr:CreateDungeonsCard(41, 1, nil, { stage = 3 }, tap, { hp = 7 })")[0];
@@ -295,37 +281,12 @@ public class CharacterTests
         Assert.False(pick.GetComponent<CardBpHandle>().Selected);
     }
 
-    // The scene's UIRoot: cameras, the three canvases and the EventSystem.
-    static void MakeUIRoot()
-    {
-        GameObject root = new GameObject("UIRoot");
-        root.SetActive(false);
-        GameObject cams = Child(root, "Cameras");
-        GameObject ui = Child(cams, "UICamera");
-        ui.AddComponent<Camera>();
-        ui.AddComponent<BlurOptimized>().enabled = false;
-        GameObject c3d = Child(cams, "3dCamera");
-        c3d.AddComponent<Camera>();
-        Child(c3d, "SceneMask");
-        GameObject front = Child(c3d, "Front3DCamera");
-        front.AddComponent<Camera>();
-        Child(front, "Mask").AddComponent<MeshCollider>();
-        Child(cams, "FrontUICamera").AddComponent<Camera>();
-        Child(root, "Canvas").AddComponent<Canvas>();
-        Child(root, "FrontCanvas").AddComponent<Canvas>();
-        Child(root, "WorldCanvas").AddComponent<Canvas>();
-        Child(root, "EventSystem").AddComponent<EventSystem>();
-        UIRoot uiRoot = root.AddComponent<UIRoot>();
-        typeof(UIRoot).GetField("m_tsCamera", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(uiRoot, cams.transform);
-        root.SetActive(true);
-    }
-
     [Fact]
     public void ACollectionCardDraggedOntoTheDeckPageIsSelectedInLua()
     {
         LuaState lua = Boot();
         CardPrefabs();
-        MakeUIRoot();
+        TestEnv.MakeUIRoot();
         new GameObject("Stage_Book").transform.position = new Vector3(0, 0, 20);
         new GameObject("SceneInput").AddComponent<SceneInputMgr>();
         GameObject card = (GameObject)lua.DoString("return mgr:CreateCollectCard(1, nil, nil, false)")[0];

@@ -5,26 +5,11 @@ using Xunit;
 
 public class ExpressionTests
 {
-    // The resource step of GameMain.Update, once a frame.
-    class ResourcePump : MonoBehaviour
-    {
-        void Update()
-        {
-            ResourceManager.GetInstance().Update();
-        }
-    }
-
     // GameMain.InitManager's order and ProjectMain's expression load; Lua's ModuleContext writes
     // the chat events it gets into `events`.
     static LuaState Boot()
     {
-        TestEnv.Start();
-        PlayerPrefs.DeleteAll();
-        new GameObject("Pump").AddComponent<ResourcePump>();
-        SingletonComponent<FkPreLoadManager>.GetInstance().Init();
-        SingletonComponent<AudioManager>.GetInstance().Init();
-        ResourceManager.GetInstance().Init();
-        LuaManager.GetInstance().Init();
+        TestEnv.Boot();
         ConfigInit.Init();
         ExpressionManager.GetInstance().m_isEditor = false;
         ExpressionManager.GetInstance().onLoad();

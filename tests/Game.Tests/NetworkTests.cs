@@ -32,8 +32,8 @@ public class NetworkTests
         LuaManager.GetInstance().Init();
         PbManager.GetInstance().Init();
         LuaState L = LuaManager.GetInstance().GetLuaState();
-        L["net"] = LuaNet.GetInstance();
         L.DoString(@"
+            net = LuaNet.GetInstance()
             got = ''
             Network = Network or {}
             function Network.ProcessMsg(id, buf)

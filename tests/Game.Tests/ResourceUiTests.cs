@@ -13,60 +13,12 @@ using Xunit;
 /// </summary>
 public class ResourceUiTests
 {
-    // GameMain.Update runs the resource queue each frame.
-    class ResourcePump : MonoBehaviour
-    {
-        void Update()
-        {
-            ResourceManager.GetInstance().Update();
-        }
-    }
-
     // GameMain.InitManager's order, with the tables these jobs read.
     static LuaState Boot()
     {
-        TestEnv.Start();
-        PlayerPrefs.DeleteAll();
-        SingletonComponent<FkPreLoadManager>.GetInstance().Init();
-        SingletonComponent<AudioManager>.GetInstance().Init();
-        ResourceManager.GetInstance().Init();
-        LuaManager.GetInstance().Init();
+        LuaState lua = TestEnv.Boot();
         BGETable.Init();
-        new GameObject("Logic").AddComponent<ResourcePump>();
-        return LuaManager.GetInstance().GetLuaState();
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
-
-    // The scene's UIRoot: cameras, the three canvases and the EventSystem.
-    static void MakeUIRoot()
-    {
-        GameObject root = new GameObject("UIRoot");
-        root.SetActive(false);
-        GameObject cams = Child(root, "Cameras");
-        GameObject ui = Child(cams, "UICamera");
-        ui.AddComponent<Camera>();
-        ui.AddComponent<BlurOptimized>();
-        ui.AddComponent<RadialBlur>();
-        GameObject c3d = Child(cams, "3dCamera");
-        c3d.AddComponent<Camera>();
-        Child(c3d, "SceneMask");
-        GameObject front = Child(c3d, "Front3DCamera");
-        front.AddComponent<Camera>();
-        Child(front, "Mask").AddComponent<MeshCollider>();
-        Child(cams, "FrontUICamera").AddComponent<Camera>();
-        Child(root, "Canvas").AddComponent<Canvas>();
-        Child(root, "FrontCanvas").AddComponent<Canvas>();
-        Child(root, "WorldCanvas").AddComponent<Canvas>();
-        Child(root, "EventSystem").AddComponent<EventSystem>();
-        UIRoot uiRoot = root.AddComponent<UIRoot>();
-        typeof(UIRoot).GetField("m_tsCamera", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(uiRoot, cams.transform);
-        root.SetActive(true);
+        return lua;
     }
 
     // The shipped sound prefab carries its AudioSource (and an effect its AudioSourceInfo); the test gives
@@ -215,7 +167,7 @@ public class ResourceUiTests
     public void LuaOpensAUiSetsItsLayerAndSpriteAndClosesIt()
     {
         LuaState lua = Boot();
-        MakeUIRoot();
+        TestEnv.MakeUIRoot();
         Image icon = new GameObject("icon").AddComponent<Image>();
         lua["icon"] = icon;
         lua.DoString(@"
@@ -260,7 +212,7 @@ public class ResourceUiTests
         Boot();
         PageSetTable.Init();
         SoundPrefab("Audio/BGEPrefab/UI_PageTurn.prefab", true);
-        GameObject eventSystem = Child(new GameObject("UIRoot"), "EventSystem");
+        GameObject eventSystem = TestEnv.Child(new GameObject("UIRoot"), "EventSystem");
         GameObject[] pages = new GameObject[4];
         for (int id = 0; id < 4; id++)
         {
@@ -300,7 +252,7 @@ public class ResourceUiTests
     public void GuidePrefabLoadsWithItsCallbackInFront()
     {
         Boot();
-        MakeUIRoot();
+        TestEnv.MakeUIRoot();
         FKGuideLoadComponent loader = new GameObject("GuideLoader").AddComponent<FKGuideLoadComponent>();
         GameObject loaded = null;
         loader.SetCallback("1", obj => loaded = (GameObject)obj);
@@ -322,11 +274,11 @@ public class ResourceUiTests
         Singleton<TcgMapManager>.GetInstance().m_player1Tid = 1;
         new GameObject("SceneInput").AddComponent<SceneInputMgr>();
         GameObject button = new GameObject("StartButton");
-        GameObject anim = Child(button, "Button");
+        GameObject anim = TestEnv.Child(button, "Button");
         anim.AddComponent<Animator>();
-        Child(anim, "baoshi").AddComponent<Animator>();
+        TestEnv.Child(anim, "baoshi").AddComponent<Animator>();
         StartButton sb = button.AddComponent<StartButton>();
-        sb.EnergySlot = Child(button, "EnergySlot");
+        sb.EnergySlot = TestEnv.Child(button, "EnergySlot");
         sb.EnergySlot.AddComponent<MeshRenderer>();
         TestEnv.Frames(1);
 
