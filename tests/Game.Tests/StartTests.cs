@@ -43,7 +43,7 @@ end
         ((IList)typeof(VersionComponent).GetField("m_hotUpdateResList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
     }
 
-    // The engine's part, as the Launcher does it, on a copy of the shipped data whose entry script ends with TestLua.
+    // The Launcher's start, one frame, on a copy of the shipped data whose entry script ends with TestLua.
     static LuaState Boot()
     {
         Start();
@@ -61,8 +61,8 @@ end
             s_assets = dst;
         }
         Application.dataPath = s_assets;
-        new GameObject("Logic").AddComponent<ProjectMain>();
-        TestEnv.Frames(1);
+        System.Environment.SetEnvironmentVariable("UNITY_DATA_PATH", s_assets);
+        Assert.Equal(0, Launcher.Main(new[] { "1" }));
         return LuaManager.GetInstance().GetLuaState();
     }
 
@@ -75,7 +75,6 @@ end
         Assert.IsType<ProjectSelectState>(states[EGameState.eSelectState]);
         Assert.NotEmpty(UITable.GetAllTale());
         Assert.Equal(false, lua["genre"]);
-        Assert.Equal(0, PlayerLoop.ExceptionCount);
     }
 
     [Fact]
