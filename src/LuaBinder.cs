@@ -25,11 +25,11 @@ public static class LuaBinder
         UILoginViewWrap.Register(L);
         UINoticeControllerWrap.Register(L);
         UIPlaySoundWrap.Register(L);
-        SingletonWrap<CharacterMgr>.Register(L);
-        SingletonWrap<LuaManager>.Register(L);
-        SingletonWrap<LuaNet>.Register(L);
-        SingletonWrap<TcgMapManager>.Register(L);
-        SingletonComponentWrap<TalkingDataManager>.Register(L);
+        SingletonWrap.Register(L, typeof(Singleton<CharacterMgr>), typeof(object), CharacterMgr.GetInstance);
+        SingletonWrap.Register(L, typeof(Singleton<LuaManager>), typeof(object), LuaManager.GetInstance);
+        SingletonWrap.Register(L, typeof(Singleton<LuaNet>), typeof(object), LuaNet.GetInstance);
+        SingletonWrap.Register(L, typeof(Singleton<TcgMapManager>), typeof(object), TcgMapManager.GetInstance);
+        SingletonWrap.Register(L, typeof(SingletonComponent<TalkingDataManager>), typeof(UnityEngine.MonoBehaviour), TalkingDataManager.GetInstance);
         L.BeginModule("LuaInterface");
         LuaInterface_EventObjectWrap.Register(L);
         LuaInterface_LuaConstructorWrap.Register(L);
