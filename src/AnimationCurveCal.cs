@@ -28,7 +28,7 @@ public class AnimationCurveCal : Singleton<AnimationCurveCal>
             AnimationCurve curve = new AnimationCurve();
             for (int i = 0; i < points.Count; i++)
             {
-                curve.AddKey(new Keyframe(points.Count > 1 ? (float)i / (points.Count - 1) : 0, points[i][axis]));
+                curve.AddKey(new Keyframe((float)i / (points.Count - 1), points[i][axis]));
             }
             for (int i = 0; i < curve.length; i++)
             {

@@ -18,10 +18,9 @@ public abstract class BaseState
     }
 
     /// <summary>
-    /// Entering with a callback; a state that takes none just enters.
+    /// Entering with a callback.
     /// </summary>
-    public virtual void InAction(LCCB lccb = null)
+    public virtual void InAction(LCCB lccb)
     {
-        In();
     }
 }

@@ -4,8 +4,4 @@
 /// </summary>
 public enum ETalkingDataEvent
 {
-    eNone = 0,
-    eTutorialStart = 1,
-    eTutorialStep = 2,
-    eTutorialFinish = 3,
 }

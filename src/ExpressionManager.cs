@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
 using ExpressionController;
 using LuaInterface;
@@ -22,8 +21,6 @@ public class ExpressionManager : SingletonComponent<ExpressionManager>
     static readonly JsonSerializerOptions s_options = new JsonSerializerOptions
     {
         IncludeFields = true,
-        AllowOutOfOrderMetadataProperties = true,
-        Converters = { new JsonStringEnumConverter() },
         TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { _byTypeName } },
     };
 

@@ -83,6 +83,19 @@ public class GuideExpressionMgr: SingletonComponent<GuideExpressionMgr>
         // loads.
         GameObject loaderGo = new GameObject();
         FKGuideLoadComponent loader = loaderGo.AddComponent<FKGuideLoadComponent>();
+        LuaTable lt = Singleton<LuaManager>.GetInstance().GetLuaTable("GuideManager", true);
+        // The load name, e.g. "Component_Bubble", keys both this callback and the LCCB. They are
+        // set before the load, which may finish at once. componentInfo must hold a "Target"
+        // GameObject and an "IsUI" bool, or the casts fail.
+        loader.SetCallback("Component_" + type.ToString(), (object obj) =>
+        {
+            Transform source = (obj as GameObject).transform;
+            Transform target = ((GameObject)componentInfo["Target"]).transform;
+            bool isUI = (bool)componentInfo["IsUI"];
+            Utils.ConvertPosition(source, target, isUI, Vector3.zero);
+            Singleton<LuaManager>.GetInstance().CallFunction("GuideManager.Init", lt, obj);
+        });
+        loader.SetLCCB("Component_" + type.ToString(), lccb);
         switch (type)
         {
             case GuideComponentType.Bubble:
@@ -104,18 +117,6 @@ public class GuideExpressionMgr: SingletonComponent<GuideExpressionMgr>
             default:
                 break;
         }
-        LuaTable lt = Singleton<LuaManager>.GetInstance().GetLuaTable("GuideManager", true);
-        // The enum name, e.g. "Bubble", keys both this callback and the LCCB. componentInfo must
-        // hold a "Target" GameObject and an "IsUI" bool, or the casts fail.
-        loader.SetCallback(type.ToString(), (object obj) =>
-        {
-            Transform source = (obj as GameObject).transform;
-            Transform target = ((GameObject)componentInfo["Target"]).transform;
-            bool isUI = (bool)componentInfo["IsUI"];
-            Utils.ConvertPosition(source, target, isUI, Vector3.zero);
-            Singleton<LuaManager>.GetInstance().CallFunction("GuideManager.Init", lt, obj);
-        });
-        loader.SetLCCB(type.ToString(), lccb);
     }
        
 }

@@ -6,4 +6,3 @@ namespace DataModel { }
 namespace Network { }
 namespace Cross { }
 namespace DormeTix.AssetMgr { }
-namespace Assets.CommonCode.SharePicture { }

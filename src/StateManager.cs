@@ -16,17 +16,11 @@ public class StateManager : Singleton<StateManager>
 
     public void ChangeToState(EGameState key)
     {
-        BaseState state;
-        if (!m_dicState.TryGetValue(key, out state))
-        {
-            Debug.LogError("StateManager: no state " + key);
-            return;
-        }
         if (m_curState != null)
         {
             m_curState.Out();
         }
-        m_curState = state;
+        m_curState = m_dicState[key];
         m_curState.In();
     }
 

@@ -23,7 +23,6 @@ public class TweenBase : MonoBehaviour
         m_dis_max = dis;
         // The sign of the speed is ignored: the tween always runs toward the end.
         m_speed = Mathf.Abs(speed);
-        m_time = m_speed > 0 ? dis / m_speed : 0;
         m_curve = curve;
         FinishedFunc = act;
         m_isRun = true;

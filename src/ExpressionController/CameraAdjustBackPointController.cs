@@ -104,6 +104,7 @@ namespace ExpressionController
                 GameObject parent = m_expController.GetObjById(attacker);
                 if (null == parent)
                 {
+                    Stop();
                     return;
                 }
 
@@ -112,6 +113,7 @@ namespace ExpressionController
                 character = parent.GetComponent<Character>();
                 if (null == character)
                 {
+                    Stop();
                     return;
                 }
                 checkPoints.Add(character.CheckPointIndex);

@@ -52,7 +52,7 @@ namespace ExpressionController
         /// </summary>
         public override void Update(int _frame)
         {
-            if (_frame >= m_data.Time)
+            if (m_playMode != ePlayMode.eEnd && _frame >= m_data.Time)
             {
                 m_playMode = ePlayMode.ePlay;
                 _expressionUpdate(_frame - m_oldFrame);

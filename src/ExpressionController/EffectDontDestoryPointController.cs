@@ -74,9 +74,9 @@ namespace ExpressionController
                 if (m_point.Type == eEffectType.ModifyAttack || m_point.Type == eEffectType.ToValue)
                 {
                     uint enemyId = m_expController.GetEnemy(m_point.TargetIndex);
-                    CommandAttribute attriEnemy = m_expController.GetParameter(gid);
+                    CommandAttribute attriEnemy = m_expController.GetParameter(enemyId);
 
-                    Vector2 vecEnemy = _getValue(attri);
+                    Vector2 vecEnemy = _getValue(attriEnemy);
                     if ((int)vecValue.x >= (int)vecEnemy.x)
                     {
                         return true;
@@ -156,9 +156,9 @@ namespace ExpressionController
                 if (m_point.Type == eEffectType.ModifyAttack || m_point.Type == eEffectType.ToValue)
                 {
                     uint enemyId = m_expController.GetEnemy(m_point.TargetIndex);
-                    CommandAttribute attriEnemy = m_expController.GetParameter(gid);
+                    CommandAttribute attriEnemy = m_expController.GetParameter(enemyId);
 
-                    Vector2 vecEnemy = _getValue(attri);
+                    Vector2 vecEnemy = _getValue(attriEnemy);
                     if ((int)vecValue.x >= (int)vecEnemy.x)
                     {
                         m_lineController.Stop();

@@ -92,8 +92,8 @@ namespace ExpressionController
                     m_point.Type == (int)ExpressionPoint.PT_NormalDefChange)
                 {
                     var uidEnemy = m_expController.GetEnemy(m_point.TargetIndex);
-                    CommandAttribute attrEnemy = m_expController.GetParameter(uid);
-                    Vector2 valEnemy = _getValue(attr);
+                    CommandAttribute attrEnemy = m_expController.GetParameter(uidEnemy);
+                    Vector2 valEnemy = _getValue(attrEnemy);
                     if ((int)val.x >= (int)valEnemy.x)
                     {
                         return true;
@@ -179,8 +179,8 @@ namespace ExpressionController
                     m_point.Type == (int)ExpressionPoint.PT_NormalDefChange)
                 {
                     var uidEnemy = m_expController.GetEnemy(m_point.TargetIndex);
-                    CommandAttribute attrEnemy = m_expController.GetParameter(uid);
-                    Vector2 valEnemy = _getValue(attr);
+                    CommandAttribute attrEnemy = m_expController.GetParameter(uidEnemy);
+                    Vector2 valEnemy = _getValue(attrEnemy);
                     if ((int)val.x >= (int)valEnemy.x)
                     {
                         m_lineController.Stop();

@@ -10,20 +10,11 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset,
-        Linear,
-        InSine,
-        OutSine,
-        InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
-        InCubic,
-        OutCubic,
-        InOutCubic
+        OutCubic
     }
 
-    public abstract class Tween
+    public class Tweener
     {
         public TweenCallback onComplete;
         internal Ease m_ease = Ease.OutQuad;
@@ -35,7 +26,7 @@ namespace DG.Tweening
         private bool m_started;
         private float m_elapsed;
 
-        internal Tween(Transform target, float duration, Action begin, Action<float> apply)
+        internal Tweener(Transform target, float duration, Action begin, Action<float> apply)
         {
             m_target = target;
             m_duration = duration;
@@ -53,61 +44,26 @@ namespace DG.Tweening
             }
             m_elapsed += deltaTime;
             float k = m_duration <= 0f ? 1f : Math.Min(m_elapsed / m_duration, 1f);
-            Apply(k);
-            if (k >= 1f)
-            {
-                Finish();
-            }
-        }
-
-        internal void Apply(float k)
-        {
             if (!m_started)
             {
                 m_started = true;
                 m_begin();
             }
-            m_apply(Evaluate(m_ease, k));
-        }
-
-        internal void Finish()
-        {
-            m_killed = true;
-            if (onComplete != null)
+            m_apply(m_ease == Ease.OutCubic ? 1f - (1f - k) * (1f - k) * (1f - k) : k * (2f - k));
+            if (k >= 1f)
             {
-                onComplete();
+                m_killed = true;
+                if (onComplete != null)
+                {
+                    onComplete();
+                }
             }
-        }
-
-        private static float Evaluate(Ease ease, float t)
-        {
-            switch (ease)
-            {
-                case Ease.Linear: return t;
-                case Ease.InSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return (1f - (float)Math.Cos(t * Math.PI)) / 2f;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1f - (1f - t) * (1f - t) * (1f - t);
-                case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
-                default: return t * (2f - t);
-            }
-        }
-    }
-
-    public class Tweener : Tween
-    {
-        internal Tweener(Transform target, float duration, Action begin, Action<float> apply)
-            : base(target, duration, begin, apply)
-        {
         }
     }
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             Vector3 from = Vector3.zero;
             return new Tweener(target, duration, () => from = target.position,
@@ -124,13 +80,13 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween
+        public static Tweener SetEase(this Tweener t, Ease ease)
         {
-            t.m_ease = ease == Ease.Unset ? Ease.OutQuad : ease;
+            t.m_ease = ease;
             return t;
         }
 
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+        public static Tweener OnComplete(this Tweener t, TweenCallback action)
         {
             t.onComplete = action;
             return t;
@@ -139,27 +95,18 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        public static void Kill(this Tween t, bool complete = false)
+        public static void Kill(this Tweener t)
         {
-            if (t == null || t.m_killed)
-            {
-                return;
-            }
-            if (complete)
-            {
-                t.Apply(1f);
-                t.Finish();
-            }
             t.m_killed = true;
         }
     }
 
     internal static class TweenManager
     {
-        private static readonly List<Tween> s_tweens = new List<Tween>();
+        private static readonly List<Tweener> s_tweens = new List<Tweener>();
         private static TweenRunner s_runner;
 
-        internal static void Add(Tween t)
+        internal static void Add(Tweener t)
         {
             if (s_runner == null)
             {
@@ -172,7 +119,7 @@ namespace DG.Tweening
 
         internal static void Update(float deltaTime)
         {
-            foreach (Tween t in s_tweens.ToArray())
+            foreach (Tweener t in s_tweens.ToArray())
             {
                 if (!t.m_killed)
                 {

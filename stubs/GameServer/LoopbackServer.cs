@@ -3,7 +3,6 @@
 // Login.loginKeyRet holding its own key, then uses that key, and sends every later frame's message id
 // and body back unchanged. No game logic.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -15,7 +14,6 @@ namespace GameServer
     {
         public byte[] Key = new byte[8];
         TcpListener m_Listener;
-        readonly List<TcpClient> m_Clients = new List<TcpClient>();
 
         public LoopbackServer()
         {
@@ -34,14 +32,6 @@ namespace GameServer
         public void Stop()
         {
             m_Listener.Stop();
-            lock (m_Clients)
-            {
-                foreach (TcpClient c in m_Clients)
-                {
-                    c.Close();
-                }
-                m_Clients.Clear();
-            }
         }
 
         void Accept()
@@ -51,10 +41,6 @@ namespace GameServer
                 while (true)
                 {
                     TcpClient c = m_Listener.AcceptTcpClient();
-                    lock (m_Clients)
-                    {
-                        m_Clients.Add(c);
-                    }
                     new Thread(() => Serve(c)) { IsBackground = true }.Start();
                 }
             }
@@ -74,10 +60,6 @@ namespace GameServer
                 {
                     ns.ReadExactly(head, 0, 2);
                     int n = head[0] | head[1] << 8;
-                    if (n < 6)
-                    {
-                        break;
-                    }
                     byte[] plain = Rc4(key, Read(ns, n - 2));
                     int msgID = plain[0] * 1000 + plain[1];
                     Console.WriteLine("GameServer: msgID " + msgID + ", " + (n - 6) + " bytes");

@@ -5,23 +5,10 @@ using UnityEngine;
 
 public enum AccountType
 {
-    ANONYMOUS = 0,
-    REGISTERED = 1,
-    SINA_WEIBO = 2,
-    QQ = 3,
-    QQ_WEIBO = 4,
-    ND91 = 5,
-    WEIXIN = 6,
-    TYPE1 = 11,
-    TYPE2 = 12,
-    TYPE3 = 13
 }
 
 public enum Gender
 {
-    UNKNOW = 0,
-    MALE = 1,
-    FEMALE = 2
 }
 
 public static class TalkingDataGA
@@ -43,7 +30,7 @@ public static class TalkingDataGA
 
     public static void OnEvent(string actionId, Dictionary<string, object> parameters)
     {
-        string args = parameters == null ? "" : string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value));
+        string args = string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value));
         Debug.Log("TalkingDataGA.OnEvent " + actionId + " {" + args + "}");
     }
 }
@@ -51,56 +38,48 @@ public static class TalkingDataGA
 public class TDGAAccount
 {
     private static TDGAAccount s_account;
-    private readonly string m_accountId;
-    private string m_accountName;
-    private AccountType m_accountType;
-    private int m_level;
-    private int m_age;
-    private Gender m_gender;
 
-    private TDGAAccount(string accountId)
-    {
-        m_accountId = accountId;
-    }
+    public string m_accountId;
+    public string m_accountName;
+    public AccountType m_type;
+    public int m_level;
+    public int m_age;
+    public Gender m_gender;
 
+    // The account of that id: the current one, or a new one that becomes current.
     public static TDGAAccount SetAccount(string accountId)
     {
+        Log("SetAccount", accountId);
         if (s_account == null || s_account.m_accountId != accountId)
         {
-            s_account = new TDGAAccount(accountId);
+            s_account = new TDGAAccount { m_accountId = accountId };
         }
-        Log("SetAccount", accountId);
         return s_account;
     }
 
     public void SetAccountName(string accountName)
     {
-        m_accountName = accountName;
-        Log("SetAccountName", accountName);
+        Log("SetAccountName", m_accountName = accountName);
     }
 
     public void SetAccountType(AccountType type)
     {
-        m_accountType = type;
-        Log("SetAccountType", type);
+        Log("SetAccountType", m_type = type);
     }
 
     public void SetLevel(int level)
     {
-        m_level = level;
-        Log("SetLevel", level);
+        Log("SetLevel", m_level = level);
     }
 
     public void SetAge(int age)
     {
-        m_age = age;
-        Log("SetAge", age);
+        Log("SetAge", m_age = age);
     }
 
     public void SetGender(Gender type)
     {
-        m_gender = type;
-        Log("SetGender", type);
+        Log("SetGender", m_gender = type);
     }
 
     private static void Log(string call, object value)

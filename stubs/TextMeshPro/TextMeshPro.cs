@@ -5,12 +5,6 @@ namespace TMPro
 {
     public class TextMeshPro : MonoBehaviour
     {
-        private string m_text = "";
-
-        public string text
-        {
-            get { return m_text; }
-            set { m_text = value ?? ""; }
-        }
+        public string text;
     }
 }

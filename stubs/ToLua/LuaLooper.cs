@@ -8,7 +8,7 @@ public class LuaLooper : MonoBehaviour
 
     void Beat(string name)
     {
-        if (luaState == null || luaState.L == System.IntPtr.Zero)
+        if (luaState.L == System.IntPtr.Zero)
         {
             return;
         }
@@ -33,10 +33,6 @@ public class LuaLooper : MonoBehaviour
     void LateUpdate()
     {
         Beat("LateUpdateBeat");
-        if (luaState != null)
-        {
-            luaState.Collect();
-        }
     }
 
     void FixedUpdate()
@@ -47,10 +43,7 @@ public class LuaLooper : MonoBehaviour
 
 public static class LuaCoroutine
 {
-    public static MonoBehaviour host;
-
     public static void Register(LuaState state, MonoBehaviour behaviour)
     {
-        host = behaviour;
     }
 }

@@ -168,19 +168,14 @@ namespace LuaInterface
         internal static int TypeOf(IntPtr L)
         {
             KLua l = KLua.FromIntPtr(L);
-            switch (l.Type(1))
+            if (l.Type(1) == KType.Table)
             {
-                case KType.String:
-                    ToLua.Push(L, Find(ToLua.ToString(L, 1)));
-                    break;
-                case KType.Table:
-                    l.PushString(".type");
-                    l.RawGet(1);
-                    break;
-                default:
-                    object o = ToLua.ToObject(L, 1);
-                    ToLua.Push(L, o != null ? o.GetType() : null);
-                    break;
+                l.PushString(".type");
+                l.RawGet(1);
+            }
+            else
+            {
+                ToLua.Push(L, Find(ToLua.CheckString(L, 1)));
             }
             return 1;
         }

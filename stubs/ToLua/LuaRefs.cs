@@ -9,7 +9,7 @@ namespace LuaInterface
 {
     public class LuaException : Exception
     {
-        public LuaException(string msg, Exception inner = null) : base(msg, inner)
+        public LuaException(string msg) : base(msg)
         {
         }
     }
@@ -24,7 +24,7 @@ namespace LuaInterface
         }
     }
 
-    public class LuaBaseRef : IDisposable
+    public class LuaBaseRef
     {
         internal int reference;
         protected LuaState luaState;
@@ -53,7 +53,7 @@ namespace LuaInterface
             get { return reference > 0 && luaState.L != IntPtr.Zero; }
         }
 
-        public virtual void Dispose()
+        public void Dispose()
         {
             if (Alive)
             {
@@ -71,12 +71,6 @@ namespace LuaInterface
         }
 
         public object this[string key]
-        {
-            get { return luaState.TableGet(this, key); }
-            set { luaState.TableSet(this, key, value); }
-        }
-
-        public object this[int key]
         {
             get { return luaState.TableGet(this, key); }
             set { luaState.TableSet(this, key, value); }
@@ -140,18 +134,13 @@ namespace LuaInterface
         }
     }
 
-    public class LuaDictTable : IEnumerable<DictionaryEntry>, IDisposable
+    public class LuaDictTable : IEnumerable<DictionaryEntry>
     {
         readonly List<DictionaryEntry> m_list;
 
         internal LuaDictTable(List<DictionaryEntry> list)
         {
             m_list = list;
-        }
-
-        public int Count
-        {
-            get { return m_list.Count; }
         }
 
         public IEnumerator<DictionaryEntry> GetEnumerator()
@@ -169,7 +158,7 @@ namespace LuaInterface
         }
     }
 
-    public class LuaArrayTable : IEnumerable<object>, IDisposable
+    public class LuaArrayTable : IEnumerable<object>
     {
         readonly List<object> m_list;
 
@@ -183,11 +172,6 @@ namespace LuaInterface
             get { return m_list.Count; }
         }
 
-        public object this[int i]
-        {
-            get { return m_list[i]; }
-        }
-
         public IEnumerator<object> GetEnumerator()
         {
             return m_list.GetEnumerator();
@@ -197,17 +181,11 @@ namespace LuaInterface
         {
             return m_list.GetEnumerator();
         }
-
-        public void Dispose()
-        {
-        }
     }
 
     public class LuaFunction : LuaBaseRef
     {
         readonly List<object> m_args = new List<object>();
-        object[] m_rets;
-        int m_retPos;
 
         internal LuaFunction(int r, LuaState state) : base(r, state)
         {
@@ -216,7 +194,6 @@ namespace LuaInterface
         public void BeginPCall()
         {
             m_args.Clear();
-            m_rets = null;
         }
 
         public void Push(object o)
@@ -231,37 +208,22 @@ namespace LuaInterface
 
         public void PushArgs(object[] args)
         {
-            if (args != null)
-            {
-                m_args.AddRange(args);
-            }
+            m_args.AddRange(args);
         }
 
         public void PCall()
         {
-            object[] args = m_args.ToArray();
-            m_args.Clear();
-            if (!Alive)
-            {
-                throw new LuaException("the Lua function has been disposed");
-            }
-            m_rets = luaState.CallRef(reference, args);
-            m_retPos = 0;
+            Call(m_args.ToArray());
         }
 
         public void EndPCall()
         {
-            m_rets = null;
         }
 
         public object CheckObject(Type t)
         {
             object v = null;
-            if (m_rets != null)
-            {
-                v = m_retPos < m_rets.Length ? m_rets[m_retPos++] : null;
-            }
-            else if (m_args.Count > 0)
+            if (m_args.Count > 0)
             {
                 v = m_args[m_args.Count - 1];
                 m_args.RemoveAt(m_args.Count - 1);
@@ -271,12 +233,12 @@ namespace LuaInterface
 
         public object[] Call(params object[] args)
         {
-            BeginPCall();
-            PushArgs(args);
-            PCall();
-            object[] r = m_rets;
-            EndPCall();
-            return r;
+            m_args.Clear();
+            if (!Alive)
+            {
+                throw new LuaException("the Lua function has been disposed");
+            }
+            return luaState.CallRef(reference, args);
         }
     }
 }

@@ -10,7 +10,7 @@ using KReg = KeraLua.LuaRegistry;
 
 namespace LuaInterface
 {
-    public class LuaState : IDisposable
+    public class LuaState
     {
         class ClassInfo
         {
@@ -20,14 +20,13 @@ namespace LuaInterface
         }
 
         static readonly Dictionary<IntPtr, LuaState> s_states = new Dictionary<IntPtr, LuaState>();
-        static readonly string[] s_metaNames = { "__eq", "__tostring", "__add", "__sub", "__mul", "__div", "__unm", "__lt", "__le", "__len", "__concat", "__call" };
-        static readonly string[] s_vecNames = { "Vector3", "Vector2", "Quaternion" };
-        internal static readonly IntPtr Sentinel = (IntPtr)0x5EED;
+        static readonly string[] s_metaNames = { "__eq", "__tostring" };
+        static readonly IntPtr Sentinel = (IntPtr)0x5EED;
         [ThreadStatic] internal static string s_error;
 
         const string Helpers = @"
 local E = ...
-local rawget, rawset, rawequal, getmetatable, type, error, select, tostring = rawget, rawset, rawequal, getmetatable, type, error, select, tostring
+local rawget, rawset, rawequal, getmetatable, error, select, tostring = rawget, rawset, rawequal, getmetatable, error, select, tostring
 local function chk(...)
     if rawequal((...), E) then error(select(2, ...), 2) end
     return ...
@@ -41,10 +40,6 @@ local function lookup(C, o, k)
         local g = rawget(C, '.get')
         g = g and g[k]
         if g then return g(o) end
-        if type(k) == 'number' then
-            local gi = rawget(C, '.geti')
-            if gi then return gi(o, k) end
-        end
         C = rawget(C, '.base')
     end
 end
@@ -65,7 +60,6 @@ end
 H.static = {
     __index = function(t, k) return lookup(t, t, k) end,
     __newindex = function(t, k, v) local s = setter(t, k) if s then s(t, v) else rawset(t, k, v) end end,
-    __call = function(t, ...) return t.New(...) end,
 }
 function H.traceback(m) return debug.traceback(tostring(m), 2) end
 function H.get(t, k) return t[k] end
@@ -73,18 +67,16 @@ function H.set(t, k, v) t[k] = v end
 function H.addsearcher(f) table.insert(package.searchers, 2, f) end
 return H";
 
-        public KLua lua;
+        internal KLua lua;
         public Func<string, byte[]> loader;
         readonly List<KeraLua.LuaFunction> m_keep = new List<KeraLua.LuaFunction>();
         readonly List<object> m_objs = new List<object>();
         readonly Stack<int> m_freeIds = new Stack<int>();
         readonly Dictionary<object, int> m_objIds = new Dictionary<object, int>(ReferenceEqualityComparer.Instance);
         readonly Dictionary<Type, ClassInfo> m_classes = new Dictionary<Type, ClassInfo>();
-        readonly Dictionary<Type, int> m_metaCache = new Dictionary<Type, int>();
         readonly List<int> m_modules = new List<int>();
         internal readonly ConcurrentQueue<int> deadRefs = new ConcurrentQueue<int>();
         ClassInfo m_current;
-        bool m_hidden;
         readonly int[] m_vecMarks = new int[3];
         int m_helpers, m_wrap, m_traceback, m_get, m_set, m_static, m_index, m_newindex, m_gc, m_uds;
 
@@ -120,16 +112,10 @@ return H";
                 lua.NewTable();
                 m_vecMarks[k] = lua.Ref(KReg.Index);
             }
-            m_hidden = true;
             BeginClass(typeof(object), null);
             RegFunction("__eq", ObjEq);
             RegFunction("__tostring", ToLua.op_ToString);
             EndClass();
-            BeginClass(typeof(Array), typeof(object));
-            RegVar("Length", ArrLength, null);
-            RegFunction(".geti", ArrGet);
-            EndClass();
-            m_hidden = false;
             lua.RawGetInteger(KReg.Index, m_helpers);
             lua.PushString("addsearcher");
             lua.RawGet(-2);
@@ -163,6 +149,7 @@ return H";
             return 0;
         }
 
+        // A Lua coroutine's calls come with the coroutine's thread: its state is the main thread's.
         public static LuaState Get(IntPtr L)
         {
             LuaState s;
@@ -170,8 +157,7 @@ return H";
             {
                 return s;
             }
-            s_states.TryGetValue(KLua.FromIntPtr(L).MainThread.Handle, out s);
-            return s;
+            return s_states[KLua.FromIntPtr(L).MainThread.Handle];
         }
 
         public void Start()
@@ -194,7 +180,7 @@ return H";
             lua.RawSet(-3);
         }
 
-        internal void PushWrapped(LuaCSFunction f)
+        void PushWrapped(LuaCSFunction f)
         {
             KeraLua.LuaFunction k = p => Trampoline(f, p);
             m_keep.Add(k);
@@ -250,15 +236,10 @@ return H";
             }
             PushModule();
             PushStr(lua, name);
-            if (lua.RawGet(-2) != KType.Table)
-            {
-                lua.Pop(1);
-                lua.NewTable();
-                PushStr(lua, name);
-                lua.PushCopy(-2);
-                lua.RawSet(-4);
-            }
+            lua.NewTable();
+            lua.PushCopy(-1);
             m_modules.Add(lua.Ref(KReg.Index));
+            lua.RawSet(-3);
             lua.Pop(1);
         }
 
@@ -295,17 +276,11 @@ return H";
 
         public void BeginClass(Type t, Type baseType, Type third = null)
         {
-            ClassInfo ci;
-            if (!m_classes.TryGetValue(t, out ci))
-            {
-                ci = new ClassInfo { type = t };
-                lua.NewTable();
-                ci.tref = lua.Ref(KReg.Index);
-                m_classes[t] = ci;
-            }
-            ci.baseType = baseType;
+            ClassInfo ci = new ClassInfo { type = t, baseType = baseType };
+            lua.NewTable();
+            ci.tref = lua.Ref(KReg.Index);
+            m_classes[t] = ci;
             m_current = ci;
-            m_metaCache.Clear();
             lua.RawGetInteger(KReg.Index, ci.tref);
             SetField("__index", m_index);
             SetField("__newindex", m_newindex);
@@ -313,26 +288,18 @@ return H";
             foreach (string k in new[] { ".get", ".set" })
             {
                 PushStr(lua, k);
-                if (lua.RawGet(-2) != KType.Table)
-                {
-                    PushStr(lua, k);
-                    lua.NewTable();
-                    lua.RawSet(-4);
-                }
-                lua.Pop(1);
+                lua.NewTable();
+                lua.RawSet(-3);
             }
             PushStr(lua, ".cls");
             lua.PushBoolean(true);
             lua.RawSet(-3);
             lua.RawGetInteger(KReg.Index, m_static);
             lua.SetMetaTable(-2);
-            if (m_classes.ContainsKey(typeof(object)))
-            {
-                PushStr(lua, ".type");
-                PushAny(lua, t);
-                lua.RawSet(-3);
-            }
-            if (!m_hidden)
+            PushStr(lua, ".type");
+            PushAny(lua, t);
+            lua.RawSet(-3);
+            if (t != typeof(object))
             {
                 PushModule();
                 PushStr(lua, ClassName(t));
@@ -414,10 +381,7 @@ return H";
 
         public void RegVar(string name, LuaCSFunction get, LuaCSFunction set)
         {
-            if (get != null)
-            {
-                RegIn(".get", name, get);
-            }
+            RegIn(".get", name, get);
             if (set != null)
             {
                 RegIn(".set", name, set);
@@ -434,16 +398,6 @@ return H";
         }
 
         // ---- C# objects as userdata ----
-
-        void PushClassTable(KLua l, Type t)
-        {
-            int r;
-            if (!m_metaCache.TryGetValue(t, out r))
-            {
-                r = m_metaCache[t] = FindInfo(t).tref;
-            }
-            l.RawGetInteger(KReg.Index, r);
-        }
 
         void PushUserObject(KLua l, object o)
         {
@@ -470,7 +424,7 @@ return H";
                 m_objs.Add(o);
             }
             Marshal.WriteInt32(l.NewUserData(4), id);
-            PushClassTable(l, o.GetType());
+            l.RawGetInteger(KReg.Index, FindInfo(o.GetType()).tref);
             l.SetMetaTable(-2);
             if (cache)
             {
@@ -527,19 +481,6 @@ return H";
             return 1;
         }
 
-        static int ArrLength(IntPtr p)
-        {
-            LuaDLL.lua_pushinteger(p, ((Array)ToLua.CheckObject(p, 1, typeof(Array))).Length);
-            return 1;
-        }
-
-        static int ArrGet(IntPtr p)
-        {
-            Array a = (Array)ToLua.CheckObject(p, 1, typeof(Array));
-            ToLua.Push(p, a.GetValue((int)LuaDLL.luaL_checknumber(p, 2)));
-            return 1;
-        }
-
         // ---- conversions ----
 
         internal static void PushStr(KLua l, string s)
@@ -583,21 +524,6 @@ return H";
             }
         }
 
-        void PushVecMeta(KLua l, int kind)
-        {
-            l.PushGlobalTable();
-            PushStr(l, s_vecNames[kind]);
-            if (l.RawGet(-2) == KType.Table)
-            {
-                l.Remove(-2);
-            }
-            else
-            {
-                l.Pop(2);
-                l.RawGetInteger(KReg.Index, m_vecMarks[kind]);
-            }
-        }
-
         void PushVec(KLua l, int kind, float x, float y, float z, float w)
         {
             l.CreateTable(0, 4);
@@ -608,7 +534,7 @@ return H";
                 l.PushNumber(vals[k]);
                 l.RawSet(-3);
             }
-            PushVecMeta(l, kind);
+            l.RawGetInteger(KReg.Index, m_vecMarks[kind]);
             l.SetMetaTable(-2);
         }
 
@@ -622,7 +548,7 @@ return H";
             int kind = -1;
             for (int k = 0; k < 3 && kind < 0; k++)
             {
-                PushVecMeta(l, k);
+                l.RawGetInteger(KReg.Index, m_vecMarks[k]);
                 kind = l.RawEqual(-1, -2) ? k : -1;
                 l.Pop(1);
             }
@@ -679,7 +605,7 @@ return H";
                 case Enum e:
                     l.PushInteger(Convert.ToInt64(e));
                     return;
-                case double or float or decimal:
+                case double or float:
                     PushNum(l, Convert.ToDouble(o));
                     return;
                 case ulong u:
@@ -714,7 +640,7 @@ return H";
             return new LuaTable(NewRef(l), this);
         }
 
-        internal int NewRef(KLua l)
+        int NewRef(KLua l)
         {
             Collect();
             return l.Ref(KReg.Index);
@@ -799,9 +725,9 @@ return H";
             return PCallTop(top, 0);
         }
 
-        public object[] DoString(string chunk, string chunkName = "LuaState.DoString")
+        public object[] DoString(string chunk)
         {
-            return Run(Encoding.UTF8.GetBytes(chunk), chunkName);
+            return Run(Encoding.UTF8.GetBytes(chunk), "LuaState.DoString");
         }
 
         static string LuaFileName(string name)
@@ -812,7 +738,7 @@ return H";
         public object[] DoFile(string fileName)
         {
             string file = LuaFileName(fileName);
-            byte[] code = loader != null ? loader(file) : null;
+            byte[] code = loader(file);
             if (code == null)
             {
                 throw new LuaException("cannot open " + file);
@@ -820,20 +746,12 @@ return H";
             return Run(code, "@" + file);
         }
 
-        public object[] Require(string name)
-        {
-            LuaFunction f = GetFunction("require");
-            object[] r = f.Call(name);
-            f.Dispose();
-            return r;
-        }
-
         static int Searcher(IntPtr p)
         {
             LuaState s = Get(p);
             KLua l = KLua.FromIntPtr(p);
             string file = LuaFileName(ToLua.CheckString(p, 1));
-            byte[] code = s.loader != null ? s.loader(file) : null;
+            byte[] code = s.loader(file);
             if (code == null)
             {
                 PushStr(l, "\n\tno file '" + file + "' from the LuaState loader");
@@ -849,27 +767,18 @@ return H";
 
         object GetPath(string name)
         {
-            object cur = null;
-            bool first = true;
+            lua.PushGlobalTable();
+            object cur = NewTableRef(lua, -1);
+            lua.Pop(1);
             foreach (string part in name.Split('.'))
             {
-                if (first)
-                {
-                    lua.PushGlobalTable();
-                    cur = NewTableRef(lua, -1);
-                    lua.Pop(1);
-                }
-                else if (!(cur is LuaTable))
+                LuaTable t = cur as LuaTable;
+                if (t == null)
                 {
                     return null;
                 }
-                object next = TableGet(cur, part);
-                if (!first)
-                {
-                    ((LuaTable)cur).Dispose();
-                }
-                first = false;
-                cur = next;
+                cur = TableGet(t, part);
+                t.Dispose();
             }
             return cur;
         }
@@ -882,15 +791,11 @@ return H";
             }
             set
             {
-                int dot = name.LastIndexOf('.');
-                object t = dot < 0 ? null : GetPath(name.Substring(0, dot));
-                if (dot < 0)
-                {
-                    lua.PushGlobalTable();
-                    t = NewTableRef(lua, -1);
-                    lua.Pop(1);
-                }
-                TableSet(t, name.Substring(dot + 1), value);
+                lua.PushGlobalTable();
+                PushStr(lua, name);
+                PushAny(lua, value);
+                lua.RawSet(-3);
+                lua.Pop(1);
             }
         }
 
@@ -925,7 +830,7 @@ return H";
         public void Collect()
         {
             int r;
-            while (L != IntPtr.Zero && deadRefs.TryDequeue(out r))
+            while (deadRefs.TryDequeue(out r))
             {
                 lua.Unref(KReg.Index, r);
             }
@@ -937,21 +842,8 @@ return H";
             lua.GarbageCollector(KeraLua.LuaGC.Collect, 0);
         }
 
-        public void CheckTop()
-        {
-            if (lua.GetTop() != 0)
-            {
-                Debugger.LogWarning("Lua stack top is " + lua.GetTop());
-                lua.SetTop(0);
-            }
-        }
-
         public void Dispose()
         {
-            if (L == IntPtr.Zero)
-            {
-                return;
-            }
             lua.Close();
             s_states.Remove(L);
             L = IntPtr.Zero;

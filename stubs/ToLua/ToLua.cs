@@ -11,19 +11,9 @@ namespace LuaInterface
 
     public enum LuaTypes
     {
-        LUA_TNONE = -1,
-        LUA_TNIL = 0,
-        LUA_TBOOLEAN = 1,
-        LUA_TLIGHTUSERDATA = 2,
-        LUA_TNUMBER = 3,
-        LUA_TSTRING = 4,
-        LUA_TTABLE = 5,
         LUA_TFUNCTION = 6,
-        LUA_TUSERDATA = 7,
-        LUA_TTHREAD = 8,
     }
 
-    [AttributeUsage(AttributeTargets.Method)]
     public class MonoPInvokeCallbackAttribute : Attribute
     {
         public MonoPInvokeCallbackAttribute(Type type)
@@ -31,7 +21,6 @@ namespace LuaInterface
         }
     }
 
-    [AttributeUsage(AttributeTargets.All)]
     public class NoToLuaAttribute : Attribute
     {
     }
@@ -216,7 +205,7 @@ namespace LuaInterface
             KType lt = l.Type(i);
             if (lt == KType.Nil || lt == KType.None)
             {
-                if (t.IsValueType && Nullable.GetUnderlyingType(t) == null)
+                if (t.IsValueType)
                 {
                     throw ArgError(l, i, t.Name);
                 }
@@ -224,15 +213,7 @@ namespace LuaInterface
             }
             if (IsNumeric(t) && l.IsNumber(i))
             {
-                if (l.IsInteger(i) && !t.IsEnum && t != typeof(float) && t != typeof(double))
-                {
-                    return Convert.ChangeType(l.ToInteger(i), t);
-                }
                 return ChangeType(l.ToNumber(i), t);
-            }
-            if ((t == typeof(string) || t == typeof(object)) && lt == KType.String)
-            {
-                return LuaState.Str(l, i);
             }
             if (t == typeof(string) && lt == KType.Number)
             {
@@ -252,10 +233,6 @@ namespace LuaInterface
                 return s.NewTableRef(l, i);
             }
             object v = s.ToAny(l, i);
-            if (v == null && lt == KType.UserData)
-            {
-                return null;
-            }
             try
             {
                 return ChangeType(v, t);
@@ -322,10 +299,6 @@ namespace LuaInterface
                     {
                         return b;
                     }
-                    if (o is LuaByteBuffer bb)
-                    {
-                        return bb.buffer;
-                    }
                     break;
             }
             throw ArgError(l, i, "string");
@@ -335,29 +308,27 @@ namespace LuaInterface
         {
             KLua l = K(L);
             LuaState s = LuaState.Get(L);
-            if (l.Type(i) == KType.Table)
+            if (l.Type(i) != KType.Table)
             {
-                return new Vector3(s.VecField(l, i, "x"), s.VecField(l, i, "y"), s.VecField(l, i, "z"));
+                return default(Vector3);
             }
-            object o = s.ToAny(l, i);
-            return o is Vector3 v ? v : default(Vector3);
+            return new Vector3(s.VecField(l, i, "x"), s.VecField(l, i, "y"), s.VecField(l, i, "z"));
         }
 
         public static Quaternion ToQuaternion(IntPtr L, int i)
         {
             KLua l = K(L);
             LuaState s = LuaState.Get(L);
-            if (l.Type(i) == KType.Table)
+            if (l.Type(i) != KType.Table)
             {
-                return new Quaternion(s.VecField(l, i, "x"), s.VecField(l, i, "y"), s.VecField(l, i, "z"), s.VecField(l, i, "w"));
+                return Quaternion.identity;
             }
-            object o = s.ToAny(l, i);
-            return o is Quaternion q ? q : Quaternion.identity;
+            return new Quaternion(s.VecField(l, i, "x"), s.VecField(l, i, "y"), s.VecField(l, i, "z"), s.VecField(l, i, "w"));
         }
 
         public static object[] ToParamsObject(IntPtr L, int start, int count)
         {
-            object[] r = new object[Math.Max(count, 0)];
+            object[] r = new object[count];
             for (int k = 0; k < r.Length; k++)
             {
                 r[k] = ToObject(L, start + k);
@@ -406,37 +377,24 @@ namespace LuaInterface
         {
             KLua l = KLua.FromIntPtr(L);
             LuaState s = LuaState.Get(L);
-            KType lt = l.Type(i);
-            if (t == typeof(object))
-            {
-                return lt != KType.None;
-            }
-            switch (lt)
+            switch (l.Type(i))
             {
                 case KType.Nil:
-                    return !t.IsValueType || Nullable.GetUnderlyingType(t) != null;
+                    return !t.IsValueType;
                 case KType.Number:
                     return t.IsEnum || (t.IsPrimitive && t != typeof(bool));
                 case KType.String:
-                    return t == typeof(string) || t == typeof(byte[]) || t == typeof(LuaByteBuffer);
+                    return t == typeof(string);
                 case KType.Boolean:
                     return t == typeof(bool);
                 case KType.Function:
-                    return t == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(t);
+                    return typeof(Delegate).IsAssignableFrom(t);
                 case KType.Table:
                     if (t == typeof(Quaternion))
                     {
                         return s.HasField(l, i, "w");
                     }
-                    if (t == typeof(Vector3))
-                    {
-                        return s.HasField(l, i, "z") && !s.HasField(l, i, "w");
-                    }
-                    if (t == typeof(Vector2))
-                    {
-                        return s.HasField(l, i, "y") && !s.HasField(l, i, "z");
-                    }
-                    return t.IsAssignableFrom(typeof(LuaTable));
+                    return t == typeof(Vector3) && s.HasField(l, i, "z") && !s.HasField(l, i, "w");
                 case KType.UserData:
                     object o = s.ToAny(l, i);
                     return o == null ? !t.IsValueType : t.IsInstanceOfType(o);

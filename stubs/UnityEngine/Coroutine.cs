@@ -26,37 +26,15 @@ namespace UnityEngine
     {
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
     }
 
-    // Completed by its producer (scene loading, asset bundles) through Complete().
+    // Done once its producer (scene loading, unloading assets) has finished.
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
-
-        internal static AsyncOperation Done()
-        {
-            var op = new AsyncOperation();
-            op.Complete();
-            return op;
-        }
-
-        protected internal void Complete()
-        {
-            progress = 1f;
-            isDone = true;
-            try { completed?.Invoke(this); }
-            catch (Exception e) { Debug.LogException(e); }
-        }
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -64,7 +42,6 @@ namespace UnityEngine
         internal static readonly List<Coroutine> s_all = new List<Coroutine>();
         internal MonoBehaviour m_owner;
         internal IEnumerator m_routine;
-        internal string m_method;
         internal bool m_done;
         internal object m_wait;
         internal int m_frame;

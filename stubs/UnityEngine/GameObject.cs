@@ -26,10 +26,7 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public int layer { get; set; }
         public bool isStatic { get; set; }
-        public string tag { get; set; } = "Untagged";
-        public bool CompareTag(string t) { return tag == t; }
         public bool activeSelf { get { return m_activeSelf; } }
-        public bool activeInHierarchy { get { return m_activeH; } }
         public GameObject gameObject { get { return this; } }
         public Scene scene { get { return new Scene(transform.root.gameObject.m_scene); } }
 
@@ -62,8 +59,7 @@ namespace UnityEngine
             if (componentType == typeof(Transform)) return transform;
             if (componentType == typeof(RectTransform)) return transform as RectTransform ?? ReplaceTransform();
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (req != null && (object)GetComponent(req) == null) AddComponent(req);
+                if ((object)GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObject = this;
             m_components.Add(c);
@@ -138,7 +134,6 @@ namespace UnityEngine
             go.m_activeSelf = src.m_activeSelf;
             go.layer = src.layer;
             go.isStatic = src.isStatic;
-            go.tag = src.tag;
             go.hideFlags = src.hideFlags;
             if (src.transform is RectTransform) go.ReplaceTransform();
             go.transform.CopyFrom(src.transform);
@@ -175,9 +170,9 @@ namespace UnityEngine
             foreach (Component c in m_components) if (c is T t) return t;
             return default(T);
         }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponentsInChildren<T>();
             return all.Length > 0 ? all[0] : default(T);
         }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -190,10 +185,10 @@ namespace UnityEngine
                     foreach (Component c in go.m_components) if (c is T t) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInParent<T>(bool includeInactive = false)
+        public T GetComponentInParent<T>()
         {
             for (Transform t = transform; (object)t != null; t = t.m_parent)
-                if (includeInactive || t.gameObject.m_activeH)
+                if (t.gameObject.m_activeH)
                     foreach (Component c in t.gameObject.m_components) if (c is T r) return r;
             return default(T);
         }

@@ -46,8 +46,8 @@ namespace UnityEngine
         {
             if ((object)obj != null && !obj.m_destroyed) PlayerLoop.s_destroys.Add(new KeyValuePair<Object, double>(obj, Time.s_time + t));
         }
-        public static void DestroyObject(Object obj, float t = 0f) { Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) { DestroyNow(obj); }
+        public static void DestroyObject(Object obj) { Destroy(obj); }
+        public static void DestroyImmediate(Object obj) { DestroyNow(obj); }
 
         internal static void DestroyNow(Object obj)
         {
@@ -66,54 +66,22 @@ namespace UnityEngine
             else go.m_scene = SceneManager.s_ddol;
         }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, false, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, false, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, false, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, false, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
         // Like Unity, a copied component gets a fresh instance (its constructor runs) and then the fields Unity
         // would serialize: public or [SerializeField] ones of game types, all fields of engine (stand-in) types.
         // References to objects inside the copied tree are rebound to their copies; arrays and lists are copied.
-        private static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        private static Object Clone(Object original)
         {
             if ((object)original == null || original.m_destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>();
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if ((object)src == null)
-            {
-                Object o = (Object)original.MemberwiseClone();
-                o.m_id = s_nextId++;
-                o.m_name = original.m_name + "(Clone)";
-                CopyFields(original, o, map);
-                return o;
-            }
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var pairs = new List<KeyValuePair<Component, Component>>();
             GameObject root = GameObject.CloneTree(src, null, map, pairs);
             root.m_name = src.m_name + "(Clone)";
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
-            Transform rt = root.transform;
-            bool active = root.m_activeSelf;
-            root.m_activeSelf = false;
-            if (pos.HasValue)
-            {
-                if ((object)parent != null) rt.SetParent(parent, false);
-                rt.position = pos.Value;
-                rt.rotation = rot.Value;
-            }
-            else if ((object)parent == null || worldStays)
-            {
-                rt.m_pos = src.transform.position;
-                rt.m_rot = src.transform.rotation;
-                if ((object)parent != null) rt.SetParent(parent, true);
-            }
-            else rt.SetParent(parent, false);
-            root.m_activeSelf = active;
+            root.transform.m_pos = src.transform.position;
+            root.transform.m_rot = src.transform.rotation;
             root.RefreshActive();
             return map[original];
         }
@@ -160,5 +128,5 @@ namespace UnityEngine
         }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { HideAndDontSave = 61 }
 }

@@ -18,7 +18,7 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        public static float FrameSeconds = 1f / 30f;
+        private const float FrameSeconds = 1f / 30f;
         public static bool IsQuitRequested { get; private set; }
         public static int ExceptionCount { get; internal set; }
 
@@ -66,7 +66,7 @@ namespace UnityEngine
             else SendQuit();
         }
 
-        public static void Reset(string firstSceneName = "Main")
+        public static void Reset()
         {
             foreach (Transform t in Transform.s_roots.ToArray()) Object.DestroyNow(t.gameObject);
             Transform.s_roots.Clear();
@@ -74,7 +74,7 @@ namespace UnityEngine
             Coroutine.s_all.Clear();
             s_destroys.Clear();
             Time.Reset();
-            SceneManager.Reset(firstSceneName);
+            SceneManager.Reset();
             IsQuitRequested = s_quitPending = s_inFrame = false;
             ExceptionCount = 0;
         }
@@ -164,19 +164,15 @@ namespace UnityEngine
         internal static double s_time, s_unscaled, s_levelLoad;
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get { return (float)s_time; } }
-        public static float unscaledTime { get { return (float)s_unscaled; } }
         public static float realtimeSinceStartup { get { return (float)s_unscaled; } }
         public static float timeSinceLevelLoad { get { return (float)(s_time - s_levelLoad); } }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             s_time += deltaTime;
             s_unscaled += dt;
@@ -185,7 +181,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_time = s_unscaled = s_levelLoad = 0;
-            deltaTime = unscaledDeltaTime = 0f;
+            deltaTime = 0f;
             timeScale = 1f;
             frameCount = 0;
         }

@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine's Transform and RectTransform (no engine runs here): hierarchy and
 // local/world position, rotation and scale computed with the real math.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal static readonly List<Transform> s_roots = new List<Transform>();
         internal Transform m_parent;
@@ -55,8 +54,6 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(m_rot) * (((object)m_parent == null ? p : m_parent.InverseTransformPoint(p)) - m_pos);
             return Div(v, m_scale);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         private static Vector3 Div(Vector3 a, Vector3 b)
         {
@@ -126,20 +123,18 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
     }
 
     // localPosition stays the stored value; anchoredPosition is the pivot's offset from the anchor reference
-    // point in the parent's rect. Changing anchors or pivot keeps anchoredPosition, as Unity does.
+    // point in the parent's rect (the pivot is the centre). Changing anchors keeps anchoredPosition, as Unity does.
     public sealed class RectTransform : Transform
     {
-        private Vector2 m_anchorMin = new Vector2(0.5f, 0.5f), m_anchorMax = new Vector2(0.5f, 0.5f), m_pivot = new Vector2(0.5f, 0.5f);
+        private readonly Vector2 m_pivot = new Vector2(0.5f, 0.5f);
+        private Vector2 m_anchorMin = new Vector2(0.5f, 0.5f), m_anchorMax = new Vector2(0.5f, 0.5f);
 
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
         public Vector2 anchorMin { get { return m_anchorMin; } set { Vector2 a = anchoredPosition; m_anchorMin = value; anchoredPosition = a; } }
         public Vector2 anchorMax { get { return m_anchorMax; } set { Vector2 a = anchoredPosition; m_anchorMax = value; anchoredPosition = a; } }
-        public Vector2 pivot { get { return m_pivot; } set { Vector2 a = anchoredPosition; m_pivot = value; anchoredPosition = a; } }
 
         internal override void CopyFrom(Transform t)
         {
@@ -148,7 +143,6 @@ namespace UnityEngine
             {
                 m_anchorMin = r.m_anchorMin;
                 m_anchorMax = r.m_anchorMax;
-                m_pivot = r.m_pivot;
                 sizeDelta = r.sizeDelta;
             }
         }

@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine's Animator, AnimatorStateInfo and RuntimeAnimatorController (no engine runs
 // here): the animator records the state it was told to play and how far game time has moved it on.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class RuntimeAnimatorController : Object
@@ -12,17 +10,15 @@ namespace UnityEngine
     {
         private readonly string m_name;
 
-        internal AnimatorStateInfo(string name, float normalizedTime, float length, float speed)
+        internal AnimatorStateInfo(string name, float normalizedTime, float length)
         {
             m_name = name;
             this.normalizedTime = normalizedTime;
             this.length = length;
-            this.speed = speed;
         }
 
         public float normalizedTime { get; }
         public float length { get; }
-        public float speed { get; }
 
         // The state's own name or its "Layer.State" path.
         public bool IsName(string name)
@@ -36,7 +32,6 @@ namespace UnityEngine
         private string m_state;
         private float m_time;
         private float m_clock;
-        private readonly Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
@@ -68,10 +63,10 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             Advance(0f);
-            return new AnimatorStateInfo(m_state, m_time, 0f, speed);
+            return new AnimatorStateInfo(m_state, m_time, 0f);
         }
 
-        public void SetBool(string name, bool value) { m_bools[name] = value; }
-        public bool GetBool(string name) { bool v; return m_bools.TryGetValue(name, out v) && v; }
+        // No parameters drive the states here.
+        public void SetBool(string name, bool value) { }
     }
 }

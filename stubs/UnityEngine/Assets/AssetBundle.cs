@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -69,55 +68,38 @@ namespace UnityEngine
             return names.ToArray();
         }
 
-        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-        public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
+        public Object LoadAsset(string name) { return Load(name, typeof(Object)); }
+        public T LoadAsset<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
 
+        // name is the path inside the bundle; the asset is made when the file's own type fits the asked one.
         // The same asset asked for twice gives the same object until the bundle is unloaded.
-        public Object LoadAsset(string name, Type type)
+        private Object Load(string name, Type type)
         {
             if (this == null || string.IsNullOrEmpty(name)) return null;
-            string file = Find(name);
-            Type t = file == null ? null : AssetType(file, type);
-            if (t == null) return null;
-            string key = file + "|" + t.FullName;
+            string file;
+            if (!Files.TryGetValue(name.Replace('\\', '/').ToLowerInvariant(), out file)) return null;
+            Type t = NaturalType(file);
+            if (t == null || !type.IsAssignableFrom(t)) return null;
             Object obj;
-            if (m_loaded.TryGetValue(key, out obj) && obj != null) return obj;
+            if (m_loaded.TryGetValue(file, out obj) && obj != null) return obj;
             obj = CreateAsset(file, t);
-            m_loaded[key] = obj;
+            m_loaded[file] = obj;
             return obj;
         }
 
-        // A full path inside the bundle, or a file name with or without its extension.
-        private string Find(string name)
-        {
-            string key = name.Replace('\\', '/').ToLowerInvariant();
-            string full;
-            if (Files.TryGetValue(key, out full)) return full;
-            foreach (KeyValuePair<string, string> kv in Files)
-            {
-                string file = kv.Key.Substring(kv.Key.LastIndexOf('/') + 1);
-                if (file == key || Path.GetFileNameWithoutExtension(file) == key) return kv.Value;
-            }
-            return null;
-        }
-
-        // The type a file has when no type is asked: images under an "atlas" folder are sprites.
+        // The type a file has: images under an "atlas" folder are sprites; null for a scene.
         private static Type NaturalType(string file)
         {
             string ext = Path.GetExtension(file).ToLowerInvariant();
             if (Path.GetFileNameWithoutExtension(file).ToLowerInvariant() == "assetbundlemanifest") return typeof(AssetBundleManifest);
             switch (ext)
             {
-                case ".prefab": case ".fbx": return typeof(GameObject);
-                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".bmp": case ".gif": case ".exr":
+                case ".prefab": return typeof(GameObject);
+                case ".png": case ".jpg":
                     return file.Replace('\\', '/').ToLowerInvariant().Contains("/atlas/") ? typeof(Sprite) : typeof(Texture2D);
                 case ".mat": return typeof(Material);
                 case ".shader": return typeof(Shader);
-                case ".wav": case ".mp3": case ".ogg": case ".aif": case ".aiff": return typeof(AudioClip);
-                case ".controller": case ".overridecontroller": return typeof(RuntimeAnimatorController);
-                case ".cubemap": return typeof(Cubemap);
-                case ".rendertexture": return typeof(RenderTexture);
-                case ".mesh": return typeof(Mesh);
+                case ".wav": case ".mp3": case ".ogg": return typeof(AudioClip);
                 case ".unity": return null;
                 default: return typeof(TextAsset);
             }
@@ -142,27 +124,16 @@ namespace UnityEngine
             return go;
         }
 
-        // The file's own type when it fits the asked one, else the asked type; null when nothing can be made.
-        private static Type AssetType(string file, Type type)
-        {
-            Type natural = NaturalType(file);
-            if (natural == null) return null;
-            if (type.IsAssignableFrom(natural)) return natural;
-            bool blank = typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Component).IsAssignableFrom(type)
-                && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
-            return blank ? type : null;
-        }
-
         private static Object CreateAsset(string file, Type t)
         {
             Object obj;
             if (t == typeof(GameObject)) obj = Template(file);
             else if (t == typeof(TextAsset)) obj = new TextAsset(File.ReadAllBytes(file));
             else if (t == typeof(AssetBundleManifest)) obj = new AssetBundleManifest(File.ReadAllLines(file));
-            else if (t == typeof(Texture2D)) obj = Texture2D.FromImage(File.ReadAllBytes(file));
+            else if (t == typeof(Texture2D)) obj = Texture2D.Blank();
             else if (t == typeof(Sprite))
             {
-                Texture2D tex = Texture2D.FromImage(File.ReadAllBytes(file));
+                Texture2D tex = Texture2D.Blank();
                 tex.name = Path.GetFileNameWithoutExtension(file);
                 obj = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
             }
@@ -198,7 +169,7 @@ namespace UnityEngine
                 int colon = line.IndexOf(':');
                 string bundle = (colon < 0 ? line : line.Substring(0, colon)).Trim();
                 if (bundle.Length == 0 || bundle.StartsWith("#")) continue;
-                m_deps[bundle] = colon < 0 ? new string[0] : line.Substring(colon + 1).Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries);
+                m_deps[bundle] = colon < 0 ? new string[0] : line.Substring(colon + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
             }
         }
 

@@ -70,11 +70,8 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) { m_values[name] = value; }
         public void SetTextureOffset(string name, Vector2 value) { m_values[name + "_Offset"] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
-        public int GetInt(string name) { return (int)Get<float>(name); }
         public Color GetColor(string name) { return Get<Color>(name); }
-        public Vector4 GetVector(string name) { return Get<Vector4>(name); }
         public Texture GetTexture(string name) { return Get<Texture>(name); }
-        public Vector2 GetTextureOffset(string name) { return Get<Vector2>(name + "_Offset"); }
     }
 
     public class Mesh : Object
@@ -93,7 +90,7 @@ namespace UnityEngine
 
         public void MarkDynamic() { }
 
-        public void Clear(bool keepVertexLayout = true)
+        public void Clear(bool keepVertexLayout)
         {
             m_vertices = new Vector3[0];
             m_uv = new Vector2[0];

@@ -6,18 +6,10 @@ namespace UnityEngine
     {
         private Material[] m_materials = new Material[0];
 
-        public bool enabled { get; set; } = true;
-
         public Material sharedMaterial
         {
             get { return m_materials.Length > 0 ? m_materials[0] : null; }
             set { m_materials = new Material[] { value }; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_materials.Clone(); }
-            set { m_materials = value == null ? new Material[0] : (Material[])value.Clone(); }
         }
 
         // Reading gives this renderer its own copy of each shared material, made once.
@@ -34,7 +26,6 @@ namespace UnityEngine
                 for (int i = 0; i < m_materials.Length; i++) Instance(i);
                 return (Material[])m_materials.Clone();
             }
-            set { sharedMaterials = value; }
         }
 
         private Material Instance(int i)

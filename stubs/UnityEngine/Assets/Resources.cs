@@ -12,6 +12,6 @@ namespace UnityEngine
             }
         }
 
-        public static AsyncOperation UnloadUnusedAssets() { return AsyncOperation.Done(); }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 }

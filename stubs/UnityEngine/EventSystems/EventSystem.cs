@@ -24,7 +24,7 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        public Vector2 delta { get; set; }
+        public Vector2 delta { get; }
     }
 
     public interface IEventSystemHandler

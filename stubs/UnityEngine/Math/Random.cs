@@ -1,13 +1,9 @@
-// Stand-in for the Unity engine's Random (no engine runs here): one seeded generator.
-using System;
-
+// Stand-in for the Unity engine's Random (no engine runs here): one generator.
 namespace UnityEngine
 {
     public static class Random
     {
-        private static System.Random s_rng = new System.Random();
-
-        public static void InitState(int seed) { s_rng = new System.Random(seed); }
+        private static readonly System.Random s_rng = new System.Random();
 
         public static float value { get { return (float)s_rng.NextDouble(); } }
 

@@ -1,47 +1,16 @@
 // Stand-in for the Unity engine's Rect (no engine runs here).
-using System;
-
 namespace UnityEngine
 {
-    public struct Rect : IEquatable<Rect>
+    public struct Rect
     {
         private float m_x, m_y, m_width, m_height;
 
         public Rect(float x, float y, float width, float height) { m_x = x; m_y = y; m_width = width; m_height = height; }
-        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
 
-        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
-        public float x { get { return m_x; } set { m_x = value; } }
-        public float y { get { return m_y; } set { m_y = value; } }
-        public float width { get { return m_width; } set { m_width = value; } }
-        public float height { get { return m_height; } set { m_height = value; } }
-        public Vector2 position { get { return new Vector2(m_x, m_y); } set { m_x = value.x; m_y = value.y; } }
-        public Vector2 size { get { return new Vector2(m_width, m_height); } set { m_width = value.x; m_height = value.y; } }
-        public Vector2 center
-        {
-            get { return new Vector2(m_x + m_width / 2f, m_y + m_height / 2f); }
-            set { m_x = value.x - m_width / 2f; m_y = value.y - m_height / 2f; }
-        }
-        public Vector2 min { get { return new Vector2(xMin, yMin); } }
-        public Vector2 max { get { return new Vector2(xMax, yMax); } }
-        public float xMin { get { return m_x; } set { float old = xMax; m_x = value; m_width = old - m_x; } }
-        public float yMin { get { return m_y; } set { float old = yMax; m_y = value; m_height = old - m_y; } }
-        public float xMax { get { return m_x + m_width; } set { m_width = value - m_x; } }
-        public float yMax { get { return m_y + m_height; } set { m_height = value - m_y; } }
-
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-        public bool Contains(Vector3 point) { return Contains((Vector2)point); }
-
-        public static bool operator ==(Rect a, Rect b) { return a.Equals(b); }
-        public static bool operator !=(Rect a, Rect b) { return !a.Equals(b); }
-
-        public bool Equals(Rect o) { return m_x.Equals(o.m_x) && m_y.Equals(o.m_y) && m_width.Equals(o.m_width) && m_height.Equals(o.m_height); }
-        public override bool Equals(object other) { return other is Rect r && Equals(r); }
-        public override int GetHashCode() { return HashCode.Combine(m_x, m_y, m_width, m_height); }
-        public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", m_x, m_y, m_width, m_height); }
+        public float x { get { return m_x; } }
+        public float y { get { return m_y; } }
+        public float width { get { return m_width; } }
+        public float height { get { return m_height; } }
+        public Vector2 size { get { return new Vector2(m_width, m_height); } }
     }
 }

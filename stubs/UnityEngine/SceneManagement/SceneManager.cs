@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
     internal sealed class SceneData
     {
         internal string name;
-        internal int handle;
         internal bool loaded, unloading;
     }
 
@@ -22,56 +21,41 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { m_data = data; }
 
         public string name { get { return m_data?.name; } }
-        public int handle { get { return m_data == null ? 0 : m_data.handle; } }
         public bool isLoaded { get { return m_data != null && m_data.loaded; } }
         public bool IsValid() { return m_data != null; }
-        public int rootCount { get { return Roots().Count; } }
 
         public GameObject[] GetRootGameObjects()
         {
             if (m_data == null) throw new ArgumentException("The scene is invalid.");
             if (!m_data.loaded) throw new ArgumentException("The scene is not loaded.");
-            return Roots().ToArray();
-        }
-
-        private List<GameObject> Roots()
-        {
             var list = new List<GameObject>();
             foreach (Transform t in Transform.s_roots)
-                if (t.gameObject.m_scene == m_data && m_data != null && !t.m_destroyed) list.Add(t.gameObject);
-            return list;
+                if (t.gameObject.m_scene == m_data && !t.m_destroyed) list.Add(t.gameObject);
+            return list.ToArray();
         }
-
-        public static bool operator ==(Scene a, Scene b) { return a.m_data == b.m_data; }
-        public static bool operator !=(Scene a, Scene b) { return a.m_data != b.m_data; }
-        public override bool Equals(object other) { return other is Scene s && s.m_data == m_data; }
-        public override int GetHashCode() { return handle; }
     }
 
     public static class SceneManager
     {
-        internal static readonly SceneData s_ddol = new SceneData { name = "DontDestroyOnLoad", handle = -1, loaded = true };
+        internal static readonly SceneData s_ddol = new SceneData { name = "DontDestroyOnLoad", loaded = true };
         internal static readonly List<SceneData> s_loaded = new List<SceneData>();
         internal static SceneData s_active;
         private static readonly List<KeyValuePair<AsyncOperation, Action>> s_pending = new List<KeyValuePair<AsyncOperation, Action>>();
-        private static int s_nextHandle = 1;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
 
-        static SceneManager() { Reset("Main"); }
+        static SceneManager() { Reset(); }
 
-        internal static void Reset(string firstSceneName)
+        internal static void Reset()
         {
             s_loaded.Clear();
             s_pending.Clear();
-            s_active = new SceneData { name = firstSceneName, handle = s_nextHandle++, loaded = true };
+            s_active = new SceneData { name = "Main", loaded = true };
             s_loaded.Add(s_active);
         }
 
-        public static int sceneCount { get { return s_loaded.Count; } }
         public static Scene GetActiveScene() { return new Scene(s_active); }
-        public static Scene GetSceneAt(int index) { return new Scene(s_loaded[index]); }
         public static bool SetActiveScene(Scene scene)
         {
             if (!scene.isLoaded) return false;
@@ -86,7 +70,6 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName, mode); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
@@ -119,20 +102,14 @@ namespace UnityEngine.SceneManagement
             s_pending.Clear();
             foreach (var p in work)
             {
-                if (!p.Key.allowSceneActivation)
-                {
-                    p.Key.progress = 0.9f;
-                    s_pending.Add(p);
-                    continue;
-                }
                 p.Value();
-                p.Key.Complete();
+                p.Key.isDone = true;
             }
         }
 
         private static void Load(string name, LoadSceneMode mode)
         {
-            var d = new SceneData { name = name, handle = s_nextHandle++, loaded = true };
+            var d = new SceneData { name = name, loaded = true };
             if (mode == LoadSceneMode.Single)
             {
                 s_active = d;

@@ -1,14 +1,12 @@
 // Stand-in for the Unity engine's AndroidJavaObject and AndroidJavaClass (no engine runs here, and no Java):
 // each call logs what it was asked and does nothing.
-using System;
-
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         private readonly string m_name;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             m_name = className;
         }
@@ -19,10 +17,8 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName)
         {
             Debug.Log("AndroidJava " + m_name + "." + fieldName + " (ignored)");
-            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(m_name + "." + fieldName) : default(T);
+            return (T)(object)new AndroidJavaObject(m_name + "." + fieldName);
         }
-
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

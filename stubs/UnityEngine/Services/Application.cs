@@ -59,18 +59,17 @@ namespace UnityEngine
             return path;
         }
 
-        public static RuntimePlatform platform { get; set; } =
+        public static RuntimePlatform platform { get; } =
             OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static NetworkReachability internetReachability { get; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
 
-        private static LowMemoryCallback s_lowMemory;
-
+        // Memory never runs low here, so the handlers are not kept.
         public static event LowMemoryCallback lowMemory
         {
-            add { s_lowMemory += value; }
-            remove { s_lowMemory -= value; }
+            add { }
+            remove { }
         }
 
         public static event LogCallback logMessageReceived

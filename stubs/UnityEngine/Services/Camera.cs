@@ -2,7 +2,7 @@
 // values, and points convert between world, screen and viewport through the projection matrix.
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1 }
 
     public class Camera : Behaviour
     {

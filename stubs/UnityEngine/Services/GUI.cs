@@ -2,7 +2,7 @@
 // runs here, nothing is drawn and no button is ever pressed).
 namespace UnityEngine
 {
-    public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, Repaint = 7, Layout = 8 }
+    public enum EventType { }
 
     public class GUIStyleState
     {
@@ -12,7 +12,7 @@ namespace UnityEngine
 
     public class GUIStyle
     {
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState normal { get; } = new GUIStyleState();
         public int fontSize { get; set; }
     }
 

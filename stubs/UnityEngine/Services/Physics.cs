@@ -15,17 +15,10 @@ namespace UnityEngine
             "Card", "Front3dLayer", "Character", "Invisible", "CheckPoint", "BanPick", "StartButton", "DepthLay",
         };
 
-        public int value { get; set; }
-
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
-
         public static int NameToLayer(string layerName)
         {
             return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(s_names, layerName);
         }
-
-        public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Length ? s_names[layer] : ""; }
 
         public static int GetMask(params string[] layerNames)
         {
@@ -49,30 +42,7 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        private static readonly List<WeakReference<Collider>> s_all = new List<WeakReference<Collider>>();
-
-        public Collider()
-        {
-            lock (s_all) s_all.Add(new WeakReference<Collider>(this));
-        }
-
         public bool enabled { get; set; } = true;
-
-        // The live colliders; dropped ones are forgotten.
-        internal static List<Collider> All()
-        {
-            List<Collider> live = new List<Collider>();
-            lock (s_all)
-            {
-                for (int i = s_all.Count - 1; i >= 0; i--)
-                {
-                    Collider c;
-                    if (!s_all[i].TryGetTarget(out c) || c == null) s_all.RemoveAt(i);
-                    else if (!ReferenceEquals(c.gameObject, null)) live.Insert(0, c);
-                }
-            }
-            return live;
-        }
 
         // The box in the collider's own space; false when it has none.
         internal virtual bool LocalBox(out Vector3 min, out Vector3 max)
@@ -148,12 +118,15 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
         {
             List<RaycastHit> hits = new List<RaycastHit>();
-            foreach (Collider c in Collider.All())
+            foreach (Transform root in Transform.s_roots)
             {
-                RaycastHit hit;
-                if (c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, maxDistance, out hit))
+                foreach (Collider c in root.gameObject.GetComponentsInChildren<Collider>())
                 {
-                    hits.Add(hit);
+                    RaycastHit hit;
+                    if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, maxDistance, out hit))
+                    {
+                        hits.Add(hit);
+                    }
                 }
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));

@@ -7,7 +7,7 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
-        public virtual Color color { get; set; } = Color.white;
+        public Color color { get; set; } = Color.white;
     }
 
     public abstract class MaskableGraphic : Graphic
@@ -36,7 +36,7 @@ namespace UnityEngine.UI
     {
         private string m_text = "";
 
-        public virtual string text
+        public string text
         {
             get { return m_text; }
             set { m_text = value ?? ""; }

@@ -10,9 +10,7 @@ namespace UnityEngine.UI
         public enum Transition
         {
             None,
-            ColorTint,
-            SpriteSwap,
-            Animation
+            ColorTint
         }
 
         public Transition transition { get; set; } = Transition.ColorTint;
@@ -24,14 +22,14 @@ namespace UnityEngine.UI
         {
         }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
     }
 
     public class Slider : Selectable
     {
         private float m_value;
 
-        public virtual float value
+        public float value
         {
             get { return m_value; }
             set { m_value = Math.Clamp(value, 0f, 1f); }

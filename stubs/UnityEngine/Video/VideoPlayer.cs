@@ -16,7 +16,7 @@ namespace UnityEngine.Video
 
         public RenderTexture targetTexture { get; set; }
 
-        public ulong frameCount { get; set; } = 60;
+        public ulong frameCount { get; } = 60;
 
         public bool isPlaying
         {
