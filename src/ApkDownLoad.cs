@@ -46,12 +46,12 @@ public class ApkDownLoad : SingletonComponent<ApkDownLoad>
         fs.Seek(startPos, SeekOrigin.Begin);
         try { 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(m_url);
+            if (startPos > 0)
+                request.AddRange((int)startPos);
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            long totalLength = response.ContentLength;
+            long totalLength = startPos + response.ContentLength;
             if (totalLength > startPos)
             {
-                if (startPos > 0)
-                    request.AddRange((int)startPos);
                 Stream sm = response.GetResponseStream();
                 byte[] bBuffer = new byte[m_BufferSize]; //设置为10K
 

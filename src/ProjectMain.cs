@@ -44,6 +44,9 @@ public class ProjectMain : GameMain
 
     protected override void OnDestroy()
     {
+        // a later GameMain destroys itself in Start: the running client's sockets and Lua state stay
+        if (g_instance != this)
+            return;
         Singleton<SocketMgr>.GetInstance().DisconnectAll();
         if (Singleton<LuaManager>.GetInstance().GetLuaState() != null)
             Singleton<LuaManager>.GetInstance().GetLuaState().Dispose();
@@ -92,6 +95,7 @@ public class ProjectMain : GameMain
     public override void InitSDK()
     {
         ServiceProvide serviceProvider = SingletonComponent<ServiceProvide>.GetInstance();
+        serviceProvider.baseInfo = new BaseInfo();
     }
 
     public override void ChannelLoginUI()

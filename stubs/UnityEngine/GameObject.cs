@@ -37,20 +37,29 @@ namespace UnityEngine
             RefreshActive();
         }
 
-        // Recomputes activeInHierarchy below this object, sending Awake/OnEnable or OnDisable on changes.
+        // Recomputes activeInHierarchy below this object, then sends Awake/OnEnable or OnDisable on the changes, so
+        // that a message sees the whole hierarchy's new state.
         internal void RefreshActive()
+        {
+            List<GameObject> changed = new List<GameObject>();
+            ComputeActive(changed);
+            foreach (GameObject go in changed)
+                foreach (Component c in go.m_components.ToArray())
+                    if (c is MonoBehaviour mb)
+                    {
+                        if (go.m_activeH) PlayerLoop.Activate(mb);
+                        else PlayerLoop.Deactivate(mb, true);
+                    }
+        }
+
+        private void ComputeActive(List<GameObject> changed)
         {
             Transform p = transform.m_parent;
             bool now = m_activeSelf && !m_destroyed && ((object)p == null || p.gameObject.m_activeH);
             if (now == m_activeH) return;
             m_activeH = now;
-            foreach (Component c in m_components.ToArray())
-                if (c is MonoBehaviour mb)
-                {
-                    if (now) PlayerLoop.Activate(mb);
-                    else PlayerLoop.Deactivate(mb, true);
-                }
-            foreach (Transform child in transform.m_children.ToArray()) child.gameObject.RefreshActive();
+            changed.Add(this);
+            foreach (Transform child in transform.m_children) child.gameObject.ComputeActive(changed);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

@@ -6,7 +6,9 @@ using System.IO.Compression;
 using System.Reflection;
 using LuaInterface;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -44,7 +46,7 @@ end
     }
 
     // The Launcher's start, one frame, on a copy of the shipped data whose entry script ends with TestLua.
-    static LuaState Boot()
+    internal static LuaState Boot()
     {
         Start();
         if (s_assets == null)
@@ -75,6 +77,18 @@ end
         Assert.IsType<ProjectSelectState>(states[EGameState.eSelectState]);
         Assert.NotEmpty(UITable.GetAllTale());
         Assert.Equal(false, lua["genre"]);
+    }
+
+    [Fact]
+    public void ASecondGameMainDestroysItselfAndLeavesTheRunningClientItsLuaState()
+    {
+        LuaState lua = Boot();
+        ProjectMain second = new GameObject("Logic").AddComponent<ProjectMain>();
+        TestEnv.Frames(2);
+        Assert.True(second == null);
+        Assert.NotEqual(IntPtr.Zero, lua.L);
+        StateManager.GetInstance().ChangeToState(EGameState.eMatchingState);
+        Assert.Equal("InMatchingState;", lua["calls"]);
     }
 
     [Fact]
@@ -159,6 +173,60 @@ end
         Assert.True(GameObject.Find("Logic").GetComponent<ProjectMain>().enabled);
         Assert.True(view.m_btnRepair.gameObject.activeSelf);
         Assert.True(SceneManager.GetSceneByName("OnLine").isLoaded);
+    }
+
+    // The logo with its dialogs: the logo hides at its first frame and starts the login flow.
+    static UILogoView Logo()
+    {
+        GameObject go = new GameObject("UILogoView");
+        go.SetActive(false);
+        UILogoView logo = go.AddComponent<UILogoView>();
+        logo.m_netFailed = Dialog<UIDialogConntetNetFailed>();
+        logo.m_isWifi = Dialog<UIDialogIsWifi>();
+        TestEnv.Child(logo.m_isWifi.gameObject, "Ok").AddComponent<Button>();
+        logo.m_serverMaintain = Dialog<UIDialogServerMaintain>();
+        logo.m_updateClient = Dialog<UIDialogUpdateClient>();
+        logo.m_updateRes = Dialog<UIDialogUpdateResource>();
+        go.SetActive(true);
+        return logo;
+    }
+
+    static T Dialog<T>() where T : UIDialogView
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        return go.AddComponent<T>();
+    }
+
+    [Fact]
+    public void OnMobileDataThePatchWaitsUntilTheWifiDialogIsConfirmed()
+    {
+        LoginScene("1.0.1", "1.0.0/1.0.1", "p1.zip", "hot.txt", "patched");
+        Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+        UIDialogIsWifi wifi = Logo().m_isWifi;
+        TestEnv.Frames(20);
+        string rw = UtilityFun.GetReadWriteVersionFolder();
+        Assert.True(wifi.gameObject.activeSelf);
+        Assert.False(File.Exists(rw + "/hot.txt"));
+        Assert.False(GameObject.Find("Logic").GetComponent<ProjectMain>().enabled);
+
+        wifi.GetComponentInChildren<Button>().OnPointerClick(new PointerEventData(EventSystem.current));
+        TestEnv.Frames(20);
+        Assert.False(wifi.gameObject.activeSelf);
+        Assert.Equal("patched", File.ReadAllText(rw + "/hot.txt"));
+        Assert.True(GameObject.Find("Logic").GetComponent<ProjectMain>().enabled);
+    }
+
+    [Fact]
+    public void WithoutNetworkTheLogoShowsTheNetFailedDialogAndChecksNoVersion()
+    {
+        LoginScene("1.0.0");
+        Application.internetReachability = NetworkReachability.NotReachable;
+        UILogoView logo = Logo();
+        TestEnv.Frames(5);
+        Assert.True(logo.m_netFailed.gameObject.activeSelf);
+        Assert.False(GameObject.Find("Logic").GetComponent<ProjectMain>().enabled);
+        Assert.False(File.Exists(UtilityFun.GetReadWriteVersionFolder() + "/Version.txt"));
     }
 
     [Fact]

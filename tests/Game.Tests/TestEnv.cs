@@ -32,6 +32,7 @@ public static class TestEnv
         Application.dataPath = Path.Combine(Root, "Assets");
         string persistent = Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
         Application.persistentDataPath = persistent;
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         foreach (Type t in typeof(Singleton<>).Assembly.GetTypes())
         {
             // The config tables are static and some Inits Add: each test loads them afresh.

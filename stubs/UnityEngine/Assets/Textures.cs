@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Texture, Texture2D, RenderTexture, Cubemap and Sprite (no engine runs
-// here): sizes and references only, no pixels.
+// here): sizes and references; a Texture2D keeps the pixels written to it (row 0 at the bottom), nothing is drawn.
 namespace UnityEngine
 {
     public enum RenderTextureFormat { ARGB32 = 0, R8 = 16 }
@@ -12,10 +12,36 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
+        private readonly Color[] m_pixels;
+
         public Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
+            m_pixels = new Color[width * height];
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            m_pixels[y * width + x] = color;
+        }
+
+        public Color GetPixel(int x, int y)
+        {
+            return m_pixels[y * width + x];
+        }
+
+        public void SetPixels32(Color32[] colors)
+        {
+            for (int i = 0; i < m_pixels.Length; i++)
+            {
+                m_pixels[i] = colors[i];
+            }
+        }
+
+        // The pixels go to the GPU in the engine; here they are already kept.
+        public void Apply()
+        {
         }
 
         // A picture file gives Unity's 8x8 stand-in picture: no pixels are read.

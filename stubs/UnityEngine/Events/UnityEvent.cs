@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine's UnityAction delegates and UnityEvent (no engine runs here, and nothing
-// invokes an event, so listeners are not kept).
+// Stand-in for the Unity engine's UnityAction delegates and UnityEvent (no engine runs here): the listeners are
+// kept and Invoke calls them in the order they were added.
+using System.Collections.Generic;
+
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
@@ -8,8 +10,19 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
+        private readonly List<UnityAction> m_calls = new List<UnityAction>();
+
         public void AddListener(UnityAction call)
         {
+            m_calls.Add(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in m_calls.ToArray())
+            {
+                call();
+            }
         }
     }
 

@@ -1,4 +1,5 @@
-// Stand-in for Unity UI's controls: Selectable, Button, Slider, InputField and ScrollRect (no input runs here).
+// Stand-in for Unity UI's controls: Selectable, Button, Slider, InputField and ScrollRect (no input runs here; a
+// test clicks a Button through OnPointerClick).
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -16,13 +17,22 @@ namespace UnityEngine.UI
         public Transition transition { get; set; } = Transition.ColorTint;
     }
 
-    public class Button : Selectable
+    public class Button : Selectable, IPointerClickHandler
     {
         public class ButtonClickedEvent : UnityEvent
         {
         }
 
         public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
+
+        // A click calls the listeners while the button is active and enabled.
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (enabled && gameObject.m_activeH)
+            {
+                onClick.Invoke();
+            }
+        }
     }
 
     public class Slider : Selectable
