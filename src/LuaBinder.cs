@@ -13,6 +13,7 @@ public static class LuaBinder
         CardDungeonsMeshWrap.Register(L);
         CardHandleWrap.Register(L);
         CharacterMgrWrap.Register(L);
+        EBanPickStateWrap.Register(L);
         LogWrap.Register(L);
         LuaManagerWrap.Register(L);
         LuaNetWrap.Register(L);

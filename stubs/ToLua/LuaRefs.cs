@@ -185,55 +185,85 @@ namespace LuaInterface
 
     public class LuaFunction : LuaBaseRef
     {
-        readonly List<object> m_args = new List<object>();
+        // Between BeginPCall and EndPCall: the stack's top before the call, then the results of PCall.
+        int m_top = -1;
+        readonly Queue<object> m_results = new Queue<object>();
+        // A value pushed outside a call waits for CheckObject, as it would wait on ToLua's stack.
+        readonly List<object> m_kept = new List<object>();
 
         internal LuaFunction(int r, LuaState state) : base(r, state)
         {
         }
 
+        // As ToLua: the function goes on the Lua stack, each Push puts its value there at once, PCall calls.
         public void BeginPCall()
         {
-            m_args.Clear();
+            if (!Alive)
+            {
+                throw new LuaException("the Lua function has been disposed");
+            }
+            m_results.Clear();
+            m_top = luaState.BeginCall(reference);
         }
 
         public void Push(object o)
         {
-            m_args.Add(o);
+            if (m_top < 0)
+            {
+                m_kept.Add(o);
+            }
+            else
+            {
+                luaState.PushArg(o);
+            }
         }
 
         public void PushObject(object o)
         {
-            m_args.Add(o);
+            Push(o);
         }
 
         public void PushArgs(object[] args)
         {
-            m_args.AddRange(args);
+            foreach (object o in args)
+            {
+                Push(o);
+            }
         }
 
         public void PCall()
         {
-            Call(m_args.ToArray());
+            int top = m_top;
+            m_top = -1;
+            foreach (object o in luaState.EndCall(top))
+            {
+                m_results.Enqueue(o);
+            }
         }
 
         public void EndPCall()
         {
+            m_results.Clear();
         }
 
+        // The next result of the last PCall, else the last value pushed outside a call.
         public object CheckObject(Type t)
         {
             object v = null;
-            if (m_args.Count > 0)
+            if (m_results.Count > 0)
             {
-                v = m_args[m_args.Count - 1];
-                m_args.RemoveAt(m_args.Count - 1);
+                v = m_results.Dequeue();
+            }
+            else if (m_kept.Count > 0)
+            {
+                v = m_kept[m_kept.Count - 1];
+                m_kept.RemoveAt(m_kept.Count - 1);
             }
             return ToLua.ChangeType(v, t);
         }
 
         public object[] Call(params object[] args)
         {
-            m_args.Clear();
             if (!Alive)
             {
                 throw new LuaException("the Lua function has been disposed");

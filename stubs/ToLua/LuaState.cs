@@ -26,7 +26,7 @@ namespace LuaInterface
 
         const string Helpers = @"
 local E = ...
-local rawget, rawset, rawequal, getmetatable, error, select, tostring = rawget, rawset, rawequal, getmetatable, error, select, tostring
+local rawget, rawset, rawequal, getmetatable, error, select, tostring, type = rawget, rawset, rawequal, getmetatable, error, select, tostring, type
 local function chk(...)
     if rawequal((...), E) then error(select(2, ...), 2) end
     return ...
@@ -40,6 +40,8 @@ local function lookup(C, o, k)
         local g = rawget(C, '.get')
         g = g and g[k]
         if g then return g(o) end
+        g = type(k) == 'number' and rawget(C, '.geti')
+        if g then return g(o, k) end
         C = rawget(C, '.base')
     end
 end
@@ -48,6 +50,8 @@ local function setter(C, k)
         local s = rawget(C, '.set')
         s = s and s[k]
         if s then return s end
+        s = type(k) == 'number' and rawget(C, '.seti')
+        if s then return function(o, v) s(o, k, v) end end
         C = rawget(C, '.base')
     end
 end
@@ -115,6 +119,12 @@ return H";
             BeginClass(typeof(object), null);
             RegFunction("__eq", ObjEq);
             RegFunction("__tostring", ToLua.op_ToString);
+            EndClass();
+            // Arrays, as ToLua's array binding: Length, and the elements by their C# index, read and written.
+            BeginClass(typeof(Array), null);
+            RegVar("Length", ArrayLength, null);
+            RegIn(null, ".geti", ArrayGet);
+            RegIn(null, ".seti", ArraySet);
             EndClass();
             lua.RawGetInteger(KReg.Index, m_helpers);
             lua.PushString("addsearcher");
@@ -299,7 +309,7 @@ return H";
             PushStr(lua, ".type");
             PushAny(lua, t);
             lua.RawSet(-3);
-            if (t != typeof(object))
+            if (t != typeof(object) && t != typeof(Array))
             {
                 PushModule();
                 PushStr(lua, ClassName(t));
@@ -308,6 +318,17 @@ return H";
                 lua.Pop(1);
             }
             lua.Pop(1);
+        }
+
+        // An enum's values are userdata of the enum's type, as ToLua gives them.
+        public void BeginEnum(Type t)
+        {
+            BeginClass(t, null);
+        }
+
+        public void EndEnum()
+        {
+            EndClass();
         }
 
         public void EndClass()
@@ -475,6 +496,25 @@ return H";
             return 0;
         }
 
+        static int ArrayLength(IntPtr p)
+        {
+            ToLua.Push(p, ((Array)ToLua.ToObject(p, 1)).Length);
+            return 1;
+        }
+
+        static int ArrayGet(IntPtr p)
+        {
+            ToLua.Push(p, ((Array)ToLua.ToObject(p, 1)).GetValue((int)LuaDLL.lua_tonumber(p, 2)));
+            return 1;
+        }
+
+        static int ArraySet(IntPtr p)
+        {
+            Array a = (Array)ToLua.ToObject(p, 1);
+            a.SetValue(ToLua.CheckObject(p, 3, a.GetType().GetElementType()), (int)LuaDLL.lua_tonumber(p, 2));
+            return 0;
+        }
+
         static int ObjEq(IntPtr p)
         {
             LuaDLL.lua_pushboolean(p, Equals(ToLua.ToObject(p, 1), ToLua.ToObject(p, 2)));
@@ -602,9 +642,6 @@ return H";
                 case LuaByteBuffer bb:
                     l.PushBuffer(bb.buffer ?? new byte[0]);
                     return;
-                case Enum e:
-                    l.PushInteger(Convert.ToInt64(e));
-                    return;
                 case double or float:
                     PushNum(l, Convert.ToDouble(o));
                     return;
@@ -688,17 +725,36 @@ return H";
             return r;
         }
 
-        internal object[] CallRef(int fref, object[] args)
+        // Puts the traceback and the function on the stack; the arguments follow. Gives the top before them.
+        internal int BeginCall(int fref)
         {
             int top = lua.GetTop();
-            lua.CheckStack(args.Length + 4);
+            lua.CheckStack(4);
             lua.RawGetInteger(KReg.Index, m_traceback);
             lua.RawGetInteger(KReg.Index, fref);
+            return top;
+        }
+
+        internal void PushArg(object o)
+        {
+            lua.CheckStack(2);
+            PushAny(lua, o);
+        }
+
+        // Calls the function above top with the arguments pushed since, and gives its results.
+        internal object[] EndCall(int top)
+        {
+            return PCallTop(top, lua.GetTop() - top - 2);
+        }
+
+        internal object[] CallRef(int fref, object[] args)
+        {
+            int top = BeginCall(fref);
             foreach (object a in args)
             {
-                PushAny(lua, a);
+                PushArg(a);
             }
-            return PCallTop(top, args.Length);
+            return EndCall(top);
         }
 
         internal object TableGet(object t, object key)

@@ -262,9 +262,12 @@ public class CharacterTests
         SceneCameras();
         Board();
         Prefab("Char/prefab/Ui_ZhiYuan_KaPai_Ban_Mask.prefab").AddComponent<MeshRenderer>();
-        // Lua passes the state as an EBanPickState object, which the ToLua stand-in cannot make.
-        GameObject ban = CharacterMgr.GetInstance().CreateBanPickCard(31, 1, EBanPickState.Ban, (LCCB)null);
-        GameObject pick = CharacterMgr.GetInstance().CreateBanPickCard(32, 1, EBanPickState.EPickState, (LCCB)null);
+        object[] cards = lua.DoString(@"
+            local ban = mgr:CreateBanPickCard(31, 1, EBanPickState.Ban, function(id) end)
+            local pick = mgr:CreateBanPickCard(32, 1, EBanPickState.IntToEnum(1), function(id) end)
+            return ban, pick, EBanPickState.Ban == EBanPickState.EBanState, EBanPickState.Ban == EBanPickState.EPickState");
+        GameObject ban = (GameObject)cards[0], pick = (GameObject)cards[1];
+        Assert.Equal(new object[] { true, false }, cards[2..]);
         TestEnv.Frames(60);
         SceneInputMgr.Instance.SwitchInputMode(ESceneInputMode.EBanPick);
         ban.transform.position = new Vector3(-3, 0, 20);
@@ -279,6 +282,25 @@ public class CharacterTests
         Assert.True(ban.GetComponent<CardBpHandle>().Selected);
         Assert.True(ban.transform.Find("CBMesh/CardBanPickFlag").gameObject.activeSelf);
         Assert.False(pick.GetComponent<CardBpHandle>().Selected);
+    }
+
+    [Fact]
+    public void TappingTheFrontMaskCallsItsLuaFunctionWithItsTableAndArgument()
+    {
+        LuaState lua = Boot();
+        TestEnv.MakeUIRoot();
+        GameObject mask = CameraMgr.Instance.FrontSceneCamera.GetComponentInChildren<MeshCollider>().gameObject;
+        mask.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { new Vector3(-1, -1, 0), new Vector3(1, 1, 0) } };
+        mask.layer = LayerMask.NameToLayer("Front3dLayer");
+        mask.transform.position = new Vector3(0, 0, 10);
+        lua["card"] = new GameObject("card");
+        lua.DoString(@"
+            View = {}
+            function View.onMask(self, arg) masked = tostring(self == View) .. ' ' .. tostring(arg and arg.id) end
+            local G, B, T, F = typeof('UnityEngine.GameObject'), typeof('System.Boolean'), typeof('LuaInterface.LuaTable'), typeof('LuaInterface.LuaFunction')
+            tolua.getmethod(tolua.findtype('UIRoot'), 'EnterFront', G, G, B, T, F, T):Call(card, nil, false, View, View.onMask, { id = 7 })");
+        Tap(Screen(mask.transform.position));
+        Assert.Equal("true 7", lua["masked"]);
     }
 
     [Fact]

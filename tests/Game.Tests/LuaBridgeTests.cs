@@ -81,6 +81,20 @@ public class LuaBridgeTests
     }
 
     [Fact]
+    public void LuaReadsAndWritesTheArrayThatCallFunctionGivesByItsIndex()
+    {
+        LuaState lua = StartLua();
+        object[] r = lua.DoString(@"
+            Calc = {} function Calc.Sum(a, b) return a + b, a .. '+' .. b end
+            local r = LuaManager.GetInstance():CallFunction('Calc.Sum', 2, 3)
+            local n, first = r.Length, r[0]
+            r[1] = 'five'
+            return n, first, r[1], pcall(function() return r[2] end), r");
+        Assert.Equal(new object[] { 2.0, 5.0, "five", false }, r[..4]);
+        Assert.Equal(new object[] { 5.0, "five" }, r[4]);
+    }
+
+    [Fact]
     public void AMissingLuaFunctionIsLoggedAndGivesNull()
     {
         StartLua();
