@@ -81,8 +81,8 @@ public class SdkTests
         update.ShowWindow();
         auto.OnPointerClick(new PointerEventData(EventSystem.current));
 
-        WaitFor(() => ApkUpdateComponent.GetRate() > 0f);
-        Assert.Equal((have + 1000) / (float)apk.Length, ApkUpdateComponent.GetRate(), 3);
+        // the progress counts the bytes that were there
+        WaitFor(() => Math.Abs(ApkUpdateComponent.GetRate() - (have + 1000) / (float)apk.Length) < 1e-5f);
         goOn.Set();
         WaitFor(() => update.isDown());
         serve.Join();
