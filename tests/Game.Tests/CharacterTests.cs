@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Chronicle;
 using LuaInterface;
 using UnityEngine;
@@ -345,13 +344,6 @@ public class CharacterTests
             GameObject point = Child(points, "P" + i);
             point.transform.localPosition = new Vector3(i * 5 - 10, 0, 20);
             point.AddComponent<CampaignGrayScale>().m_grayScale = i == 2 ? 0 : 1;
-        }
-        for (int i = 1; i <= 7; i++)
-        {
-            GameObject board = Prefab("UI/prefab/LevelSelect_LevelBoards/LevelBoard_0" + i + ".prefab");
-            Child(board, "Pic").AddComponent<MeshRenderer>();
-            CampaignComponent component = board.AddComponent<CampaignComponent>();
-            typeof(CampaignComponent).GetField("m_campaignId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, i);
         }
         CampaignManager campaign = CampaignManager.GetInstance();
         campaign.Init();

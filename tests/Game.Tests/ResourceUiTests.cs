@@ -21,19 +21,6 @@ public class ResourceUiTests
         return lua;
     }
 
-    // The shipped sound prefab carries its AudioSource (and an effect its AudioSourceInfo); the test gives
-    // it a clip of 1 s, and music loops. The holder keeps it cached.
-    static void SoundPrefab(string file, bool effect)
-    {
-        new GameObject("holder").AddComponent<LoadComponent>().LoadImm(file);
-        GameObject prefab = (GameObject)ResourceManager.GetInstance().m_dicGameObjectRef[UtilityFun.FilePathStand(file)].m_kObject;
-        AudioClip clip = new AudioClip();
-        typeof(AudioClip).GetProperty("length").SetValue(clip, 1f);
-        AudioSource source = prefab.GetComponent<AudioSource>();
-        source.clip = clip;
-        source.loop = !effect;
-    }
-
     static List<string> Logs()
     {
         List<string> logs = new List<string>();
@@ -49,9 +36,12 @@ public class ResourceUiTests
         ResourceManager rm = ResourceManager.GetInstance();
         LoadComponent a = new GameObject("a").AddComponent<LoadComponent>();
         a.Load(file, typeof(GameObject), "view");
+        a.Load("Guide/Guide_1.prefab", typeof(GameObject), "guide");
         Assert.Null(a.transform.Find("view"));
-        TestEnv.Frames(2);
-        Assert.NotNull(a.transform.Find("view"));
+        TestEnv.Frames(4);
+        // The view carries UI images; the load after it arrives too.
+        Assert.NotNull(a.transform.Find("view").GetComponent<Image>());
+        Assert.NotNull(a.transform.Find("guide"));
 
         ObjectRef cached = rm.m_dicGameObjectRef[UtilityFun.FilePathStand(file)];
         Object prefab = cached.m_kObject;
@@ -89,8 +79,6 @@ public class ResourceUiTests
     public void BgmCrossFadesToTheNextTrack()
     {
         Boot();
-        SoundPrefab("Audio/BGM/BGM_Lobby.prefab", false);
-        SoundPrefab("Audio/BGM/BGM_Battle.prefab", false);
         AudioManager am = AudioManager.GetInstance();
         Assert.True(am.PlayBGM("Audio/BGM/BGM_Lobby.prefab", "lobby", 0.5f, 0.5f));
         TestEnv.Frames(30);
@@ -113,10 +101,9 @@ public class ResourceUiTests
     }
 
     [Fact]
-    public void SoundEffectByIdPlaysOnlyWithTheSoundSettingOn()
+    public void SoundEffectPlaysForItsClipThenItsFollowUpOnlyWithTheSoundSettingOn()
     {
         Boot();
-        SoundPrefab("Audio/BGEPrefab/UI_Click.prefab", true);
         AudioManager am = AudioManager.GetInstance();
         PlayerPrefs.SetInt(am.g_isSoundOn, 0);
         Assert.Null(am.PlaySound(30010011u));
@@ -124,14 +111,18 @@ public class ResourceUiTests
 
         PlayerPrefs.SetInt(am.g_isSoundOn, 1);
         PlayerPrefs.SetFloat(am.g_soundVolume, 0.8f);
-        AudioLoadComponent alc = am.PlaySound(30010011u);
+        AudioLoadComponent alc = am.PlaySound(30060026u, 30060027u, true);
         TestEnv.Frames(1);
         AudioSource source = alc.GetComponentInChildren<AudioSource>();
-        Assert.True(source.isPlaying);
         Assert.Equal(0.8f, source.volume);
-        TestEnv.Frames(40);
+        // The shipped clip lasts 1 s; the follow-up starts when it ends.
+        TestEnv.Frames(25);
+        Assert.True(source.isPlaying);
+        Assert.Null(GameObject.Find("Battle_Countdown_End"));
+        TestEnv.Frames(10);
         Assert.True(alc == null);
-        Assert.False(am.StopBGE(30010011u));
+        Assert.True(GameObject.Find("Battle_Countdown_End").GetComponentInChildren<AudioSource>().isPlaying);
+        Assert.False(am.StopBGE(30060026u));
     }
 
     [Fact]
@@ -192,7 +183,6 @@ public class ResourceUiTests
     public void UiClickReachesItsLuaFunctionAndPlaysTheClickSound()
     {
         LuaState lua = Boot();
-        SoundPrefab("Audio/BGEPrefab/UI_Click.prefab", true);
         GameObject button = new GameObject("button");
         button.AddComponent<UIPlaySound>();
         lua["button"] = button;
@@ -207,11 +197,42 @@ public class ResourceUiTests
     }
 
     [Fact]
+    public void LuaNoticeScrollsAcrossTheMainViewsNoticeBar()
+    {
+        LuaState lua = Boot();
+        LoadComponent lc = new GameObject("loader").AddComponent<LoadComponent>();
+        lc.LoadImm("UI/prefab/MainView.prefab", typeof(GameObject), "view");
+        UINoticeController bar = lc.GetComponentInChildren<UINoticeController>();
+        lua["bar"] = bar;
+        lua.DoString("bar:onAddNormalNotice('hello') bar:onBegin()");
+        TestEnv.Frames(10);
+        EmojiText text = bar.GetComponentInChildren<EmojiText>();
+        Assert.Equal("hello", text.text);
+        Assert.InRange(text.transform.localPosition.x, -149f, 49f);
+        Assert.Equal(true, lua.DoString("return bar:isPlay()")[0]);
+    }
+
+    [Fact]
+    public void LuaDragGetsThePointersDelta()
+    {
+        LuaState lua = Boot();
+        EventSystem events = new GameObject("EventSystem").AddComponent<EventSystem>();
+        Assert.Same(events, EventSystem.current);
+        GameObject card = new GameObject("card");
+        lua["card"] = card;
+        lua.DoString(@"
+            View = {}
+            function View.onDrag(self, go, delta) self.dx = delta.x end
+            tolua.getmethod(tolua.findtype('TriggerListener'), 'onAddTrigger'):Call(card, View, 'onDrag', View.onDrag)");
+        card.GetComponent<DragTriggerListener>().OnDrag(new PointerEventData(EventSystem.current) { delta = new Vector2(3, 0) });
+        Assert.Equal(3.0, lua["View.dx"]);
+    }
+
+    [Fact]
     public void PageTurnCallsItsCallbackAndChangesThePages()
     {
         Boot();
         PageSetTable.Init();
-        SoundPrefab("Audio/BGEPrefab/UI_PageTurn.prefab", true);
         GameObject eventSystem = TestEnv.Child(new GameObject("UIRoot"), "EventSystem");
         GameObject[] pages = new GameObject[4];
         for (int id = 0; id < 4; id++)
@@ -264,6 +285,41 @@ public class ResourceUiTests
         Assert.True(called);
         Assert.Same(loaded, loader.goMaps["1"]);
         Assert.Same(UIRoot.GetFrontViewLayer(), loaded.transform.parent);
+    }
+
+    [Fact]
+    public void GuideComponentLoadsByItsBareNameAndCallsLuaAndItsLccb()
+    {
+        LuaState lua = Boot();
+        TestEnv.MakeUIRoot();
+        LuaTable info = (LuaTable)lua.DoString(@"
+            GuideManager = {}
+            function GuideManager.Init(self, obj) self.obj = obj end
+            return { IsUI = true }")[0];
+        info["Target"] = new GameObject("target");
+        bool called = false;
+        GuideExpressionMgr.GetInstance().LoadComponent(GuideComponentType.Bubble, new LCCB(() => called = true), info);
+        TestEnv.Frames(2);
+        GameObject bubble = (GameObject)lua["GuideManager.obj"];
+        Assert.Equal("Component_Bubble", bubble.name);
+        Assert.True(called);
+        Assert.Same(UIRoot.GetFrontViewLayer(), bubble.transform.parent);
+    }
+
+    [Fact]
+    public void GuideArrowHeadSitsOnTheTargetAndItsDotsArcTowardIt()
+    {
+        Boot();
+        GameObject to = new GameObject("to");
+        to.transform.position = new Vector3(0, 0, 40);
+        GuideExpressionMgr.GetInstance().CreateArrow(new GameObject("from"), to, Vector3.zero);
+        TestEnv.Frames(15);
+        Transform head = GameObject.Find("Arrow").transform;
+        Assert.Equal(to.transform.position, head.position);
+        Assert.True(head.GetChild(0).forward.y < 0);
+        Transform dot = GameObject.Find("2").transform;
+        Assert.InRange(dot.position.z, 1f, 39f);
+        Assert.True(dot.position.y > 1f);
     }
 
     [Fact]

@@ -2,7 +2,9 @@
 // folder, and each asset is the file at its path inside that folder.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -71,13 +73,20 @@ namespace UnityEngine
         public Object LoadAsset(string name) { return Load(name, typeof(Object)); }
         public T LoadAsset<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
 
-        // name is the path inside the bundle; the asset is made when the file's own type fits the asked one.
+        // name is the path inside the bundle, or ends in the asset's bare name (its file name without the
+        // extension), as the engine finds it; the asset is made when the file's own type fits the asked one.
         // The same asset asked for twice gives the same object until the bundle is unloaded.
         private Object Load(string name, Type type)
         {
             if (this == null || string.IsNullOrEmpty(name)) return null;
-            string file;
-            if (!Files.TryGetValue(name.Replace('\\', '/').ToLowerInvariant(), out file)) return null;
+            string key = name.Replace('\\', '/').ToLowerInvariant(), file;
+            if (!Files.TryGetValue(key, out file))
+            {
+                string bare = key.Substring(key.LastIndexOf('/') + 1);
+                file = Array.Find(GetAllAssetNames(), k => Path.GetFileNameWithoutExtension(k) == bare);
+                if (file == null) return null;
+                file = Files[file];
+            }
             Type t = NaturalType(file);
             if (t == null || !type.IsAssignableFrom(t)) return null;
             Object obj;
@@ -105,23 +114,82 @@ namespace UnityEngine
             }
         }
 
-        // A prefab: a blank object outside the scene roots, inactive until Instantiate copies it. Each
-        // line of the file names a component type that the object carries ("UnityEngine.AudioSource").
+        // A prefab: a blank object outside the scene roots, inactive until Instantiate copies it. Each line of
+        // the file names a component type that the object carries, then values for its fields or properties
+        // ("UnityEngine.BoxCollider size=3,4,0.1 center=0,-2,0"); a line "/a/b" starts the child b of the child
+        // a, and the lines after it go to that child. A number given to an AudioClip is a blank clip of that
+        // length in seconds. "#" starts a comment.
         private static GameObject Template(string file)
         {
             GameObject go = new GameObject(Path.GetFileNameWithoutExtension(file));
             go.m_activeH = false;
-            Transform.s_roots.Remove(go.transform);
-            foreach (string line in File.ReadAllLines(file))
+            GameObject target = go;
+            foreach (string raw in File.ReadAllLines(file))
             {
-                if (line.Trim().Length == 0) continue;
-                foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                if (line.StartsWith("/"))
                 {
-                    Type t = a.GetType(line.Trim());
-                    if (t != null) { go.AddComponent(t); break; }
+                    target = Child(go, line);
+                    continue;
+                }
+                string[] parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type t = a.GetType(parts[0]);
+                    if (t == null) continue;
+                    Component c = target.AddComponent(t);
+                    for (int i = 1; i < parts.Length; i++) SetValue(c, parts[i]);
+                    break;
                 }
             }
+            // Taken out of the roots last: a UI component swaps the transform for a RectTransform in place.
+            Transform.s_roots.Remove(go.transform);
             return go;
+        }
+
+        private static GameObject Child(GameObject root, string path)
+        {
+            Transform t = root.transform;
+            foreach (string name in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+            {
+                Transform c = t.m_children.Find(x => x.gameObject.m_name == name);
+                if ((object)c == null)
+                {
+                    c = new GameObject(name).transform;
+                    c.SetParent(t, false);
+                }
+                t = c;
+            }
+            return t.gameObject;
+        }
+
+        // "name=value" on the component's own or inherited field or property.
+        private static void SetValue(Component c, string pair)
+        {
+            int eq = pair.IndexOf('=');
+            string name = pair.Substring(0, eq), text = pair.Substring(eq + 1);
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = c.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, all);
+                if (f != null) { f.SetValue(c, Parse(text, f.FieldType)); return; }
+                PropertyInfo p = t.GetProperty(name, all);
+                if (p != null) { p.SetValue(c, Parse(text, p.PropertyType)); return; }
+            }
+            throw new ArgumentException(c.GetType() + " has no " + name);
+        }
+
+        private static object Parse(string text, Type type)
+        {
+            CultureInfo inv = CultureInfo.InvariantCulture;
+            if (type == typeof(Vector3))
+            {
+                float[] n = Array.ConvertAll(text.Split(','), x => float.Parse(x, inv));
+                return new Vector3(n[0], n[1], n[2]);
+            }
+            if (type == typeof(AudioClip)) return new AudioClip { length = float.Parse(text, inv) };
+            return Convert.ChangeType(text, type, inv);
         }
 
         private static Object CreateAsset(string file, Type t)

@@ -6,9 +6,26 @@ namespace UnityEngine.EventSystems
     {
     }
 
+    // An enabled EventSystem makes itself current, as the engine's does, unless one already is.
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
+        private static EventSystem s_current;
+
+        public static EventSystem current
+        {
+            get { return s_current == null ? null : s_current; }
+            set { s_current = value; }
+        }
+
+        protected virtual void OnEnable()
+        {
+            if (current == null) s_current = this;
+        }
+
+        protected virtual void OnDisable()
+        {
+            if (s_current == this) s_current = null;
+        }
     }
 
     public class BaseEventData
@@ -24,7 +41,7 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        public Vector2 delta { get; }
+        public Vector2 delta { get; set; }
     }
 
     public interface IEventSystemHandler
