@@ -108,11 +108,16 @@ public class CharacterMgr : Singleton<CharacterMgr>
     /// </summary>
     public GameObject CreateCollectCard(uint camp, LCCB owner, Action<int> iniNameAction, bool showEnergy)
     {
-        CardCollectMesh mesh = create<CardCollectMesh>("CollectCard_" + camp, 0, camp, iniNameAction, owner);
+        CardCollectMesh mesh = create<CardCollectMesh>("CollectCard_" + camp, 0, camp, null, null);
+        mesh.gameObject.AddComponent<CardCollectHandle>().BaseMesh = mesh;
+        mesh.AddCollider();
         if (showEnergy)
         {
             mesh.InitBasicCard();
         }
+        // Given after the immediate loads above, which are handled before the card starts counting
+        // its mesh and texture.
+        mesh.SetLoadedCallback(iniNameAction, owner);
         return mesh.gameObject;
     }
 

@@ -99,7 +99,7 @@ public class ExpressionManager : SingletonComponent<ExpressionManager>
 
     /// <summary>
     /// Returns the id of the play, or -1 when there is no such expression. The last flag (false
-    /// from buffs and stage entrances) is not read.
+    /// from buffs and stage entrances) is not read. No targets (null, as BigHero plays) are none.
     /// </summary>
     public int PlaySingle(string _id, uint _attacker, uint[] _targets, Dictionary<uint, CommandAttribute> _dic = null, Action _func = null, bool _isDestory = true)
     {
@@ -113,7 +113,7 @@ public class ExpressionManager : SingletonComponent<ExpressionManager>
         BaseExpressionController controller = new BaseExpressionController(exp, null, null);
         m_dicPlaying[id] = controller;
         m_dicFinished[id] = _func;
-        controller.Play(_attacker, _targets, _dic, _onFinished, id);
+        controller.Play(_attacker, _targets ?? new uint[0], _dic, _onFinished, id);
         return id;
     }
 

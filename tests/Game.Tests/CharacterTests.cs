@@ -57,7 +57,8 @@ public class CharacterTests
         return (GameObject)ResourceManager.GetInstance().m_dicGameObjectRef[UtilityFun.FilePathStand(file)].m_kObject;
     }
 
-    // Card face with its "Number" mesh, card back, glow, and the collider (centred on the card).
+    // Card face with its "Number" mesh, card back, glow, the collider (centred on the card) and the
+    // collection card's info part with its numbers.
     static void CardPrefabs()
     {
         GameObject face = Prefab("Char/prefab/Ui_ShengWu_KaPai.prefab");
@@ -72,6 +73,11 @@ public class CharacterTests
         BoxCollider box = Prefab("UI/prefab/Play/Test.prefab").AddComponent<BoxCollider>();
         box.size = new Vector3(3.4f, 4.8f, 0.1f);
         box.center = new Vector3(0, -2.4f, 0);
+        GameObject info = Prefab("Char/prefab/Ui_TongYong_Info.prefab");
+        foreach (string part in new[] { "NewFlag", "NumberRight", "NumberBottom" })
+        {
+            Child(info, part);
+        }
     }
 
     // The scene camera (with its SceneMask) and the front camera, as UIRoot hands them to CameraMgr.
@@ -310,12 +316,21 @@ public class CharacterTests
         TestEnv.MakeUIRoot();
         new GameObject("Stage_Book").transform.position = new Vector3(0, 0, 20);
         new GameObject("SceneInput").AddComponent<SceneInputMgr>();
-        GameObject card = (GameObject)lua.DoString("return mgr:CreateCollectCard(1, nil, nil, false)")[0];
-        // The collection screen puts the card on the page and makes it draggable.
+        // Once loaded, Lua previews the card in front, as the collection cell does with its big card.
+        GameObject card = (GameObject)lua.DoString(@"
+            local G, B = typeof('UnityEngine.GameObject'), typeof('System.Boolean')
+            local enterFront = tolua.getmethod(tolua.findtype('UIRoot'), 'EnterFront', G, G, B)
+            card = mgr:CreateCollectCard(1, nil, function(gid) calls = calls .. 'loaded;' enterFront:Call(card, nil, false) end, true)
+            return card")[0];
+        Assert.Equal("", lua["calls"]);
         card.transform.position = new Vector3(-3, 0, 20);
-        card.AddComponent<CardCollectHandle>().BaseMesh = card.GetComponent<CardCollectMesh>();
-        card.GetComponent<CardCollectMesh>().AddCollider();
         TestEnv.Frames(60);
+        int front = LayerMask.NameToLayer("Front3dLayer");
+        Assert.Equal("loaded;", lua["calls"]);
+        Assert.Equal(front, card.transform.Find("CBMesh").gameObject.layer);
+        Assert.Equal(front, card.transform.Find("InfoName").gameObject.layer);
+        // The preview closes and the collection screen lets the card be dragged.
+        UIRoot.ExitFront(card);
         SceneInputMgr.Instance.SwitchInputMode(ESceneInputMode.ECollection);
 
         Vector3 from = Screen(card.transform.position);
@@ -324,11 +339,11 @@ public class CharacterTests
         Touch(new Vector3(1100, from.y, 0));
         TestEnv.Frames(5);
         GameObject copy = CardCollectHandle.s_copyCard;
-        Assert.Equal(LayerMask.NameToLayer("Front3dLayer"), copy.layer);
+        Assert.Equal(front, copy.layer);
         Input.touches = null;
         TestEnv.Frames(1);
 
-        Assert.Equal("select 1;", lua["calls"]);
+        Assert.Equal("loaded;select 1;", lua["calls"]);
         Assert.Null(CardCollectHandle.s_copyCard);
         Assert.True(copy == null);
     }

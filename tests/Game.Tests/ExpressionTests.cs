@@ -119,4 +119,23 @@ public class ExpressionTests
         Assert.True(done);
         Assert.Equal("", (string)lua["events"]);
     }
+
+    [Fact]
+    public void TheBigHerosEmotionForTheEnemySidePlaysToItsEnd()
+    {
+        LuaState lua = Boot();
+        new GameObject("OpponentModelPosition");
+
+        // 900003's first line needs a second target: an emotion has none, so only its follower plays.
+        lua.DoString(@"
+            mgr = CharacterMgr.GetInstance()
+            mgr.EnemyGid = 2
+            mgr:CreateBigHero(1, nil)
+            mgr:ShowBigHero()
+            mgr:PlayEmotion('900003', 0)");
+        TestEnv.Frames(10);
+
+        Assert.Equal("chat_set_enemy_content 5;", (string)lua["events"]);
+        Assert.Equal(0, PlayerLoop.ExceptionCount);
+    }
 }
