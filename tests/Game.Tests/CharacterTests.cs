@@ -50,36 +50,6 @@ public class CharacterTests
         return go;
     }
 
-    // The stand-in's prefab is a blank object: the cached template gets the parts the real one carries.
-    static GameObject Prefab(string file)
-    {
-        new GameObject("holder").AddComponent<LoadComponent>().LoadImm(file);
-        return (GameObject)ResourceManager.GetInstance().m_dicGameObjectRef[UtilityFun.FilePathStand(file)].m_kObject;
-    }
-
-    // Card face with its "Number" mesh, card back, glow, the collider (centred on the card) and the
-    // collection card's info part with its numbers.
-    static void CardPrefabs()
-    {
-        GameObject face = Prefab("Char/prefab/Ui_ShengWu_KaPai.prefab");
-        face.AddComponent<MeshRenderer>();
-        GameObject number = Child(face, "Number");
-        number.AddComponent<MeshFilter>();
-        number.AddComponent<MeshRenderer>();
-        GameObject back = Prefab("Char/prefab/Ui_TongYong_KaBei.prefab");
-        back.AddComponent<MeshRenderer>();
-        back.AddComponent<Animator>();
-        Prefab("Effect/prefab/Ui/FX_Ui_ShengWu_KaPai_GreenGlow.prefab").AddComponent<MeshRenderer>();
-        BoxCollider box = Prefab("UI/prefab/Play/Test.prefab").AddComponent<BoxCollider>();
-        box.size = new Vector3(3.4f, 4.8f, 0.1f);
-        box.center = new Vector3(0, -2.4f, 0);
-        GameObject info = Prefab("Char/prefab/Ui_TongYong_Info.prefab");
-        foreach (string part in new[] { "NewFlag", "NumberRight", "NumberBottom" })
-        {
-            Child(info, part);
-        }
-    }
-
     // The scene camera (with its SceneMask) and the front camera, as UIRoot hands them to CameraMgr.
     static Camera SceneCameras()
     {
@@ -96,6 +66,13 @@ public class CharacterTests
     static Vector3 Screen(Vector3 world)
     {
         return CameraMgr.Instance.SceneCamera.WorldToScreenPoint(world);
+    }
+
+    // A point on the card, off the middle: the card's pivot is its bottom edge, and the shipped collider
+    // covers the card.
+    static Vector3 OnCard(GameObject card)
+    {
+        return Screen(card.transform.position + new Vector3(1.2f, 3.6f, 0));
     }
 
     static void Touch(Vector3 screen)
@@ -115,7 +92,6 @@ public class CharacterTests
     public void LuaCreatesFindsAndRemovesACardAndAHero()
     {
         LuaState lua = Boot();
-        CardPrefabs();
         lua.DoString(@"
             card = mgr:CreateNormalCard(11, 1, true, function(gid) calls = calls .. 'card ' .. gid .. ';' end)
             hero = mgr:CreateHero(21, 1, function(gid) calls = calls .. 'hero ' .. gid .. ';' end)");
@@ -148,6 +124,26 @@ public class CharacterTests
     }
 
     [Fact]
+    public void LuaCreatesACardOfEachTypeAndOfAHigherQualityWithItsNumbers()
+    {
+        LuaState lua = Boot();
+        // CardTable: 2 a support card, 3 a skill card, 4 a monster of quality 2.
+        lua.DoString(@"
+            for tid = 2, 4 do
+                mgr:CreateNormalCard(10 + tid, tid, true, function(gid) calls = calls .. 'card ' .. gid .. ';' end)
+            end");
+        TestEnv.Frames(60);
+
+        Assert.Equal("card 12;card 13;card 14;", lua["calls"]);
+        foreach (int gid in new[] { 12, 13, 14 })
+        {
+            CardMesh mesh = CharacterMgr.GetInstance().GetCharacterGameObject((uint)gid).GetComponent<CardMesh>();
+            Assert.NotNull(mesh.CardObj.transform.Find("Number").GetComponent<MeshFilter>().mesh);
+        }
+        Assert.Equal(4, CharacterMgr.GetInstance().GetCharacterGameObject(14).GetComponent<CardMesh>().GetCardValue(ECardValueType.EHp));
+    }
+
+    [Fact]
     public void TheCreateRoleStateShowsTheBookHeroOnItsStandAndTakesItAway()
     {
         Boot();
@@ -169,15 +165,13 @@ public class CharacterTests
     public void TappingADungeonCardCallsItsLuaFunctionUntilItIsRemoved()
     {
         LuaState lua = Boot();
-        CardPrefabs();
-        Prefab("Effect/prefab/Ui/FX_Ui_ShengWu_KaPai_WhiteGlow.prefab").AddComponent<MeshRenderer>();
         TestEnv.MakeUIRoot();
         GameObject card = (GameObject)lua.DoString(@"
             local function tap(parm, defend) calls = calls .. 'tap ' .. parm.stage .. ' ' .. defend.hp .. ';' end
             return mgr:CreateDungeonsCard(41, 1, nil, { stage = 3 }, tap, { hp = 7 })")[0];
         card.transform.position = new Vector3(0, 0, 20);
         TestEnv.Frames(30);
-        Vector3 at = Screen(card.transform.position);
+        Vector3 at = OnCard(card);
 
         Tap(at);
         lua.DoString("mgr:RemoveDungeonsCard(41)");
@@ -234,7 +228,6 @@ public class CharacterTests
     public void AHandCardDraggedOntoAFreeSlotAndAnotherOntoThatTakenSlotTellLua()
     {
         LuaState lua = Boot();
-        CardPrefabs();
         SceneCameras();
         Board();
         TcgMapManager.GetInstance().m_player1Tid = 1;
@@ -245,10 +238,20 @@ public class CharacterTests
         SceneInputMgr.Instance.SwitchInputMode(ESceneInputMode.EShowCard);
         GameObject a = (GameObject)lua["a"];
         GameObject b = (GameObject)lua["b"];
-        a.transform.position = b.transform.position = new Vector3(0, 100, 100);
+        b.transform.position = new Vector3(0, 100, 100);
         Vector3 slot1 = GameObject.Find("Point_1/1/Box").transform.position;
 
-        DragOnto(a, slot1);
+        // The finger takes a from the hand: on the card, up past its top, onto the slot.
+        a.transform.SetParent(GameObject.Find("Card1").transform);
+        a.transform.position = new Vector3(8, -10, 20);
+        Touch(OnCard(a));
+        TestEnv.Frames(1);
+        Touch(Screen(a.transform.position + new Vector3(1.2f, 4.7f, 0)));
+        TestEnv.Frames(1);
+        Touch(Screen(slot1));
+        TestEnv.Frames(3);
+        Input.touches = null;
+        TestEnv.Frames(1);
         Assert.Equal("in 11 1;", lua["calls"]);
         Assert.Equal(1, a.GetComponent<CardMesh>().CheckPointIndex);
 
@@ -263,10 +266,8 @@ public class CharacterTests
     public void TappingBanPickCardsBansOneAndPicksTheOther()
     {
         LuaState lua = Boot();
-        CardPrefabs();
         SceneCameras();
         Board();
-        Prefab("Char/prefab/Ui_ZhiYuan_KaPai_Ban_Mask.prefab").AddComponent<MeshRenderer>();
         object[] cards = lua.DoString(@"
             local ban = mgr:CreateBanPickCard(31, 1, EBanPickState.Ban, function(id) end)
             local pick = mgr:CreateBanPickCard(32, 1, EBanPickState.IntToEnum(1), function(id) end)
@@ -280,8 +281,8 @@ public class CharacterTests
         // On the ban/pick stage the cards stand in front, on Front3dLayer.
         ban.layer = pick.layer = LayerMask.NameToLayer("Front3dLayer");
 
-        Tap(Screen(ban.transform.position));
-        Tap(Screen(pick.transform.position));
+        Tap(OnCard(ban));
+        Tap(OnCard(pick));
 
         Assert.Equal("ban 31 true;pick 32;", lua["calls"]);
         Assert.True(ban.GetComponent<CardBpHandle>().Selected);
@@ -312,7 +313,6 @@ public class CharacterTests
     public void ACollectionCardDraggedOntoTheDeckPageIsSelectedInLua()
     {
         LuaState lua = Boot();
-        CardPrefabs();
         TestEnv.MakeUIRoot();
         new GameObject("Stage_Book").transform.position = new Vector3(0, 0, 20);
         new GameObject("SceneInput").AddComponent<SceneInputMgr>();
@@ -333,7 +333,7 @@ public class CharacterTests
         UIRoot.ExitFront(card);
         SceneInputMgr.Instance.SwitchInputMode(ESceneInputMode.ECollection);
 
-        Vector3 from = Screen(card.transform.position);
+        Vector3 from = OnCard(card);
         Touch(from);
         TestEnv.Frames(1);
         Touch(new Vector3(1100, from.y, 0));
