@@ -99,7 +99,7 @@ public class ExpressionManager : SingletonComponent<ExpressionManager>
 
     /// <summary>
     /// Returns the id of the play, or -1 when there is no such expression. The last flag (false
-    /// from buffs and stage entrances) is not read. No targets (null, as BigHero plays) are none.
+    /// from buffs and stage entrances) is not read. Null targets (as BigHero plays) count as none.
     /// </summary>
     public int PlaySingle(string _id, uint _attacker, uint[] _targets, Dictionary<uint, CommandAttribute> _dic = null, Action _func = null, bool _isDestory = true)
     {

@@ -1,30 +1,40 @@
 // Stand-in for the Unity engine's EventSystems: UIBehaviour, EventSystem, event data and handler interfaces
 // (no engine runs here; nothing dispatches pointer events by itself).
+using System.Collections.Generic;
+
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
     }
 
-    // An enabled EventSystem makes itself current, as the engine's does, unless one already is.
+    // As the engine's: the current EventSystem is the first enabled one; setting it puts an enabled one
+    // first, and any other value changes nothing.
     public class EventSystem : UIBehaviour
     {
-        private static EventSystem s_current;
+        private static readonly List<EventSystem> s_enabled = new List<EventSystem>();
 
         public static EventSystem current
         {
-            get { return s_current == null ? null : s_current; }
-            set { s_current = value; }
+            get
+            {
+                s_enabled.RemoveAll(e => e == null);
+                return s_enabled.Count > 0 ? s_enabled[0] : null;
+            }
+            set
+            {
+                if (s_enabled.Remove(value)) s_enabled.Insert(0, value);
+            }
         }
 
         protected virtual void OnEnable()
         {
-            if (current == null) s_current = this;
+            s_enabled.Add(this);
         }
 
         protected virtual void OnDisable()
         {
-            if (s_current == this) s_current = null;
+            s_enabled.Remove(this);
         }
     }
 
