@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Chronicle;
 using LuaInterface;
 using UnityEngine;
@@ -288,6 +289,51 @@ public class CharacterTests
         Assert.True(ban.GetComponent<CardBpHandle>().Selected);
         Assert.True(ban.transform.Find("CBMesh/CardBanPickFlag").gameObject.activeSelf);
         Assert.False(pick.GetComponent<CardBpHandle>().Selected);
+    }
+
+    [Fact]
+    public void LuaDropsTheBanPickCardsFromTheCellOntoTheirSlots()
+    {
+        LuaState lua = Boot();
+        // The scene's ban/pick card root, its eight slots and the cell the cards drop from.
+        GameObject root = new GameObject("BanPickCard02");
+        root.SetActive(false);
+        BanPickConfig config = root.AddComponent<BanPickConfig>();
+        Transform[] slots = new Transform[8];
+        for (int i = 0; i < 8; i++)
+        {
+            slots[i] = Child(root, "Card" + (i + 1)).transform;
+            slots[i].localPosition = new Vector3(i % 4 * 4 - 6, i < 4 ? 3 : -3, 0);
+        }
+        Transform cell = Child(root, "Cell").transform;
+        cell.localPosition = new Vector3(0, 10, 0);
+        typeof(BanPickConfig).GetField("cards", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(config, slots);
+        typeof(BanPickConfig).GetField("cell", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(config, cell);
+        root.SetActive(true);
+        // Faces of each type and of quality 2 (CardTable 1 to 4).
+        lua.DoString(@"
+            drops = {}
+            for pos = 1, 6 do
+                local card = mgr:CreateBanPickCard(30 + pos, (pos - 1) % 4 + 1, pos % 2 == 1 and EBanPickState.EBanState or EBanPickState.EPickState, function(id) end)
+                drops[pos] = { m_Gid = 30 + pos, m_posIndex = pos, go = card }
+            end");
+        TestEnv.Frames(60);
+
+        lua.DoString(@"
+            local T = tolua.findtype('Chronicle.BanPickMgr')
+            local bp = tolua.getproperty(T, 'Instance'):Get(nil)
+            for _, d in ipairs(drops) do tolua.getmethod(T, 'InitCardPosition'):Call(bp, d.go) end
+            tolua.getmethod(T, 'SaveDropCards'):Call(bp, drops)
+            tolua.getmethod(T, 'DropCards'):Call(bp)");
+        Assert.Equal(cell.localPosition, CharacterMgr.GetInstance().GetCharacterGameObject(31).transform.localPosition);
+        TestEnv.Frames(150);
+
+        for (int pos = 1; pos <= 6; pos++)
+        {
+            Transform card = CharacterMgr.GetInstance().GetCharacterGameObject((uint)(30 + pos)).transform;
+            Assert.Same(root.transform, card.parent);
+            Assert.Equal(slots[pos - 1].localPosition, card.localPosition);
+        }
     }
 
     [Fact]
