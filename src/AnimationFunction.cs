@@ -401,12 +401,13 @@ public class AnimationFunction : MonoBehaviour
 
     public void onClipPlayFinished()
     {
-        // The field is cleared after the call, so a value the callback itself assigns here is
-        // cleared too.
+        // The field is cleared before the call, so a value the callback itself assigns here is
+        // kept for the next clip.
         if (m_finishedFunc != null)
         {
-            m_finishedFunc.Invoke();
+            Action func = m_finishedFunc;
             m_finishedFunc = null;
+            func.Invoke();
         }
     }
 
