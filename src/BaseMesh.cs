@@ -89,7 +89,7 @@ public class BaseMesh : Character
             Shader[] shaders;
             // If the mesh is not loaded yet, only the field is stored and initShader loads the
             // shaders once the mesh arrives.
-            if (m_DicCardShaders.TryGetValue(m_BlendType, out shaders))
+            if (m_CardObj != null && m_DicCardShaders.TryGetValue(m_BlendType, out shaders))
             {
                 updateShader();
             }
