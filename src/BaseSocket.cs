@@ -67,17 +67,18 @@ public class BaseSocket
         port = nPort;
         domainIp = string.Empty;
 
-        IPAddress[] _IPAddrs = System.Net.Dns.GetHostAddresses(strIP);
-        ipAddress = _IPAddrs[0];
-
         this.strKey = strKey;
         mOutLogPath = Application.temporaryCachePath + "/outlog_" + this.strKey + ".txt";
         lock (this)
         {
             try
             {
+                IPAddress[] _IPAddrs = System.Net.Dns.GetHostAddresses(strIP);
+                ipAddress = _IPAddrs[0];
+
                 if (m_Socket != null)
                     Close();
+                m_bClose = false;
 
                 if (ipAddress.AddressFamily == AddressFamily.InterNetworkV6)
                 {
@@ -219,7 +220,7 @@ public class BaseSocket
                         Array.Copy(m_RecvBuffer, messageLen, m_RecvBuffer, 0, m_RecvPtr - messageLen);
                         m_RecvPtr -= messageLen;
                         WriteLog("MsgError:" + msgType + msgId);
-                        return;
+                        continue;
                     }
                     Array.Copy(m_RecvBuffer, messageLen, m_RecvBuffer, 0, m_RecvPtr - messageLen);
                     m_RecvPtr -= messageLen;
