@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CDepth : CameraUpdate {
     public static RenderTexture s_RtDepth;
+    private static int s_RefCount;
     protected Camera m_Camera;
 
     protected override void Awake()
@@ -21,6 +22,7 @@ public class CDepth : CameraUpdate {
             s_RtDepth = RenderTexture.GetTemporary(Screen.width, Screen.height, 0, RenderTextureFormat.R8);
         }
         m_Camera.targetTexture = s_RtDepth;
+        s_RefCount++;
     }
     /// <summary>
     /// Releasing the texture clears it for every instance.
@@ -28,7 +30,7 @@ public class CDepth : CameraUpdate {
     void OnDisable()
     {
         m_Camera.targetTexture = null;
-        if (null != s_RtDepth)
+        if (--s_RefCount <= 0 && null != s_RtDepth)
         {
             RenderTexture.ReleaseTemporary(s_RtDepth);
             s_RtDepth = null;
