@@ -32,10 +32,10 @@ public class CameraAdjust : TweenBaseV3 {
         float dis = Dir.magnitude * RateDis + Offest;
         m_EndPos = m_LookAt - dis *m_EndPos;
         
-        // The rotation is applied to the position itself, so its axis runs along Dir through the
-        // world origin.
+        // The rotation is applied to the offset from the midpoint, so its axis runs along Dir through the
+        // midpoint.
         Quaternion q = Quaternion.AngleAxis(Angle, Dir);
-        m_EndPos = q * m_EndPos;
+        m_EndPos = m_LookAt + q * (m_EndPos - m_LookAt);
 
         this.InterV3(m_StartPos, m_EndPos, Speed, act);
 
@@ -60,7 +60,7 @@ public class CameraAdjust : TweenBaseV3 {
         m_EndPos = m_LookAt - dis * m_EndPos;
 
         Quaternion q = Quaternion.AngleAxis(Angle, Dir);
-        m_EndPos = q * m_EndPos;
+        m_EndPos = m_LookAt + q * (m_EndPos - m_LookAt);
 
  
 
