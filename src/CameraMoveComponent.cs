@@ -64,7 +64,12 @@ public class CameraMoveComponent : TweenBaseV3
         {
             m_Go.transform.position = toTrans.position; 
             m_Go.transform.rotation = toTrans.rotation;
+            CameraMgr.Instance.SceneCamera.fieldOfView = m_Fov.Count > (int)pos - 1 ? m_Fov[(int)pos - 1] : 55;
             m_CurPos = pos;
+            if (act != null)
+            {
+                act();
+            }
             return;
         }
         float time = 1.0f;

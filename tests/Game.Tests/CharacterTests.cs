@@ -446,14 +446,14 @@ public class CharacterTests
             local cam = Chronicle.CameraMgr.Instance
             cam:InitCameraPath()
             cam:ShowShaker(1, 0.5, 10)
-            cam:MoveCamera(1, nil)
+            cam:MoveCamera(1, function() calls = calls .. 'jumped;' end)
             cam:MoveCamera(2, function() calls = calls .. 'moved;' end)");
         TestEnv.Frames(1);
         Assert.NotEqual(new Vector3(0, 1, 0), pathCamera.transform.localPosition);
         TestEnv.Frames(60);
 
         Assert.Equal(new Vector3(0, 1, 0), pathCamera.transform.localPosition);
-        Assert.Equal("moved;", lua["calls"]);
+        Assert.Equal("jumped;moved;", lua["calls"]);
         Assert.Equal(lookFoe.position, scene.transform.position);
     }
 }
