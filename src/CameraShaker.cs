@@ -56,9 +56,11 @@ public class CameraShaker : MonoBehaviour {
     /// <param name="_force">Force.</param>
     /// <param name="_rate">Rate.</param>
     public void onShaker(float _timer,float _force,float _rate){
-		// Captures the current local pose as the rest pose; called mid-shake, it captures the
-		// already offset pose.
-		_init();
+		// Captures the current local pose as the rest pose; called mid-shake, it keeps the
+		// rest pose already captured.
+		if (!m_isShaker) {
+			_init();
+		}
 		m_force = _force;
 		m_timer = _timer;
 		m_rate = _rate;
