@@ -380,7 +380,9 @@ public class CardBrowseMgr : LoadComponent
             obj.transform.localScale = Vector3.one;
 
             // If the preview was closed while the tip was loading, the tip stays hidden. Otherwise
-            // it appears at once, because loading only starts after the tip delay has passed.
+            // it appears at once if the current card uses it, because loading only starts after the
+            // tip delay has passed.
+            obj.SetActive(false);
             if (m_CurrentBrowseCard == null)
             {
                 obj.SetActive(false);
