@@ -288,6 +288,10 @@ public class CardCollectHandle : ScenePointerHandler
 
     //返回动画
     private void BackEffect() {
+        if (dragEffect == null)
+        {
+            return;
+        }
         // The clone is first parented to the copy so localScale one matches the copy, then placed
         // at the original card's world spot and reparented to the canvas so it outlives the copy.
         m_backEffect = GameObject.Instantiate(dragEffect);
