@@ -314,8 +314,8 @@ public class CardMesh : BaseMesh
                 // Random.Range with ints returns 1..99, so the phase lies between 0.01 and 0.99
                 // and the glows of different cards are out of step.
                 m_CardEffectMat.SetFloat("_StartTime", UnityEngine.Random.Range(1, 100) / 100.0f);
-                // Final visibility is IsShowFrame, unless RemoveCardEffect ran before the load.
-                m_CardEffectObj.gameObject.SetActive(IsShowFrame);
+                // Final visibility needs the front side, the normal state and IsShowFrame, unless RemoveCardEffect ran before the load.
+                m_CardEffectObj.gameObject.SetActive(IsCardBack == false && CardState == ECardState.ECardStateNormal && IsShowFrame);
                 //判断是否在最开始就调用了RemoveEffect如果有则设置为看不见
                 if (isEffectDistory)
                 {
