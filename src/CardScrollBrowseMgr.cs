@@ -176,6 +176,16 @@ public class CardScrollBrowseMgr : MonoBehaviour
     public void Show()
     {
         enabled = true;
+        if (m_CardParents != null)
+        {
+            // Places the card parents back on the track at the current position.
+            int startIndex = Mathf.FloorToInt(m_CurrentIndexPercent);
+            int endIndex = Mathf.CeilToInt(m_CurrentIndexPercent);
+            for (int index = 0; index < MaxCardCount; ++index)
+            {
+                moveCard(m_CardParents[index], startIndex + index, endIndex + index, m_CurrentIndexPercent - startIndex);
+            }
+        }
     }
 
     public void Hide()
@@ -298,6 +308,8 @@ public class CardScrollBrowseMgr : MonoBehaviour
                 tweener.OnComplete(() =>
                {
                     m_TweenerList.Clear();
+                    m_CurrentIndexPercent = targetIndex;
+                    handleCardRenderQueue();
                });
             }
             else
