@@ -142,6 +142,7 @@ namespace Chronicle
         {
             _removeDone = callback;
             removeSum = cardTbs.Length;
+            removeCount = 0;
             foreach (var card in cardTbs.ToArrayTable())
             {
                 // Entries here are plain gids, not card tables.
@@ -181,6 +182,7 @@ namespace Chronicle
             _fillCallback = _callback;
             arrayTable = cardTbs.ToArrayTable();
             fillSum = arrayTable.Length;
+            fillCount = 0;
             int index = 0;
             foreach (var card in arrayTable)
             {
@@ -392,6 +394,8 @@ namespace Chronicle
                 LuaTable oppcardTb = m_cardsMap[Convert.ToUInt32(cardRight.GetComponent<CardMesh>().Gid)];
                 int oppPosition = Convert.ToInt32(oppcardTb["m_posIndex"]);
                 Vector3 oppTo = BanPickConfig.GetInstance().GetPosition(oppPosition);
+                m_posMap[oppPosition] = cardRight;
+                SavePosInfo(position, card);
                 PlayMove(cardRight, oppTo, BanPickConfig.GetInstance().ExchangeTime, () =>
                 {
                     uint gid = Convert.ToUInt32(card["m_Gid"]);

@@ -334,6 +334,19 @@ public class CharacterTests
             Assert.Same(root.transform, card.parent);
             Assert.Equal(slots[pos - 1].localPosition, card.localPosition);
         }
+
+        // Each RemoveCards of the round tells Lua when its cards are gone.
+        lua.DoString(@"
+            GameShowMode = { DestroyCardGo = function(self, gid) end }
+            removed = 0
+            local T = tolua.findtype('Chronicle.BanPickMgr')
+            bp = tolua.getproperty(T, 'Instance'):Get(nil)
+            remove = tolua.getmethod(T, 'RemoveCards')
+            remove:Call(bp, { 31 }, function() removed = removed + 1 end)");
+        TestEnv.Frames(60);
+        lua.DoString("remove:Call(bp, { 32 }, function() removed = removed + 1 end)");
+        TestEnv.Frames(60);
+        Assert.Equal(2.0, lua["removed"]);
     }
 
     [Fact]
