@@ -188,7 +188,11 @@ namespace Chronicle
             // than removed, so DestroyCameraPath can re-enable it.
             BloomOptimized originalBloom = m_OriginalSceneCamera.gameObject.GetComponent<BloomOptimized>();
             originalBloom.enabled = false;
-            BloomOptimized currentBloom = m_CurrentSceneCamera.gameObject.AddComponent<BloomOptimized>();
+            BloomOptimized currentBloom = m_CurrentSceneCamera.gameObject.GetComponent<BloomOptimized>();
+            if (currentBloom == null)
+            {
+                currentBloom = m_CurrentSceneCamera.gameObject.AddComponent<BloomOptimized>();
+            }
             currentBloom.threshold = originalBloom.threshold;
             currentBloom.intensity = originalBloom.intensity;
             currentBloom.blurSize = originalBloom.blurSize;
@@ -223,8 +227,9 @@ namespace Chronicle
             }
             
             
-            // Only the references are dropped. The CameraPath object and its camera stay in the
-            // scene.
+            // The path camera is disabled and the references are dropped. The CameraPath object
+            // and its camera stay in the scene.
+            m_CurrentSceneCamera.enabled = false;
             m_CameraPath = null;
             m_CurrentSceneCamera = null;
 
