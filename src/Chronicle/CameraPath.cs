@@ -37,6 +37,7 @@ namespace Chronicle
         {
             if ((m_SceneCameraAnimator != null))
             {
+                m_SceneCameraAnimator.enabled = true;
                 m_SceneCameraAnimator.speed = speed;
                 m_SceneCameraAnimator.Play(actionName, 0, 0);
                 m_SceneCameraPauseIndex = 0;
