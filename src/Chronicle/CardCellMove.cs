@@ -257,6 +257,7 @@ namespace Chronicle
                 // GetComponent finds it. The clone destroys itself when its clip ends.
                 Transform tmpAppear = Instantiate(appearEffect);
                 tmpAppear.SetParent(UIRoot.GetCanvas());
+                tmpAppear.gameObject.SetActive(true);
                 AnimationClipPlayFinished acpf = tmpAppear.gameObject.GetComponent<AnimationClipPlayFinished>();
                 acpf.Func = () =>
                 {
