@@ -56,6 +56,8 @@ namespace Chronicle
             //如果UI被模糊了
             if (UIRoot.IsBlured() && !IsIgnoreBlur)
             {
+                if (!pointerDown)
+                    m_InputState = ESceneInputState.EPointerNone;
                 return;
             }
 
