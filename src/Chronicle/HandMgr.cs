@@ -277,9 +277,13 @@ namespace Chronicle
         public void AddCard(UInt32 cardGid, Boolean mine, Boolean fromOriginalPos, Action callback)
         {
             // Skips enemy cards, gids already held, and a full hand. In those cases the callback
-            // never fires, which also halts an AddCards chain.
+            // fires at once, so an AddCards chain carries on.
             if (!mine || contains(cardGid, true) || m_MyHand.Count >= HandMgr.MaxHandCount)
+            {
+                if (callback != null)
+                    callback.Invoke();
                 return;
+            }
 
             var cardGo = Singleton<CharacterMgr>.GetInstance().GetCharacterGameObject(cardGid);
             m_MyHand.Add(cardGo);
@@ -517,9 +521,11 @@ namespace Chronicle
 
                 var cardMove = card.GetComponent<CardMove>();
                 // The callback rides on the first remaining card. If the hand is now empty, it
-                // never fires.
+                // fires at once.
                 cardMove.MoveToLocalOrigin(CardHandleConfig.CardSortInHandTime / 2.4f, i == 0 ? callback : null);
             }
+            if (m_MyHand.Count == 0 && callback != null)
+                callback.Invoke();
             return true;
         }
 
