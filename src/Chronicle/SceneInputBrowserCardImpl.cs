@@ -125,7 +125,7 @@ namespace Chronicle
                 if (m_PointerHandler == null)
                 {
                     m_PointerHandler = hit.transform.GetComponent<ScenePointerHandler>();
-                    m_PointerHandler.OnPointerIn(ref hit);
+                    if (m_PointerHandler != null) m_PointerHandler.OnPointerIn(ref hit);
                 }
                 else if (hit.transform != m_PointerHandler.transform)
                 {
@@ -133,7 +133,7 @@ namespace Chronicle
                     // the new one.
                     m_PointerHandler.OnPointerOut(position);
                     m_PointerHandler = hit.transform.GetComponent<ScenePointerHandler>();
-                    m_PointerHandler.OnPointerIn(ref hit);
+                    if (m_PointerHandler != null) m_PointerHandler.OnPointerIn(ref hit);
                 }
             }
             else
