@@ -170,7 +170,8 @@ namespace Chronicle
                     if (m_PointerHandler == null)
                     {
                         m_PointerHandler = hit.transform.GetComponent<ScenePointerHandler>();
-                        m_PointerHandler.OnPointerIn(ref hit);
+                        if (m_PointerHandler != null)
+                            m_PointerHandler.OnPointerIn(ref hit);
                     }
                     else if (m_PointerHandler.CanBeDragged(hit.point, true))
                     {
@@ -189,7 +190,8 @@ namespace Chronicle
                     {
                         m_PointerHandler.OnPointerOut(position);
                         m_PointerHandler = hit.transform.GetComponent<ScenePointerHandler>();
-                        m_PointerHandler.OnPointerIn(ref hit);
+                        if (m_PointerHandler != null)
+                            m_PointerHandler.OnPointerIn(ref hit);
                     }
                 }
                 else
