@@ -11,8 +11,9 @@ public class EffectManager : SingletonComponent<EffectManager>
     {
         Log.LogXy("effect prefab = " + _path);
         GameObject parent = new GameObject();
-        // SetParent keeps the world position, so only rotation and scale are reset locally.
+        // SetParent keeps the world position, so position, rotation and scale are reset locally.
         parent.transform.SetParent(_parent);
+        parent.transform.localPosition = Vector3.zero;
         parent.transform.localRotation = Quaternion.identity;
         parent.transform.localScale = Vector3.one;
         Effect effect = parent.AddComponent<Effect>();
