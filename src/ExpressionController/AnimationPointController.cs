@@ -176,7 +176,7 @@ namespace ExpressionController
                         Character _c = _go.GetComponent<Character>();
                         if (_c != null)
                         {
-                            if (string.IsNullOrEmpty(m_point.AnimName))
+                            if (string.IsNullOrEmpty(m_point.AnimLayerName))
                             {
                                 _c.PlayAnim(m_point.AnimName);
                             }
@@ -194,7 +194,7 @@ namespace ExpressionController
                     Character _c = character_go.GetComponent<Character>();
                     if (_c != null && validData)
                     {
-                        if (string.IsNullOrEmpty(m_point.AnimName))
+                        if (string.IsNullOrEmpty(m_point.AnimLayerName))
                         {
                             _c.PlayAnim(m_point.AnimName);
                         }
