@@ -41,7 +41,7 @@ namespace ExpressionController
         {
             // Fires once, on the first Update whose frame is at or past Time. A point stopped
             // before then never executes.
-            if (m_playMode == ePlayMode.eInit && _frame >= m_data.Time)
+            if ((m_playMode == ePlayMode.eInit || m_playMode == ePlayMode.eCannotPlay) && _frame >= m_data.Time)
             {
                 if (this.m_playMode == ePlayMode.eCannotPlay)
                 {
