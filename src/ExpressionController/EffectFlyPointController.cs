@@ -46,8 +46,8 @@ namespace ExpressionController
                 return;
             }
 
-            Transform tsFromAnchor = null;
-            Transform tsToAnchor = null;
+            Transform tsFromAnchor = goFrom.transform;
+            Transform tsToAnchor = goTarget.transform;
             Character charaFrom = goFrom.GetComponent<Character>();
             Character charaTo = goTarget.GetComponent<Character>();
             // Anchors are resolved only when both objects carry a Character component.
@@ -87,7 +87,7 @@ namespace ExpressionController
                     {
                         tween = m_goEffect.AddComponent<TweenMove>();
                     }
-                    if (m_point.Speed == 0)
+                    if (m_point.Speed != 0)
                     {
                         tween.InterV3(m_goEffect.transform.position, tsToAnchor.transform.position, m_point.Speed, Stop, null);
                     }
