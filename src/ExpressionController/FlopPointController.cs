@@ -32,7 +32,7 @@ namespace ExpressionController
 
             List<uint> cardlist = attr.Cards;
             // A null or empty card list makes the step invalid.
-            if (null == cardlist || cardlist.Count < 1)
+            if (null == cardlist || cardlist.Count < 1 || cardlist.Count <= m_point.CardIndex)
             {
                 return false;
             }
@@ -51,7 +51,7 @@ namespace ExpressionController
             return base.IsValid();
         }
         /// <summary>
-        /// Repeats the checks from IsValid and stops the step on any failure instead of flipping.
+        /// Repeats the null checks from IsValid and stops the step on any failure instead of flipping.
         /// </summary>
         protected override void Execute()
         {
