@@ -106,11 +106,11 @@ namespace ExpressionController
                         m_isValidTbData = true;
                     }
 
-                    // The anchor object is looked up only when the prefab follows it.
-                    if (!string.IsNullOrEmpty(tb.m_sPlayerUIPath) && m_point.IsFollowAnchor)
+                    // The anchor object is looked up whenever the row has a UI path; it is required only when the prefab follows it.
+                    if (!string.IsNullOrEmpty(tb.m_sPlayerUIPath))
                     {
                         m_anchor = GameObject.Find(tb.m_sPlayerUIPath);
-                        if (null == m_anchor)
+                        if (null == m_anchor && m_point.IsFollowAnchor)
                         {
                             Debug.LogError("not found anchor");
                             Stop();
