@@ -24,6 +24,10 @@ namespace ExpressionController
             // IsPlayer picks the attacker; otherwise TargetIndex picks which enemy moves.
             uint attacker = this.m_point.IsPlayer ? this.m_expController.GetAttacker() : this.m_expController.GetEnemy(this.m_point.TargetIndex);
             GameObject target = this.m_expController.GetObjById(attacker);
+            if (null == this.m_expController.GetParameter(attacker))
+            {
+                return false;
+            }
             // _getTo also rebuilds the waypoint queue and position list, so validation and
             // execution each refill them.
             var toTarget = this._getTo();
