@@ -62,6 +62,10 @@ namespace ExpressionController
         private GameObject _getTo()
         {
             uint attacker = this.m_point.IsPlayer ? this.m_expController.GetAttacker() : this.m_expController.GetEnemy(this.m_point.TargetIndex);
+            if (null == this.m_expController.GetParameter(attacker))
+            {
+                return null;
+            }
             GameObject toTarget = null;
             if (this.m_point.IsPlayer)
             {
