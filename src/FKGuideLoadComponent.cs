@@ -63,7 +63,7 @@ public class FKGuideLoadComponent : LoadComponent
         {
             actions[name](obj);
         }
-        if (luafunctions.ContainsKey(name))
+        if (luafunctions.ContainsKey(name) && luafunctions[name] != null)
         {
             luafunctions[name].CallBack();
             luafunctions[name] = null;

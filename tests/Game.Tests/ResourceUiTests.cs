@@ -285,6 +285,13 @@ public class ResourceUiTests
         Assert.True(called);
         Assert.Same(loaded, loader.goMaps["1"]);
         Assert.Same(UIRoot.GetFrontViewLayer(), loaded.transform.parent);
+
+        // Unloaded and loaded again after its Lua callback has run, the step shows its new object.
+        loader.Unload("1");
+        loader.LoadGuide("1");
+        TestEnv.Frames(1);
+        Assert.Same(loaded, loader.goMaps["1"]);
+        Assert.Same(UIRoot.GetFrontViewLayer(), loaded.transform.parent);
     }
 
     [Fact]
