@@ -100,14 +100,13 @@ public class FKLuaUILoadCompent : LoadComponent
 		}
 		else
 		{
-			// Only the first callback registered for a key is stored; a later call for the same
-			// key while it is loading is not added to the map.
+			// Every callback registered for a key is stored, so calls made while it is loading
+			// are all answered when it arrives.
 			if(!m_dicFuncMap.ContainsKey(_resName))
 			{
-				Dictionary<LuaTable, LuaFunction> dic = new Dictionary<LuaTable, LuaFunction>();
-				dic.Add(_lt, _func);
-				m_dicFuncMap.Add(_resName, dic);
+				m_dicFuncMap.Add(_resName, new Dictionary<LuaTable, LuaFunction>());
 			}
+			m_dicFuncMap[_resName][_lt] = _func;
 			if(!m_lLoadingRes.Contains(_resName))
 			{
 				m_lLoadingRes.Add(_resName);
@@ -145,10 +144,9 @@ public class FKLuaUILoadCompent : LoadComponent
 		{
 			if(!m_dicFuncMap.ContainsKey(_resName))
 			{
-				Dictionary<LuaTable, LuaFunction> dic = new Dictionary<LuaTable, LuaFunction>();
-				dic.Add(_lt, _func);
-				m_dicFuncMap.Add(_resName, dic);
+				m_dicFuncMap.Add(_resName, new Dictionary<LuaTable, LuaFunction>());
 			}
+			m_dicFuncMap[_resName][_lt] = _func;
 			if(!m_lLoadingRes.Contains(_resName))
 			{
 				m_lLoadingRes.Add(_resName);
@@ -237,7 +235,8 @@ public class FKLuaUILoadCompent : LoadComponent
 	{
 		if(m_dicMaterialMap.ContainsKey(_resName))
 		{
-			_mat = m_dicMaterialMap[_resName];
+			_mat.shader = m_dicMaterialMap[_resName].shader;
+			_mat.CopyPropertiesFromMaterial(m_dicMaterialMap[_resName]);
 		}
 		else
 		{
@@ -396,8 +395,7 @@ public class FKLuaUILoadCompent : LoadComponent
 		}
 		// The loading flag is cleared on every completion, whichever target branch follows.
 		m_lLoadingRes.Remove(name);
-		// Callbacks take precedence: when the key has a callback map, even an empty one, images
-		// queued under the same key are not updated here.
+		// Callbacks run first, then images queued under the same key are updated.
 		if(m_dicFuncMap.ContainsKey(name))
 		{
 			Dictionary<LuaTable, LuaFunction> dic = m_dicFuncMap[name];
@@ -417,7 +415,7 @@ public class FKLuaUILoadCompent : LoadComponent
 			}
 			m_dicFuncMap[name].Clear();
 		}
-		else if(m_dicImageMap.ContainsKey(name))
+		if(m_dicImageMap.ContainsKey(name))
 		{
 			List<Image> lp = m_dicImageMap[name];
 			for(int i=0; i<lp.Count; ++i)
@@ -470,7 +468,8 @@ public class FKLuaUILoadCompent : LoadComponent
 			{
 				if(null != ls[i])
 				{
-					ls[i] = mat;
+					ls[i].shader = mat.shader;
+					ls[i].CopyPropertiesFromMaterial(mat);
 				}
 			}
 			m_dicRendererMap[name].Clear();

@@ -72,6 +72,12 @@ namespace UnityEngine
         public float GetFloat(string name) { return Get<float>(name); }
         public Color GetColor(string name) { return Get<Color>(name); }
         public Texture GetTexture(string name) { return Get<Texture>(name); }
+
+        // Copies the values set on the other material; the shader stays.
+        public void CopyPropertiesFromMaterial(Material mat)
+        {
+            foreach (KeyValuePair<string, object> kv in mat.m_values) m_values[kv.Key] = kv.Value;
+        }
     }
 
     public class Mesh : Object
