@@ -20,7 +20,10 @@ public class FkPreLoadManager : SingletonComponent<FkPreLoadManager>
     /// </summary>
     public void Init()
     {
-        m_preLoadMgr = gameObject.AddComponent<PreLoadMgr>();
+        if (null == m_preLoadMgr)
+        {
+            m_preLoadMgr = gameObject.AddComponent<PreLoadMgr>();
+        }
         DontDestroyOnLoad(gameObject);
     }
 
