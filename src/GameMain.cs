@@ -81,7 +81,8 @@ public class GameMain : MonoBehaviour
 
     protected virtual void OnDestroy()
     {
-        g_instance = null;
+        if (g_instance == this)
+            g_instance = null;
     }
 
     public virtual void ChannelLoginUI()
