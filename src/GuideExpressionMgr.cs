@@ -57,7 +57,9 @@ public class GuideExpressionMgr: SingletonComponent<GuideExpressionMgr>
         {
             m_guideObj = new GameObject("GuideManagerLoader");
         }
-        FKGuideLoadComponent loader = m_guideObj.AddComponent<FKGuideLoadComponent>();
+        FKGuideLoadComponent loader = m_guideObj.GetComponent<FKGuideLoadComponent>();
+        if (loader == null)
+            loader = m_guideObj.AddComponent<FKGuideLoadComponent>();
         // Example: "Tips" gives "UI/prefab/Guide/Tips.prefab". The bare name is also the load key.
         string path = "UI/prefab/Guide/" + name + ".prefab";
         loader.Load(path, typeof(GameObject), name);
