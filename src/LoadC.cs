@@ -21,9 +21,10 @@ public class LoadC : UnityEngine.MonoBehaviour {
     }
     public void Clear() {
         m_resFromBundleMap.Clear();
-        // Unload(true) also destroys every asset loaded from this bundle. After Clear the manifest
+        // Unload(true) also destroys every asset loaded from these bundles. After Clear the manifest
         // is null, so InitPreLoad must run again before Loading meets a new bundle.
         m_kLuaBundle.Unload(true);
+        m_kPbBundle.Unload(true);
         m_kManifest = null;
     }
     private void OnDestroy() {
@@ -41,6 +42,12 @@ public class LoadC : UnityEngine.MonoBehaviour {
                 m_dicDependencyRef.Remove(key);
             }
         }
+    }
+    // Paths whose bundle a coroutine is loading now. A null bundle outside this set marks a
+    // failed load, which no one waits for.
+    private System.Collections.Generic.HashSet<string> m_loadingPaths = new System.Collections.Generic.HashSet<string>();
+    private bool IsLoadPending(string key, DependencyRef d) {
+        return null == d.m_kBundle && m_loadingPaths.Contains(key);
     }
     public virtual System.Collections.IEnumerator Loading(string @file, System.Type type, bool bImm = false) {
         UnityEngine.Object obj = null;
@@ -61,6 +68,7 @@ public class LoadC : UnityEngine.MonoBehaviour {
                 oref.AddDependency(path, dref);
             }
             m_dicDependencyRef.Add(path, dref);
+            m_loadingPaths.Add(path);
             string[] dep = m_kManifest.GetAllDependencies(path);
             {
                 int i = 0;
@@ -70,6 +78,7 @@ public class LoadC : UnityEngine.MonoBehaviour {
                     if (!m_dicDependencyRef.ContainsKey(dep[i])) {
                         DependencyRef dr = new DependencyRef();
                         m_dicDependencyRef.Add(dep[i], dr);
+                        m_loadingPaths.Add(dep[i]);
                         // A null m_kBundle marks a load in progress; other coroutines poll it in
                         // the wait loops below.
                         dr.m_kBundle = null;
@@ -90,6 +99,7 @@ public class LoadC : UnityEngine.MonoBehaviour {
                         } else {
                             dr.m_kBundle = UnityEngine.AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(dep[i]));
                         }
+                        m_loadingPaths.Remove(dep[i]);
                     } else {
                         DependencyRef dr = m_dicDependencyRef[dep[i]];
                         ObjectRef @or;
@@ -98,7 +108,7 @@ public class LoadC : UnityEngine.MonoBehaviour {
                         }
                         // This dependency is being loaded by another coroutine, so wait until it
                         // is set.
-                        while (null == dr.m_kBundle) {
+                        while (IsLoadPending(dep[i], dr)) {
                             yield return 0;
                         }
                     }
@@ -120,12 +130,13 @@ public class LoadC : UnityEngine.MonoBehaviour {
                 // so the load completes inside StartCoroutine.
                 dref.m_kBundle = UnityEngine.AssetBundle.LoadFromFile(UtilityFun.LoadFromFilePath(path));
             }
+            m_loadingPaths.Remove(path);
         } else {
             ObjectRef @or;
             if (Singleton<ResourceManager>.GetInstance().m_dicGameObjectRef.TryGetValue(@file, out @or)) {
                 @or.AddDependency(path, dref);
             }
-            while (null == dref.m_kBundle) {
+            while (IsLoadPending(path, dref)) {
                 yield return 0;
             }
         }

@@ -73,6 +73,14 @@ public class ResourceUiTests
         TestEnv.Frames(2);
         Assert.Null(lc.transform.Find("missing"));
         Assert.Contains("file not find : ui/prefab/nosuchview.prefab", logs);
+
+        // A bundle that failed to load is not waited for again: a second file of the missing
+        // atlas is reported too.
+        lc.Load("UI/Atlas/NoSuchAtlas/a.png", typeof(Sprite), "a");
+        TestEnv.Frames(2);
+        lc.Load("UI/Atlas/NoSuchAtlas/b.png", typeof(Sprite), "b");
+        TestEnv.Frames(2);
+        Assert.Contains("file not find : ui/atlas/nosuchatlas/b.png", logs);
     }
 
     [Fact]
