@@ -84,7 +84,8 @@ class LuaUILoadCompent : LoadComponent
     {
         if (loadedSprite.ContainsKey(resName))
         {
-            func.Call(loadedSprite[resName]);
+            LuaTable lt = func.CheckObject(typeof(LuaTable)) as LuaTable;
+            func.Call(loadedSprite[resName], lt);
             func.Dispose();
         }
         else
@@ -176,7 +177,7 @@ class LuaUILoadCompent : LoadComponent
             }
             funcMap[name].Clear();
         }    
-        else if(imageMap.ContainsKey(name))
+        if(imageMap.ContainsKey(name))
         {
             foreach (var iamge in imageMap[name])
             {
@@ -404,13 +405,18 @@ public class LuaUIManager
         }
     }
     /// <summary>
-    /// The map entry is removed even when nothing is found. GameObject.Find returns only an active
-    /// object with that name. Destroy is deferred to the end of the frame.
+    /// The map entry is removed even when nothing is found. The tracked root is used;
+    /// GameObject.Find, which returns only an active object with that name, serves untracked
+    /// names. Destroy is deferred to the end of the frame.
     /// </summary>
     public void closePanel(string panelName)
     {
+        GameObject panelRoot;
+        if (!panelRootMap.TryGetValue(panelName, out panelRoot))
+        {
+            panelRoot = GameObject.Find(panelName);
+        }
         panelRootMap.Remove(panelName);
-        GameObject panelRoot = GameObject.Find(panelName);
         if (panelRoot != null)
         {
             UnityEngine.Object.Destroy(panelRoot);
@@ -418,8 +424,12 @@ public class LuaUIManager
     }
     public void destroyPanel(string panelName)
     {
+        GameObject panelRoot;
+        if (!panelRootMap.TryGetValue(panelName, out panelRoot))
+        {
+            panelRoot = GameObject.Find(panelName);
+        }
         panelRootMap.Remove(panelName);
-        GameObject panelRoot = GameObject.Find(panelName);
         if (panelRoot != null)
         {
             // Unlike closePanel, the object is gone by the time this returns.
