@@ -69,7 +69,7 @@ public class ResourceManager : Singleton<ResourceManager>
         {
             if (o.m_kObject != null)
             {
-                GameObject.Destroy(m_kObject);
+                GameObject.Destroy(o.m_kObject);
             }
         }
         m_dicGameObjectRef.Clear();
