@@ -151,22 +151,24 @@ public class TcgMapManager : Singleton<TcgMapManager>
             if (curMap > 4)
             {
                 m_hideTcgMap.UnLoadMap(null);
+                m_hideTcgMap = null;
                 return;
             }
             int nextMap = curMap + 1;
             LevelTable stLevelData = LevelTable.Get(m_curSceneID);
-            if (m_start >= stLevelData.m_viMapID.Length )
+            if (nextMap >= stLevelData.m_viMapID.Length )
             {
                m_start = nextMap + 1;
                return;
             }
-            uint mapID = (uint)(stLevelData.m_viMapID[m_start]);
+            uint mapID = (uint)(stLevelData.m_viMapID[nextMap]);
             if (m_hideTcgMap.m_MapID == mapID)
             {
                m_start = nextMap + 1;
                return;
             }
             m_hideTcgMap.UnLoadMap(null);
+            m_hideTcgMap = null;
             m_start = nextMap;
         }
         else
@@ -210,6 +212,7 @@ public class TcgMapManager : Singleton<TcgMapManager>
 	{
 		// 显示备用的
 		m_showTcgMap = m_hideTcgMap;
+		m_hideTcgMap = null;
 
 		if (m_showTcgMap)
 		{
