@@ -308,6 +308,7 @@ public class TcgMapMono : MonoBehaviour
             // Passing true also unloads the assets already loaded from each bundle.
             item.Unload(true);
         }
+        m_sceneMap.Clear();
     }
     #endregion
 }
