@@ -92,6 +92,7 @@ public class TweenLocal : TweenBaseV3
         FinishedFunc = act;
         // m_time counts down each frame, while time_sum keeps the total that normalises progress.
         time_sum = time;
+        current_time = 0;
 
         resultTrail.Clear();
 
