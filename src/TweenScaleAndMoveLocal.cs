@@ -58,8 +58,8 @@ public class TweenScaleAndMoveLocal : TweenBaseV3
 
     protected override void onUpdate(float interDis)
     {
-        // m_time counts down while m_curTime counts up, and both feed this check.
-        if (m_time - m_curTime < 0.00001f)
+        // m_time counts down while m_curTime counts up; the remaining m_time feeds this check.
+        if (m_time < 0.00001f)
         {
             Stop();
         }
