@@ -40,9 +40,13 @@ public class TweenYRatate : TweenBaseV1
         {
             m_to = 360 + m_to;
         }
-        if (Mathf.Abs(m_to-m_from)>180)
+        if (m_to-m_from>180)
         {
             m_from = 360 + m_from;
+        }
+        else if (m_from-m_to>180)
+        {
+            m_from = m_from - 360;
         }
         InterV1(m_from, m_to, speed, act);
     }
