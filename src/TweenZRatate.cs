@@ -9,11 +9,11 @@ public class TweenZRatate : TweenBaseV1
     {
         m_FirstEuler = transform.localEulerAngles;
         m_from = m_FirstEuler.z;
-        // Angle from right to the target, 0..180, signed by the cross product with up. It is
+        // Angle from right to the target, 0..180, signed by the cross product along forward. It is
         // absolute, not added to z.
         m_to = Vector3.Angle(transform.right, target.transform.position - transform.position);
         Vector3 vec = Vector3.Cross(transform.right, target.transform.position - transform.position);
-        m_to *= Mathf.Sign(Vector3.Dot(vec, transform.up));
+        m_to *= Mathf.Sign(Vector3.Dot(vec, transform.forward));
         InterV1(m_from, m_to, speed, act);
     }
 
