@@ -240,7 +240,7 @@ public class UIRoot : MonoBehaviour {
     public static Vector3 ScreenToLocal(Vector3 _sPos) {
         // 屏幕坐标(左下角为原点(0, 0))---->UI坐标
         Vector2 localPosition = Vector2.zero;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(m_uiRoot.transform as RectTransform, SceneInputMgr.GetInstance().GetPointer(), m_uiRoot.worldCamera, out localPosition);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(m_uiRoot.transform as RectTransform, _sPos, m_uiRoot.worldCamera, out localPosition);
         return localPosition;
     }
 
