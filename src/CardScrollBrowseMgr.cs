@@ -194,7 +194,7 @@ public class CardScrollBrowseMgr : MonoBehaviour
         // Resets to the start position and parks the card parents far out of view.
         m_CurrentIndexPercent = 4f;
         m_TargetIndexPercent = m_CurrentIndexPercent;
-        for (int index = 0; index < 5; ++index)
+        for (int index = 0; index < MaxCardCount; ++index)
         {
             m_CardParents[index].position = new Vector3(100000, 100000, 100000);
         }
@@ -299,7 +299,7 @@ public class CardScrollBrowseMgr : MonoBehaviour
         m_TargetIndexPercent = targetIndex;
         m_MoveType = EMoveType.EAutoMove2;
         m_TweenerList.Clear();
-        for (int index = 0; index < 5; index++)
+        for (int index = 0; index < MaxCardCount; index++)
         {
             if (index == 0)
             {
