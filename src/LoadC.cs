@@ -79,8 +79,8 @@ public class LoadC : UnityEngine.MonoBehaviour {
                         DependencyRef dr = new DependencyRef();
                         m_dicDependencyRef.Add(dep[i], dr);
                         m_loadingPaths.Add(dep[i]);
-                        // A null m_kBundle marks a load in progress; other coroutines poll it in
-                        // the wait loops below.
+                        // A null m_kBundle on a path in m_loadingPaths marks a load in progress;
+                        // other coroutines poll it in the wait loops below.
                         dr.m_kBundle = null;
                         ObjectRef @or;
                         if (Singleton<ResourceManager>.GetInstance().m_dicGameObjectRef.TryGetValue(@file, out @or)) {
