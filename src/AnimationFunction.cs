@@ -140,7 +140,7 @@ public class AnimationFunction : MonoBehaviour
         CheckPoint.Instance.Initialize();
         CheckPoint.Instance.PlayAllPointEffects(EPointEffectType.EEmpty,"FX_JieDianKongXian_Star",true);
         CheckPoint.Instance.PlayAllPointEffects(EPointEffectType.EHead,"FX_ChangJing_JieDianTouXian_Star", true);
-        CheckPoint.Instance.PlayAllPointEffects(EPointEffectType.EEmpty, "FX_ChangJing_EnemyJieDian_Loop");
+        CheckPoint.Instance.PlayAllPointEffects(EPointEffectType.EEmpty, "FX_ChangJing_EnemyJieDian_Loop", false);
         
     }
 

@@ -84,6 +84,7 @@ public class ApkDownLoad : SingletonComponent<ApkDownLoad>
         {
             fs.Close();
             fs.Dispose();
+            m_bDown = false;
 
             return;
         }

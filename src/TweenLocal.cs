@@ -29,7 +29,7 @@ public class TweenLocal : TweenBaseV3
     }
 
     /// <summary>
-    /// Only the three Inter methods here set this; the inherited InterV3 keeps the last mode.
+    /// The three Inter methods here set this; InterV3 sets it back to Base.
     /// </summary>
     UpdateMode updateMode;
 
@@ -72,6 +72,12 @@ public class TweenLocal : TweenBaseV3
     {
         transform.localPosition = vec;
         transform.localEulerAngles = eulerAngle;
+    }
+
+    public override void InterV3(Vector3 from, Vector3 to, float speed, Action act = null, List<float> curve = null)
+    {
+        updateMode = UpdateMode.Base;
+        base.InterV3(from, to, speed, act, curve);
     }
 
     public void InterV3_Trail(Vector3 from, Vector3 to, float time, List<Vector3> trail, Action act, bool _3d = false)

@@ -269,9 +269,9 @@ namespace ExpressionController
                 posFrom = UIRoot.WorldToLocal(goFrom.transform.position);
                 m_goEffect = SingletonComponent<EffectManager>.GetInstance().Load(null, m_point.Prefab,m_point.Prefab, delegate (GameObject _obj)
                 {
-                    // When no object was loaded, the step ends through the clip-finish component
-                    // if there is one, otherwise at once.
-                    if (null == _obj)
+                    // A loaded effect ends the step through its clip-finish component if there
+                    // is one, otherwise at once, and is placed at the slot.
+                    if (null != _obj)
                     {
                         AnimationClipPlayFinished playFinished = m_goEffect.GetComponentInChildren<AnimationClipPlayFinished>();
                         if (null == playFinished)
@@ -285,7 +285,6 @@ namespace ExpressionController
                             // finishes when that clip ends.
                             playFinished.Init(Stop, animator.GetCurrentAnimatorStateInfo(0));
                         }
-                        return;
                     }
 
                     m_goEffect.transform.SetParent(UIRoot.GetViewLayer());

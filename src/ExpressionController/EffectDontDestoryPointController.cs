@@ -262,7 +262,7 @@ namespace ExpressionController
                 posFrom = UIRoot.WorldToLocal(goFrom.transform.position);
                 m_goEffect = SingletonComponent<EffectManager>.GetInstance().Load(null, m_point.Prefab,m_point.Prefab, delegate (GameObject _obj)
                 {
-                    if (null == _obj)
+                    if (null != _obj)
                     {
                         AnimationClipPlayFinished playFinished = m_goEffect.GetComponentInChildren<AnimationClipPlayFinished>();
                         if (null == playFinished)
@@ -275,7 +275,6 @@ namespace ExpressionController
                             // The step ends when the clip in layer 0's current state finishes.
                             playFinished.Init(Stop, animator.GetCurrentAnimatorStateInfo(0));
                         }
-                        return;
                     }
 
                     m_goEffect.transform.SetParent(UIRoot.GetViewLayer());

@@ -284,20 +284,20 @@ namespace ExpressionController
                 // below.
                 startPos = UIRoot.WorldToLocal(go.transform.position);
                 m_goEffect = SingletonComponent<EffectManager>.GetInstance().Load(null, m_point.Prefab, m_point.Prefab, (GameObject _obj) => {
-                    // A null argument only hooks the end of the effect's animation, while a loaded
-                    // object gets positioned. Without an AnimationClipPlayFinished the step stops
-                    // at once.
-                    if (_obj == null)
+                    // A loaded effect hooks the end of its animation and gets positioned. Without
+                    // an AnimationClipPlayFinished the step stops at once.
+                    if (_obj != null)
                     {
                         var animationPlayfinishedHandler = m_goEffect.GetComponentInChildren<AnimationClipPlayFinished>();
                         if (null == animationPlayfinishedHandler)
                         {
                             Stop();
-                            return;
                         }
-                        var animator = animationPlayfinishedHandler.GetComponent<Animator>();
-                        animationPlayfinishedHandler.Init(Stop, animator.GetCurrentAnimatorStateInfo(0));
-                        return;
+                        else
+                        {
+                            var animator = animationPlayfinishedHandler.GetComponent<Animator>();
+                            animationPlayfinishedHandler.Init(Stop, animator.GetCurrentAnimatorStateInfo(0));
+                        }
                     }
 
                     m_goEffect.transform.SetParent(UIRoot.GetViewLayer());

@@ -264,6 +264,22 @@ public class CharacterTests
     }
 
     [Fact]
+    public void TheSceneNodeShowEventStartsMyEmptySlotsAndLoopsTheEnemySlots()
+    {
+        Boot();
+        SceneCameras();
+        Board();
+
+        // The scene clip's animation event.
+        new GameObject("Scene").AddComponent<AnimationFunction>().onSceneNodeShow();
+
+        Animator mine = GameObject.Find("Point_1/1/_SlotEffect/FX_ChangJing_JieDianBlur").GetComponent<Animator>();
+        Animator enemy = GameObject.Find("Point_2/1/_SlotEffect/FX_ChangJing_EnemyJieDian").GetComponent<Animator>();
+        Assert.True(mine.GetCurrentAnimatorStateInfo(0).IsName("FX_JieDianKongXian_Star"));
+        Assert.True(enemy.GetCurrentAnimatorStateInfo(0).IsName("FX_ChangJing_EnemyJieDian_Loop"));
+    }
+
+    [Fact]
     public void TappingBanPickCardsBansOneAndPicksTheOther()
     {
         LuaState lua = Boot();

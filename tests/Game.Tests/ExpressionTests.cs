@@ -50,6 +50,34 @@ public class ExpressionTests
     }
 
     [Fact]
+    public void StayEffectsFromAUiSlotAreShownAndEndTheirLines()
+    {
+        LuaState lua = Boot();
+        TestEnv.MakeUIRoot();
+        CharacterMgr.GetInstance().CreateHero(1, 1, (Action<int>)null);
+        new GameObject("Slot");
+        string lines = "";
+        int id = 0;
+        foreach (string type in new[] { "EffectPoint", "EffectDontDestoryPoint", "EffectDontDestoryPoint1" })
+        {
+            lines += (lines == "" ? "" : ",") + "{\"type\":\"BaseLine\",\"ID\":" + ++id + ",\"ListPoints\":[{\"type\":\"" + type +
+                "\",\"Time\":0,\"IsPlayer\":true,\"From\":\"2\",\"Prefab\":\"Effect/prefab/Ui/FX_Ui_KaPai_DiGreenSmoken.prefab\"}]}";
+        }
+        lua.DoString("UITable[2] = { m_sPlayerUIPath = 'Slot', m_sEnemyUIPath = 'Slot' } ExpressionTable[900010] = { m_sItem = [[{\"AllLine\":[" + lines + "]}]] }");
+        UITable.Init();
+        ExpressionManager.GetInstance().onLoad();
+        bool done = false;
+
+        ExpCommand.GetInstance().PlaySingle("900010", 1, new uint[] { 2 }, null, () => done = true);
+        TestEnv.Frames(10);
+
+        // Only the effect that is not destroyed with its play stays on the view layer.
+        Assert.True(done);
+        Assert.Equal(1, UIRoot.GetViewLayer().childCount);
+        Assert.Equal(0, PlayerLoop.ExceptionCount);
+    }
+
+    [Fact]
     public void ALineStartsWhenTheLineItFollowsEnds()
     {
         LuaState lua = Boot();

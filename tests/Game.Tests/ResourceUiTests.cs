@@ -145,6 +145,16 @@ public class ResourceUiTests
         TestEnv.Frames(20);
         Assert.Equal(new Vector3(10, 4, 0), card.transform.localPosition);
         Assert.Equal(true, lua["moved"]);
+
+        // A speed move after it (as an expression's card move does) goes its own way.
+        bool back = false;
+        card.GetComponent<TweenLocal>().InterV3(card.transform.localPosition, Vector3.zero, 10f, () => back = true);
+        TestEnv.Frames(5);
+        Assert.InRange(card.transform.localPosition.x, 0.5f, 9.5f);
+        Assert.False(back);
+        TestEnv.Frames(60);
+        Assert.Equal(Vector3.zero, card.transform.localPosition);
+        Assert.True(back);
     }
 
     [Fact]

@@ -77,9 +77,15 @@ public class SdkTests
         TestEnv.Child(image, "Button").AddComponent<Button>();
         Button auto = TestEnv.Child(image, "Button (1)").AddComponent<Button>();
         ApkUpdateComponent update = window.AddComponent<ApkUpdateComponent>();
-        ApkUpdateComponent.s_AutoDownLoadPath = "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/game.apk";
+        // The button's try finds no server and fails; a try after it resumes.
+        TcpListener down = new TcpListener(IPAddress.Loopback, 0);
+        down.Start();
+        down.Stop();
+        ApkUpdateComponent.s_AutoDownLoadPath = "http://127.0.0.1:" + ((IPEndPoint)down.LocalEndpoint).Port + "/game.apk";
         update.ShowWindow();
         auto.OnPointerClick(new PointerEventData(EventSystem.current));
+        string url = "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/game.apk";
+        WaitFor(() => { ApkUpdateComponent.ApkUpdate(url); return ApkDownLoad.GetInstance().m_url == url; });
 
         // the progress counts the bytes that were there
         WaitFor(() => Math.Abs(ApkUpdateComponent.GetRate() - (have + 1000) / (float)apk.Length) < 1e-5f);
